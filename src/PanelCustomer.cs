@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Holds the customers shown on this panel.
+/// </summary>
+public class PanelCustomer : MonoBehaviour
+{
+    public List<CustomerPrefab> listCustomers = new List<CustomerPrefab>();
+}
