@@ -39,7 +39,7 @@ public class AudioManager : MonoBehaviour {
     /// Plays a random line for the customer and event that has not been used yet. Each played clip
     /// is flagged so it does not repeat until all of them have played.
     /// </summary>
-    public void AssignAudioClip(int indexCustomer, int indexEvent, GameObject objDialogBox, float delay)
+    public void AssignAudioClip(int indexCustomer, int indexEvent, GameObject objDialogBox, float delay = 0)
     {
         if (!isPlaying && !characterAudio.isPlaying)
         {

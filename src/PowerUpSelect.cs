@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using DataStore;
 using CodeStage.AntiCheat.ObscuredTypes;
 using ArabicSupport;
 

@@ -1,11 +1,8 @@
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using TMPro;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 using CodeStage.AntiCheat.ObscuredTypes;
-using RTLTMPro;
 
 public class Splash : MonoBehaviour
 {

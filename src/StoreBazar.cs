@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using BazaarPlugin;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 
 public class validateResult
 {

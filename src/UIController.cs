@@ -3,7 +3,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine.UI;
 using ArabicSupport;
 using System.Collections;
-using Dalvanex;
 
 /// <summary>
 /// Hub for shared menu panels, the coin and gem display, and store navigation.

@@ -1,10 +1,6 @@
-using Firebase.Extensions;
-using Firebase.Messaging;
-using Firebase;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 
 /// <summary>
 /// There is one flag per level, 1 through 30, and each starts false. The property names act as the

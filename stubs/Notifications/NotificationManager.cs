@@ -1,0 +1,23 @@
+// Stand-in for the SimpleAndroidNotifications plugin: keeps the scheduled notifications in a list and logs them.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Assets.SimpleAndroidNotifications
+{
+    public enum NotificationIcon { Bell, Message, Star }
+
+    public static class NotificationManager
+    {
+        /// <summary>The notifications scheduled and not cancelled.</summary>
+        public static readonly List<NotificationParams> scheduled = new List<NotificationParams>();
+
+        public static int SendCustom(NotificationParams notificationParams)
+        {
+            scheduled.Add(notificationParams);
+            Debug.Log("Notification " + notificationParams.Id + " in " + notificationParams.Delay + ": " + notificationParams.Title + " / " + notificationParams.Message);
+            return notificationParams.Id;
+        }
+
+        public static void Cancel(int id) { scheduled.RemoveAll(n => n.Id == id); }
+    }
+}
