@@ -17,5 +17,11 @@ namespace GlimGames
 
         /// <summary>The user collects a gift of a category (-1 coins, -4 gems) and amount.</summary>
         public static void Collect(int categoryIndex, int item) { OnCollected?.Invoke(categoryIndex, item); }
+
+        internal static void Reset()
+        {
+            OnCollected = null;
+            activations = 0;
+        }
     }
 }

@@ -25,6 +25,11 @@ namespace UnityEngine
             Application.openedUrls.Clear();
             Application.quitRequested = false;
             errors.Clear();
+            GlimGames.Phone.Reset();
+            BazaarPlugin.BazaarIAB.initialized = false;
+            BazaarPlugin.BazaarIAB.purchases.Clear();
+            NativeShare.last = null;
+            Audio.AudioMixerSnapshot.current = null;
             Time.time = Time.unscaledTime = Time.deltaTime = 0;
             Time.frameCount = 0;
             Time.timeScale = 1;

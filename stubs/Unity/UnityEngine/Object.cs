@@ -30,6 +30,13 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Clone(original, parent); }
         public static Object Instantiate(Object original) { return Cloner.Clone(original, null); }
 
+        public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
+        public static T[] FindObjectsOfType<T>(bool includeInactive = false) where T : Object
+        {
+            return World.objects.ToList().Where(o => !o.destroyed && (includeInactive || o.activeInHierarchy))
+                .SelectMany(o => o.components.OfType<T>().Where(c => !c.destroyed)).ToArray();
+        }
+
         public static void Destroy(Object obj) { Destroy(obj, 0); }
         public static void Destroy(Object obj, float t) { if (!IsNull(obj)) World.pendingDestroy.Add((obj, Time.time + t)); }
         public static void DontDestroyOnLoad(Object obj)

@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    #region Scene 1: Main
+    /// <summary>Main: the map and the panels a player uses between levels.</summary>
+    public static void Main()
+    {
+        Add<Camera>("Main Camera").tag = "MainCamera";
+        var canvas = Obj("Canvas");
+        Add<UIController>("UIController", canvas.transform);
+        Add<GetDateTime>("GetDateTime");
+        var go = Add<GoToScene>("GoToScene", canvas.transform);
+        go.strTips = Strings("tip", 5);
+        go.objScenePanel = Obj("ScenePanel", canvas.transform, false);
+        Add<EnterToScene>("EnterPanel", canvas.transform);
+    }
+    #endregion
+}
