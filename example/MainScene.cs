@@ -8,13 +8,16 @@ public static partial class Scenes
     public static void Main()
     {
         Add<Camera>("Main Camera").tag = "MainCamera";
-        var canvas = Obj("Canvas");
-        Add<UIController>("UIController", canvas.transform);
+        var canvas = Obj("Canvas").transform;
+        Add<UIController>("UIController", canvas);
         Add<GetDateTime>("GetDateTime");
-        var go = Add<GoToScene>("GoToScene", canvas.transform);
+        var go = Add<GoToScene>("GoToScene", canvas);
         go.strTips = Strings("tip", 5);
-        go.objScenePanel = Obj("ScenePanel", canvas.transform, false);
-        Add<EnterToScene>("EnterPanel", canvas.transform);
+        go.objScenePanel = Obj("ScenePanel", canvas, false);
+        Add<EnterToScene>("EnterPanel", canvas);
+        MainMap(canvas);
+        MainPanels(canvas);
+        MainCloud(canvas);
     }
     #endregion
 }

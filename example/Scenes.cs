@@ -16,6 +16,10 @@ public static partial class Scenes
     {
         Host.RegisterScene(0, "Splash", () => Build(Splash));
         Host.RegisterScene(1, "Main", () => Build(Main));
+        Host.RegisterScene(2, "InteriorAndUpgrade1", () => Build(InteriorAndUpgrade1));
+        Host.RegisterScene(3, "Core", () => Build(Core));
+        // No scene of the game loads the fruit market by name; it has an index of its own.
+        Host.RegisterScene(4, "Fruit", () => Build(Fruit));
     }
 
     static void Build(Action builder)
