@@ -43,6 +43,12 @@ public static partial class Scenes
         return Add<Transform>(name, parent, active).gameObject;
     }
 
+    /// <summary>A data asset of src/Data (JSON), loaded into its ScriptableObject as Unity loads the asset.</summary>
+    public static T Asset<T>(string file) where T : ScriptableObject
+    {
+        return JsonUtility.FromJson<T>(System.IO.File.ReadAllText(System.IO.Path.Combine(AppContext.BaseDirectory, "Data", file)));
+    }
+
     /// <summary>Texts for a field of strings the inspector holds.</summary>
     public static string[] Strings(string prefix, int count)
     {
