@@ -34,6 +34,7 @@ namespace UnityEngine
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         object waitingOn;
         float resumeAt;
+        int steppedAt = -1;
         bool done;
 
         internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
@@ -70,7 +71,7 @@ namespace UnityEngine
         internal static void Resume(bool endOfFrame)
         {
             foreach (var c in running.ToList())
-                if (!c.done && (c.waitingOn is WaitForEndOfFrame) == endOfFrame && c.Ready()) c.Step();
+                if (!c.done && (c.waitingOn is WaitForEndOfFrame) == endOfFrame && (endOfFrame || c.steppedAt < Time.frameCount) && c.Ready()) c.Step();
         }
 
         bool Ready()
@@ -86,6 +87,7 @@ namespace UnityEngine
 
         void Step()
         {
+            steppedAt = Time.frameCount;
             while (!done)
             {
                 var top = stack.Peek();

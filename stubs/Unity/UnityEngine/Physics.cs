@@ -91,17 +91,14 @@ namespace UnityEngine
         /// <summary>OnTriggerEnter2D/Exit2D when two active boxes, one a trigger, start or stop overlapping.</summary>
         internal static void Step()
         {
-            var listening = Active().ToList();
+            var all = Active().ToList();
             var now = new HashSet<(Collider2D, Collider2D)>();
-            for (int i = 0; i < listening.Count; i++)
-                for (int j = i + 1; j < listening.Count; j++)
-                {
-                    Collider2D a = listening[i], b = listening[j];
-                    if ((a.isTrigger || b.isTrigger) && a.gameObject != b.gameObject && (Listens(a) || Listens(b)) && a.Overlaps(b))
+            foreach (var a in all.Where(Listens))
+                foreach (var b in all)
+                    if ((a.isTrigger || b.isTrigger) && a.gameObject != b.gameObject && !now.Contains((b, a)) && a.Overlaps(b))
                         now.Add((a, b));
-                }
-            foreach (var p in now.Where(p => !touching.Contains(p)).ToList()) Send(p, "OnTriggerEnter2D");
-            foreach (var p in touching.Where(p => !now.Contains(p)).ToList()) Send(p, "OnTriggerExit2D");
+            foreach (var p in now.Where(p => !touching.Contains(p) && !touching.Contains((p.Item2, p.Item1))).ToList()) Send(p, "OnTriggerEnter2D");
+            foreach (var p in touching.Where(p => !now.Contains(p) && !now.Contains((p.Item2, p.Item1))).ToList()) Send(p, "OnTriggerExit2D");
             touching = now;
         }
 
