@@ -1,4 +1,4 @@
-// Stand-in for Unity's AndroidJavaClass/AndroidJavaObject: no Android here; calls fail as on a device without the app.
+// Stand-in for Unity's AndroidJavaClass/AndroidJavaObject: no Android here; the activity answers with empty objects, no other app is installed.
 using System;
 
 namespace UnityEngine
@@ -6,8 +6,19 @@ namespace UnityEngine
     public class AndroidJavaObject
     {
         public AndroidJavaObject(string className) { }
-        public T Call<T>(string methodName, params object[] args) { throw new InvalidOperationException("No Android here: " + methodName); }
-        public T GetStatic<T>(string fieldName) { throw new InvalidOperationException("No Android here: " + fieldName); }
+        /// <summary>The activity and its services answer as empty objects; no other app is installed, so a launch intent is null.</summary>
+        public T Call<T>(string methodName, params object[] args)
+        {
+            if (methodName == "getLaunchIntentForPackage") return default(T);
+            return Answer<T>(methodName);
+        }
+        public T GetStatic<T>(string fieldName) { return Answer<T>(fieldName); }
+
+        static T Answer<T>(string name)
+        {
+            if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(name);
+            throw new InvalidOperationException("No Android here: " + name);
+        }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
