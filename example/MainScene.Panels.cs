@@ -1,10 +1,59 @@
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
 public static partial class Scenes
 {
     /// <summary>Main's other panels: power-ups, shop, join rewards, share, settings, weather, tutorial, credits.</summary>
+    /// <remarks>IAPCafeBazar is left out: it only probes the studio's server before billing's init, and the billing
+    /// stand-in takes purchases without it.</remarks>
     static void MainPanels(Transform canvas)
     {
+        // Private [SerializeField] fields, as the scene file sets them.
+        void Set(object owner, string field, object value) => owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(owner, value);
+
+        var ui = Object.FindObjectOfType<UIController>();
+        ui.panelMessage = Obj("PanelMessage", canvas, false);
+        var counters = Obj("Counters", canvas).transform;
+        ui.moveCoin = Mover(counters, "Coin", false);
+        ui.moveGem = Mover(counters, "Gem", true);
+        MoveCoinAndGem Mover(Transform parent, string name, bool isGem)
+        {
+            var mover = Add<MoveCoinAndGem>("Move" + name, parent, false);
+            mover.goUpAnimator = Add<Animator>("GoUp" + name, parent, false);
+            Set(mover, "speed", 1000f);
+            Set(mover, "isGem", isGem);
+            return mover;
+        }
+
+        var powerUps = Add<PowerUpSelect>("PowerUpSelect", canvas);
+        powerUps.imgPowerUps = new Image[3];
+        powerUps.imgPowerUpZarfiat = new Image[3];
+        powerUps.allPowerUp = new List<PowerUp>();
+        foreach (string name in Strings("powerUp", 3))
+            powerUps.allPowerUp.Add(new PowerUp { name = name });
+        Add<ShopPowerUp>("ShopPowerUp", canvas).txtCountPowerUp = new Text[3];
+
+        Add<IAPPanel>("IAPPanel", canvas, false).gameObject.AddComponent<Animator>();
+        Add<PanelController>("PanelController", canvas);
+        Add<ShareScript>("BtnShare", canvas);
+        Add<AudioSetting>("AudioSetting", canvas);
+        Add<Setting>("Setting", canvas);
+        Add<AutoScrollCreator>("AutoScrollCreator", canvas);
+
+        var weather = Add<Wheather>("Wheather");
+        weather.wheatherObjects = new GameObject[4];
+        for (int i = 0; i < weather.wheatherObjects.Length; i++)
+            weather.wheatherObjects[i] = Obj("Weather" + i, weather.transform, false);
+        var lights = Add<HomeLights>("HomeLights");
+        lights.lightsObjects = new GameObject[22];
+        for (int i = 0; i < lights.lightsObjects.Length; i++)
+            lights.lightsObjects[i] = Obj("Light" + i, lights.transform, false);
+
+        var help = Add<MainHelp>("MainHelp", canvas);
+        foreach (string field in new[] { "btnHelp", "step1First", "step2First", "step3First", "btnLevel1Help", "handLevel", "btnStartLevel", "handStart", "panelHelp", "helpFirstTime" })
+            Set(help, field, Obj(field, help.transform, false));
+        Set(help, "keyvan", Obj("Keyvan", help.transform, false).transform);
     }
 }
