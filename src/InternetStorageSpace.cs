@@ -31,12 +31,13 @@ public class InternetStorageSpace : MonoBehaviour {
 
     //آدرس فایل وظیفه عمومی کد سی شارپ در سرویس هاستینگر
 
-    const string url = "https://gameserver.example/game/KasebKar/storage.php?f=";
-    const string urlLoadData = url + "loadData";
-    const string urlSaveData = url + "setData";
-    const string urlUpdateInfo = url + "updateInfo";
-    const string urlCheckAccount = url + "checkAccount";
-    const string urlLoadDataRetrive = url + "loadDataRetrive";
+    public string serverUrl = "https://gameserver.example/";
+    string url => serverUrl + "game/KasebKar/storage.php?f=";
+    string urlLoadData => url + "loadData";
+    string urlSaveData => url + "setData";
+    string urlUpdateInfo => url + "updateInfo";
+    string urlCheckAccount => url + "checkAccount";
+    string urlLoadDataRetrive => url + "loadDataRetrive";
 
     private UserData LoadUserData { get; set; }
 
@@ -77,7 +78,7 @@ public class InternetStorageSpace : MonoBehaviour {
 
     /// </summary>
     public IEnumerator IECheckNet() {
-        WWW www = new WWW("https://gameserver.example/");
+        WWW www = new WWW(serverUrl);
         yield return www;
 
         if (www.isDone && www.bytesDownloaded > 0) {
