@@ -1,16 +1,20 @@
 using System;
 using CodeStage.AntiCheat.ObscuredTypes;
+using GameServer;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// The start: plays Unity's part. Registers the scenes, loads scene 0 (Splash) and runs frames until the map
-/// (scene 1) is active, then prints what the player sees.
+/// The start: plays Unity's part. Starts the storage server stand-in in-process (the Main scene's cloud save
+/// talks to it), registers the scenes, loads scene 0 (Splash) and runs frames until the map (scene 1) is
+/// active, then prints what the player sees.
 /// </summary>
 public static class Program
 {
     public static int Main()
     {
+        using var server = StorageServer.Start();
+        Scenes.storageUrl = server.Url;
         Host.Reset();
         Scenes.Register();
         Host.LoadScene(0);

@@ -1,4 +1,5 @@
 using Assets.SimpleAndroidNotifications;
+using GameServer;
 using UnityEngine;
 using Xunit;
 
@@ -7,9 +8,16 @@ using Xunit;
 /// <summary>Each test starts in a new world with the game's scenes registered by the example's builders.</summary>
 public abstract class GameTest
 {
+    /// <summary>The storage server stand-in of the whole test run.</summary>
+    static readonly StorageServer server = StorageServer.Start();
+    static int devices;
+
     protected GameTest()
     {
         Host.Reset();
+        Scenes.storageUrl = server.Url;
+        // A new device for each test, so that no test finds another's cloud save.
+        SystemInfo.deviceUniqueIdentifier = "device-" + ++devices;
         NotificationManager.scheduled.Clear();
         Scenes.Register();
     }
