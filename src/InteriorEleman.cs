@@ -184,9 +184,9 @@ public class InteriorEleman : MonoBehaviour
                 ObscuredPrefs.SetString(ObscuredPrefsRemainTime, (payan.Year + "," + payan.DayOfYear + "," + payan.Hour + "," + payan.Minute + "," + payan.Second));
                 if (interiorManager.lastIETimer != null) StopCoroutine(interiorManager.lastIETimer);
                 // The manager timer drives the shared panel; this item's own timer coroutine is
-                // started separately and not stored in lastIETimer.
+                // kept in its own lastIETimer so that BtnFinish can stop it.
                 interiorManager.lastIETimer = StartCoroutine(interiorManager.IETimer(new TimeSpan(0, 0, timeOfUpgrade), gemForSkip));
-                StartCoroutine(IETimer(new TimeSpan(0, 0, timeOfUpgrade)));
+                lastIETimer = StartCoroutine(IETimer(new TimeSpan(0, 0, timeOfUpgrade)));
             }
             else
             {
@@ -299,7 +299,7 @@ public class InteriorEleman : MonoBehaviour
         }
         if (secondRemain > 0)
         {
-            StartCoroutine(IETimer(remain));
+            lastIETimer = StartCoroutine(IETimer(remain));
         }
         else
         {
