@@ -76,6 +76,25 @@ namespace UnityEngine
 
         static readonly JsonSerializerSettings settings = new JsonSerializerSettings { ContractResolver = new Fields() };
         public static string ToJson(object obj) { return JsonConvert.SerializeObject(obj, settings); }
-        public static T FromJson<T>(string json) { return JsonConvert.DeserializeObject<T>(json, settings); }
+        public static T FromJson<T>(string json)
+        {
+            T obj = JsonConvert.DeserializeObject<T>(json, settings);
+            Empty(obj);
+            return obj;
+        }
+
+        /// <summary>As Unity's serializer, a list or array field missing from the JSON is empty, not null.</summary>
+        static void Empty(object obj)
+        {
+            if (obj == null || obj is string || obj.GetType().IsPrimitive) return;
+            foreach (var f in obj.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsNotSerialized) continue;
+                object value = f.GetValue(obj);
+                if (value == null && f.FieldType.IsArray) f.SetValue(obj, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                else if (value == null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(obj, Activator.CreateInstance(f.FieldType));
+                else if (value is System.Collections.IEnumerable items && !(value is string)) foreach (var item in items) Empty(item);
+            }
+        }
     }
 }
