@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Assets.SimpleAndroidNotifications;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -6,5 +10,168 @@ public static partial class Scenes
     /// <summary>Main's map: levels, lives, heart video, wheel, daily tasks and achievements, assistants.</summary>
     static void MainMap(Transform canvas)
     {
+        var ui = canvas.GetComponentInChildren<UIController>();
+        MainMapMessages(ui, canvas);
+        var life = MainLives(canvas);
+        MainLevels(canvas);
+        MainAssistants(canvas, life);
+        var ads = Add<VideoAdsController>("VideoAdsController", canvas);
+        ads.zoneLife = new TapsellZone { zoneId = "life" };
+        ads.zoneWheel = new TapsellZone { zoneId = "wheel" };
+        MainWheel(canvas);
+        MainDailyTasks(canvas);
+        var achievements = Add<AchivmentManager>("AchivmentManager", canvas);
+        // The counters the game writes (AchivmentData), each reached at 10.
+        achievements.mainAchivments = typeof(AchivmentData).GetProperties().Where(p => p.Name.StartsWith("mainAchv"))
+            .Select(p => new MainAchivment { playerPrefsName = p.Name, max = 10 }).ToArray();
+        achievements.lblNew = Obj("LblNewAchivment", achievements.transform, false);
+    }
+
+    /// <summary>
+    /// The UIController parts that the map's jobs show: message, go-to-shop and wait panels, hidden until used,
+    /// the coin and gem flyers, and the panel closer.
+    /// </summary>
+    static void MainMapMessages(UIController ui, Transform canvas)
+    {
+        ui.panelMessage = Obj("PanelMessage", canvas, false);
+        ui.panelGoToShop = Obj("PanelGoToShop", canvas, false);
+        ui.panelWait = Obj("PanelWait", canvas, false);
+        ui.moveCoin = Flyer("MoveCoin", canvas, false);
+        ui.moveGem = Flyer("MoveGem", canvas, true);
+        Add<PanelController>("PanelController", canvas);
+    }
+
+    static MoveCoinAndGem Flyer(string name, Transform canvas, bool gem)
+    {
+        var move = Add<MoveCoinAndGem>(name, canvas, false);
+        move.goUpAnimator = Add<Animator>("GoUp", canvas, false);
+        SetSerialized(move, "speed", 2000f);
+        SetSerialized(move, "isGem", gem);
+        return move;
+    }
+
+    /// <summary>The hearts on the map (5 slots) and the heart panel.</summary>
+    static LifeController MainLives(Transform canvas)
+    {
+        var life = Add<LifeController>("LifeController", canvas);
+        life.panelHeart = Obj("PanelHeart", canvas, false);
+        life.hearts = new Image[5];
+        life.heartsBg = new GameObject[5];
+        life.txtTimeLife = new Text[5];
+        life.objTimeLife = Enumerable.Range(0, 5).Select(i => Obj("TimeLife" + i, life.transform, false)).ToArray();
+        return life;
+    }
+
+    /// <summary>The map with a button for levels 1 to 41 (41 is the first "coming soon"), and the level panel.</summary>
+    static void MainLevels(Transform canvas)
+    {
+        var levels = Add<LevelController>("LevelController", canvas);
+        levels.rtMap = Obj("Map", canvas).transform;
+        levels.panelLevel = Obj("PanelLevel", canvas, false);
+        levels.imgNewGoods = new Image[4];
+        levels.imgTag = new Image[4];
+        levels.txtNewGoods = new Text[4];
+        // One category holds the 40 levels; its thresholds are the coins that earn each star.
+        levels.categories = new[]
+        {
+            new Category { category = "hyper", levels = Enumerable.Range(1, 40).Select(l => new Level { star1 = 100 + 20 * l, star2 = 150 + 30 * l, star3 = 200 + 40 * l }).ToArray() }
+        };
+        // Goods that join at a level: nuts at 8, dairy at 20 (yoghurt comes in a bucket).
+        levels.newGoods = Enumerable.Range(1, 40).Select(l => new NewGoods
+        {
+            goods = l == 8 ? new[] { new GoodsArray { name = "پسته" }, new GoodsArray { name = "بادام" } }
+                : l == 20 ? new[] { new GoodsArray { name = "شير" }, new GoodsArray { name = "ماست", satl = true }, new GoodsArray { name = "پنير" } }
+                : new GoodsArray[0]
+        }).ToArray();
+        Sprite played = new Sprite { name = "played" }, onPlay = new Sprite { name = "onPlay" }, going = new Sprite { name = "going" };
+        for (int level = 1; level <= 41; level++)
+        {
+            var img = Add<Image>("Level " + level, levels.rtMap);
+            var button = img.gameObject.AddComponent<LevelButton>();
+            SetSerialized(button, "categoryNum", 1);
+            SetSerialized(button, "level", level);
+            SetSerialized(button, "imgBtn", img);
+            SetSerialized(button, "btnLevel", img.gameObject.AddComponent<Button>());
+            SetSerialized(button, "anim", img.gameObject.AddComponent<Animator>());
+            var stars = Add<Animator>("Stars", img.transform, false);
+            SetSerialized(button, "objStars", stars.gameObject);
+            SetSerialized(button, "fillStar", Enumerable.Range(1, 3).Select(s => Obj("Star" + s, stars.transform, false)).ToArray());
+            SetSerialized(button, "particlePlay1", Obj("ParticlePlay1", img.transform, false));
+            SetSerialized(button, "particlePlay2", Obj("ParticlePlay2", img.transform, false));
+            SetSerialized(button, "sprPlayed", played);
+            SetSerialized(button, "sprOnPlay", onPlay);
+            SetSerialized(button, "sprGoing", going);
+        }
+    }
+
+    /// <summary>Three assistants: the first is free; more hearts cost coin and gem. Their cards sit in the assistant panel.</summary>
+    static void MainAssistants(Transform canvas, LifeController life)
+    {
+        var assistants = Add<AssistantController>("AssistantController", canvas);
+        assistants.assistants = new[]
+        {
+            new AssistantInfo { id = 1, name = "کيوان", life = 3, time = 0 },
+            new AssistantInfo { id = 2, name = "مريم", life = 4, time = 10, coin = 2000, gem = 40 },
+            new AssistantInfo { id = 3, name = "رضا", life = 5, time = 20, coin = 5000, gem = 100 },
+        };
+        assistants.imgBtnShagerd = new Image[1];
+        life.animPanelShagerd = Add<Animator>("PanelShagerd", canvas, false);
+        assistants.assistnatPrefab = new AssistantPrefab[3];
+        for (int i = 0; i < 3; i++)
+        {
+            assistants.assistnatPrefab[i] = Add<AssistantPrefab>("Assistant" + (i + 1), life.animPanelShagerd.transform);
+            assistants.assistnatPrefab[i].imgEnergy = new Image[5];
+        }
+    }
+
+    /// <summary>The wheel of fortune: 8 slices, 45 degrees apart, turned along a straight curve.</summary>
+    static void MainWheel(Transform canvas)
+    {
+        var wheel = Add<WheelFortuneScript>("WheelFortune", canvas);
+        wheel.maxRotaiton = Enumerable.Range(0, 8).Select(i => 45f * i).ToArray();
+        wheel.animationCurves = new List<AnimationCurve>
+        {
+            new AnimationCurve { keys = new[] { new Keyframe { time = 0, value = 0 }, new Keyframe { time = 1, value = 1 } } }
+        };
+    }
+
+    /// <summary>The 30 days of daily tasks (three each, counted in dayTask1..3), the panel and its row prefab.</summary>
+    static void MainDailyTasks(Transform canvas)
+    {
+        var daily = Add<DailyAchivmentManager>("DailyAchivmentManager", canvas);
+        daily.dailyAchivments = Enumerable.Range(1, 30).Select(d => new DailyAchivments
+        {
+            strDay = "dailyGift" + d,
+            rewardDayGem = 5 + d / 10 * 5,
+            rewardDayCoin = 100 * (1 + d / 10),
+            dayTasks = Enumerable.Range(1, 3).Select(k => new DayTask
+            {
+                title = "ماموريت " + k + " روز " + d,
+                playerPrefsName = "dayTask" + k,
+                max = k,
+                rewardCoin = 50 * k,
+                rewardGem = k - 1,
+            }).ToArray(),
+        }).ToArray();
+        // Unity makes the (hidden, serialized) lists of rows when it loads the scene.
+        daily.listAchivments = new List<GameObject>();
+        daily.listAchvGet = new List<GameObject>();
+        daily.listAchvDone = new List<GameObject>();
+        daily.listAchv = new List<GameObject>();
+        daily.listAchivmentScripts = new List<AchivmentPrefab>();
+        daily.lblNew = Obj("LblNewDaily", daily.transform, false);
+        daily.panelDailyTask = Obj("PanelDailyTask", canvas, false);
+        daily.panelParentDailyTask = Obj("Content", daily.panelDailyTask.transform);
+        daily.imgTik = Obj("ImgTik", daily.panelDailyTask.transform, false);
+        var row = Add<AchivmentPrefab>("DailyTask", Obj("Prefabs", null, false).transform);
+        row.btnGet = Add<Button>("BtnGet", row.transform);
+        row.btnGet.onClick.AddListener(row.BtnGet);
+        daily.prefabDailyTask = row.gameObject;
+    }
+
+    /// <summary>Sets a private [SerializeField] of a script, as the inspector does.</summary>
+    static void SetSerialized(object script, string field, object value)
+    {
+        script.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(script, value);
     }
 }
