@@ -57,6 +57,7 @@ namespace Assets.SimpleAndroidNotifications
             }
             else
             {
+                btnBuyAssistant.onClick.RemoveAllListeners();
                 btnBuyAssistant.onClick.AddListener(BtnBuy);
             }
         }
