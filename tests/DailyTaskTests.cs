@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class DailyTaskTests : MapTest

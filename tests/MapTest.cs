@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>The map (Main) as a player reaches it: from the splash, which keeps the music object the map plays.</summary>
 public abstract class MapTest : GameTest
