@@ -44,10 +44,6 @@ public static partial class Scenes
         Set(shelf, "move", fruits.Select(f => Mover(f.gameObject, weight.transform)).ToArray());
         preparation.shelfFruits = new[] { shelf };
 
-        static void Set(object owner, string field, object value)
-        {
-            owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(owner, value);
-        }
         static SpriteRenderer[] Slots(Transform at)
         {
             return Enumerable.Range(0, 4).Select(i => Add<SpriteRenderer>("Slot" + i, at, false)).ToArray();

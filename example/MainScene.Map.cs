@@ -10,8 +10,6 @@ public static partial class Scenes
     /// <summary>Main's map: levels, lives, heart video, wheel, daily tasks and achievements, assistants.</summary>
     static void MainMap(Transform canvas)
     {
-        var ui = canvas.GetComponentInChildren<UIController>();
-        MainMapMessages(ui, canvas);
         var life = MainLives(canvas);
         MainLevels(canvas);
         MainAssistants(canvas, life);
@@ -25,29 +23,6 @@ public static partial class Scenes
         achievements.mainAchivments = typeof(AchivmentData).GetProperties().Where(p => p.Name.StartsWith("mainAchv"))
             .Select(p => new MainAchivment { playerPrefsName = p.Name, max = 10 }).ToArray();
         achievements.lblNew = Obj("LblNewAchivment", achievements.transform, false);
-    }
-
-    /// <summary>
-    /// The UIController parts that the map's jobs show: message, go-to-shop and wait panels, hidden until used,
-    /// the coin and gem flyers, and the panel closer.
-    /// </summary>
-    static void MainMapMessages(UIController ui, Transform canvas)
-    {
-        ui.panelMessage = Obj("PanelMessage", canvas, false);
-        ui.panelGoToShop = Obj("PanelGoToShop", canvas, false);
-        ui.panelWait = Obj("PanelWait", canvas, false);
-        ui.moveCoin = Flyer("MoveCoin", canvas, false);
-        ui.moveGem = Flyer("MoveGem", canvas, true);
-        Add<PanelController>("PanelController", canvas);
-    }
-
-    static MoveCoinAndGem Flyer(string name, Transform canvas, bool gem)
-    {
-        var move = Add<MoveCoinAndGem>(name, canvas, false);
-        move.goUpAnimator = Add<Animator>("GoUp", canvas, false);
-        SetSerialized(move, "speed", 2000f);
-        SetSerialized(move, "isGem", gem);
-        return move;
     }
 
     /// <summary>The hearts on the map (5 slots) and the heart panel.</summary>
@@ -88,19 +63,19 @@ public static partial class Scenes
         {
             var img = Add<Image>("Level " + level, levels.rtMap);
             var button = img.gameObject.AddComponent<LevelButton>();
-            SetSerialized(button, "categoryNum", 1);
-            SetSerialized(button, "level", level);
-            SetSerialized(button, "imgBtn", img);
-            SetSerialized(button, "btnLevel", img.gameObject.AddComponent<Button>());
-            SetSerialized(button, "anim", img.gameObject.AddComponent<Animator>());
+            Set(button, "categoryNum", 1);
+            Set(button, "level", level);
+            Set(button, "imgBtn", img);
+            Set(button, "btnLevel", img.gameObject.AddComponent<Button>());
+            Set(button, "anim", img.gameObject.AddComponent<Animator>());
             var stars = Add<Animator>("Stars", img.transform, false);
-            SetSerialized(button, "objStars", stars.gameObject);
-            SetSerialized(button, "fillStar", Enumerable.Range(1, 3).Select(s => Obj("Star" + s, stars.transform, false)).ToArray());
-            SetSerialized(button, "particlePlay1", Obj("ParticlePlay1", img.transform, false));
-            SetSerialized(button, "particlePlay2", Obj("ParticlePlay2", img.transform, false));
-            SetSerialized(button, "sprPlayed", played);
-            SetSerialized(button, "sprOnPlay", onPlay);
-            SetSerialized(button, "sprGoing", going);
+            Set(button, "objStars", stars.gameObject);
+            Set(button, "fillStar", Enumerable.Range(1, 3).Select(s => Obj("Star" + s, stars.transform, false)).ToArray());
+            Set(button, "particlePlay1", Obj("ParticlePlay1", img.transform, false));
+            Set(button, "particlePlay2", Obj("ParticlePlay2", img.transform, false));
+            Set(button, "sprPlayed", played);
+            Set(button, "sprOnPlay", onPlay);
+            Set(button, "sprGoing", going);
         }
     }
 
@@ -170,8 +145,4 @@ public static partial class Scenes
     }
 
     /// <summary>Sets a private [SerializeField] of a script, as the inspector does.</summary>
-    static void SetSerialized(object script, string field, object value)
-    {
-        script.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(script, value);
-    }
 }

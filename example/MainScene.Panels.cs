@@ -10,23 +10,6 @@ public static partial class Scenes
     /// stand-in takes purchases without it.</remarks>
     static void MainPanels(Transform canvas)
     {
-        // Private [SerializeField] fields, as the scene file sets them.
-        void Set(object owner, string field, object value) => owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(owner, value);
-
-        var ui = Object.FindObjectOfType<UIController>();
-        ui.panelMessage = Obj("PanelMessage", canvas, false);
-        var counters = Obj("Counters", canvas).transform;
-        ui.moveCoin = Mover(counters, "Coin", false);
-        ui.moveGem = Mover(counters, "Gem", true);
-        MoveCoinAndGem Mover(Transform parent, string name, bool isGem)
-        {
-            var mover = Add<MoveCoinAndGem>("Move" + name, parent, false);
-            mover.goUpAnimator = Add<Animator>("GoUp" + name, parent, false);
-            Set(mover, "speed", 1000f);
-            Set(mover, "isGem", isGem);
-            return mover;
-        }
-
         var powerUps = Add<PowerUpSelect>("PowerUpSelect", canvas);
         powerUps.imgPowerUps = new Image[3];
         powerUps.imgPowerUpZarfiat = new Image[3];
@@ -36,7 +19,6 @@ public static partial class Scenes
         Add<ShopPowerUp>("ShopPowerUp", canvas).txtCountPowerUp = new Text[3];
 
         Add<IAPPanel>("IAPPanel", canvas, false).gameObject.AddComponent<Animator>();
-        Add<PanelController>("PanelController", canvas);
         Add<ShareScript>("BtnShare", canvas);
         Add<AudioSetting>("AudioSetting", canvas);
         Add<Setting>("Setting", canvas);

@@ -9,7 +9,13 @@ public static partial class Scenes
     {
         Add<Camera>("Main Camera").tag = "MainCamera";
         var canvas = Obj("Canvas").transform;
-        Add<UIController>("UIController", canvas);
+        var ui = Add<UIController>("UIController", canvas);
+        ui.panelMessage = Obj("PanelMessage", canvas, false);
+        ui.panelGoToShop = Obj("PanelGoToShop", canvas, false);
+        ui.panelWait = Obj("PanelWait", canvas, false);
+        ui.moveCoin = Flyer("MoveCoin", canvas, false);
+        ui.moveGem = Flyer("MoveGem", canvas, true);
+        Add<PanelController>("PanelController", canvas);
         Add<GetDateTime>("GetDateTime");
         var go = Add<GoToScene>("GoToScene", canvas);
         go.strTips = Strings("tip", 5);
@@ -20,4 +26,14 @@ public static partial class Scenes
         MainCloud(canvas);
     }
     #endregion
+
+    /// <summary>A coin or gem flying to its counter, hidden until a reward.</summary>
+    static MoveCoinAndGem Flyer(string name, Transform canvas, bool gem)
+    {
+        var move = Add<MoveCoinAndGem>(name, canvas, false);
+        move.goUpAnimator = Add<Animator>("GoUp", canvas, false);
+        Set(move, "speed", 2000f);
+        Set(move, "isGem", gem);
+        return move;
+    }
 }

@@ -49,6 +49,12 @@ public static partial class Scenes
         return JsonUtility.FromJson<T>(System.IO.File.ReadAllText(System.IO.Path.Combine(AppContext.BaseDirectory, "Data", file)));
     }
 
+    /// <summary>A private [SerializeField] field, as the scene file sets it.</summary>
+    public static void Set(object owner, string field, object value)
+    {
+        owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(owner, value);
+    }
+
     /// <summary>Texts for a field of strings the inspector holds.</summary>
     public static string[] Strings(string prefix, int count)
     {

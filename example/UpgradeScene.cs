@@ -148,9 +148,5 @@ public static partial class Scenes
     }
 
     /// <summary>Sets a private [SerializeField] field, as the scene file does.</summary>
-    static void Set(object owner, string field, object value)
-    {
-        owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(owner, value);
-    }
     #endregion
 }

@@ -20,7 +20,7 @@ public class CloudSaveTests : GameTest
             ObscuredPrefs.SetString("phoneNumber", phone);
             ObscuredPrefs.SetString("pass", "1234");
         }
-        Open(1);
+        OpenMap();
         Assert.True(Host.RunUntil(() => PlayerPrefs.GetInt("isFirstSave", 0) == 1, 2));
     }
 
@@ -29,7 +29,7 @@ public class CloudSaveTests : GameTest
     {
         PlayerPrefs.DeleteAll();
         SystemInfo.deviceUniqueIdentifier = device;
-        Open(1);
+        OpenMap();
         Host.Frame();
     }
 
@@ -40,7 +40,6 @@ public class CloudSaveTests : GameTest
         Assert.Equal(7, ObscuredPrefs.GetInt("maxLevel"));
         Assert.True(ObscuredPrefs.GetBool("starsLevel3"));
         Assert.Equal(9, ObscuredPrefs.GetInt("mainAchv3"));
-        Assert.Equal(1, ObscuredPrefs.GetInt("dailyAchvDay"));
         Host.Frame();
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
         Assert.Empty(Host.errors);

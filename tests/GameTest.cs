@@ -28,4 +28,11 @@ public abstract class GameTest
         Host.LoadScene(buildIndex);
         Host.Frame();
     }
+
+    /// <summary>The map (Main) as a player reaches it: from the splash, which keeps the music object the map plays.</summary>
+    protected static void OpenMap()
+    {
+        Open(0);
+        Host.Frame();
+    }
 }

@@ -9,7 +9,7 @@ public class MainHelpTests : GameTest
     [Fact]
     public void J27_MapTutorialWalksToStepFour()
     {
-        Open(1);
+        OpenMap();
         Host.Run(1.1f);
         Assert.True(Shown("panelHelp") && Shown("step1First") && Shown("Keyvan"));
         var help = Object.FindObjectOfType<MainHelp>();
@@ -29,7 +29,7 @@ public class MainHelpTests : GameTest
     public void J27_TutorialShownWhileHelpUpToThree(int saved, bool shown)
     {
         ObscuredPrefs.SetInt("help", saved);
-        Open(1);
+        OpenMap();
         Host.Run(1.1f);
         Assert.Equal(shown, Shown("step1First"));
     }

@@ -7,7 +7,7 @@ public class MainUiTests : GameTest
     [Fact]
     public void J30_CreditsScrollWhileOpen()
     {
-        Open(1);
+        OpenMap();
         var credits = Object.FindObjectOfType<AutoScrollCreator>();
         var scroll = credits.GetComponentInChildren<UnityEngine.UI.ScrollRect>();
         credits.openPanelCreator();
@@ -24,11 +24,11 @@ public class MainUiTests : GameTest
     [Fact] // J30: balances, "coming soon", hiding after 2.5 s, closing a panel, exit
     public void J30_BalancesMessagesAndClosing()
     {
-        ObscuredPrefs.SetInt("coin", 800);
-        Open(1);
+        ObscuredPrefs.SetInt("coin", 900);
+        OpenMap();
         var ui = Object.FindObjectOfType<UIController>();
-        Assert.Equal("800", ui.txtCoin.text);
-        Assert.Equal("5", ui.txtGem.text);
+        Assert.Equal("900", ui.txtCoin.text);
+        Assert.Equal("80", ui.txtGem.text);
         ui.nextStoreMessage();
         Assert.True(ui.panelMessage.activeSelf);
         Assert.Equal("به زودي", ui.txtTitlePanelMessage.text);
@@ -51,7 +51,7 @@ public class MainUiTests : GameTest
     public void J30_RewardFliesToTheCounter()
     {
         ObscuredPrefs.SetInt("coin", 800);
-        Open(1);
+        OpenMap();
         var ui = Object.FindObjectOfType<UIController>();
         ui.GoToCoinStore();
         ui.iapPanel.JoinTelegram();

@@ -2,15 +2,9 @@ using System;
 using System.Linq;
 using UnityEngine;
 
-/// <summary>The map (Main) as a player reaches it: from the splash, which keeps the music object the map plays.</summary>
+/// <summary>Finding the map's objects and reading its stored times.</summary>
 public abstract class MapTest : GameTest
 {
-    protected static void OpenMap()
-    {
-        Open(0);
-        Host.Frame();
-    }
-
     /// <summary>The object at a path of names ("Level 3/Stars"), active or not.</summary>
     protected static GameObject Named(string path)
     {

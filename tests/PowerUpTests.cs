@@ -9,7 +9,7 @@ public class PowerUpTests : GameTest
     {
         ObscuredPrefs.SetInt("powerupCount", 1);
         ObscuredPrefs.SetInt("powerUp 2", 3);
-        Open(1);
+        OpenMap();
         var select = Object.FindObjectOfType<PowerUpSelect>();
         select.OpenPanelLevel();
         Assert.Same(select.sprAdd, select.imgPowerUps[0].sprite);
@@ -29,7 +29,7 @@ public class PowerUpTests : GameTest
     public void J19_SlotsOpenByPowerupCount(int count)
     {
         ObscuredPrefs.SetInt("powerupCount", count);
-        Open(1);
+        OpenMap();
         var select = Object.FindObjectOfType<PowerUpSelect>();
         select.OpenPanelLevel();
         for (int i = 0; i < 3; i++)

@@ -7,7 +7,7 @@ public class SceneChangeTests : GameTest
     [Fact]
     public void J29_LoadingPanelWithATipThenTheScene()
     {
-        Open(1);
+        OpenMap();
         var go = Object.FindObjectOfType<GoToScene>();
         go.btnGoToScene("InteriorAndUpgrade1");
         Assert.True(go.objScenePanel.activeSelf);
@@ -18,7 +18,7 @@ public class SceneChangeTests : GameTest
     [Fact] // J29: the entering panel hides one second into the scene
     public void J29_EnterPanelHidesAfterOneSecond()
     {
-        Open(1);
+        OpenMap();
         var enter = Object.FindObjectOfType<EnterToScene>().gameObject;
         Host.Run(0.9f);
         Assert.True(enter.activeSelf);

@@ -10,7 +10,7 @@ public class SettingTests : GameTest
     public void J23_SavedSoundIsAppliedAndMusicToggles()
     {
         ObscuredPrefs.SetInt("sfxOther", 0);
-        Open(1);
+        OpenMap();
         var setting = Object.FindObjectOfType<Setting>();
         var mixer = setting.uiController.audioSetting;
         Assert.Same(mixer.otherSfxMixerMute, AudioMixerSnapshot.current);
@@ -29,7 +29,7 @@ public class SettingTests : GameTest
     [InlineData(2, "sfxOther")]
     public void J23_EachButtonTogglesItsChannel(int button, string pref)
     {
-        Open(1);
+        OpenMap();
         var setting = Object.FindObjectOfType<Setting>();
         var mixer = setting.uiController.audioSetting;
         var press = new System.Action[] { setting.BtnChangeMusic, setting.BtnChangeSfxCustomer, setting.BtnChangeSfxOther }[button];
@@ -46,7 +46,7 @@ public class SettingTests : GameTest
     [Fact]
     public void J24_SupportOpensTheMailLinkWithoutTelegram()
     {
-        Open(1);
+        OpenMap();
         Object.FindObjectOfType<Setting>().ConnectToSupport();
         string url = Assert.Single(Application.openedUrls);
         Assert.StartsWith("mailto:support@studio.example?subject=", url);
@@ -59,7 +59,7 @@ public class SettingTests : GameTest
     {
         ObscuredPrefs.SetInt("coin", 800);
         ObscuredPrefs.SetInt("gem", 80);
-        Open(1);
+        OpenMap();
         var setting = Object.FindObjectOfType<Setting>();
         setting.OpenPhone();
         Assert.Equal(1, Phone.activations);

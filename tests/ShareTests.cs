@@ -9,7 +9,7 @@ public class ShareTests : GameTest
     public void J22_ShareHandsTheScreenshotAndInviteCode()
     {
         ObscuredPrefs.SetString("inviteCode", "1234567890");
-        Open(1);
+        OpenMap();
         Object.FindObjectOfType<ShareScript>().OnShareButtonClick();
         Host.Frame();
         string file = Path.Combine(Application.temporaryCachePath, "sharedimg.png");

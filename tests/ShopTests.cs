@@ -10,7 +10,7 @@ public class ShopTests : GameTest
     public void J20_ShopOpensOnItsTabAndAPurchaseStaysUnpaid()
     {
         ObscuredPrefs.SetInt("gem", 80);
-        Open(1);
+        OpenMap();
         var ui = Object.FindObjectOfType<UIController>();
         ui.GoToGemStore();
         var shop = ui.iapPanel;
@@ -30,7 +30,7 @@ public class ShopTests : GameTest
     [Fact] // J20: the coin store and the tab buttons show one tab at a time
     public void J20_TabButtonsSwitchTheShownTab()
     {
-        Open(1);
+        OpenMap();
         var ui = Object.FindObjectOfType<UIController>();
         ui.GoToCoinStore();
         var shop = ui.iapPanel;
@@ -45,7 +45,7 @@ public class ShopTests : GameTest
     [Fact] // J20: a subscription's payload is the player's lasting username and five digits
     public void J20_SubscriptionPayloadKeepsTheUsername()
     {
-        Open(1);
+        OpenMap();
         var shop = Object.FindObjectOfType<UIController>().iapPanel;
         shop.BtnPurchaseEshterak("subscription");
         string user = ObscuredPrefs.GetString("username");
@@ -61,7 +61,7 @@ public class ShopTests : GameTest
     {
         ObscuredPrefs.SetInt("coin", 800);
         ObscuredPrefs.SetInt("gem", 80);
-        Open(1);
+        OpenMap();
         var ui = Object.FindObjectOfType<UIController>();
         ui.GoToCoinStore();
         var shop = ui.iapPanel;
@@ -83,7 +83,7 @@ public class ShopTests : GameTest
     public void J21_ClaimedLabelShownOnTheFreeTab()
     {
         ObscuredPrefs.SetInt("join_tele", 1);
-        Open(1);
+        OpenMap();
         var shop = Object.FindObjectOfType<UIController>().iapPanel;
         shop.btnFree();
         Assert.Equal("دريافت شده", shop.txtJoinTele.text);

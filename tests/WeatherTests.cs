@@ -9,7 +9,7 @@ public class WeatherTests : GameTest
     public void J26_NewWeatherAfterADayAndOneLightPerGroup()
     {
         ObscuredPrefs.SetInt("changeWheater", 1);
-        Open(1);
+        OpenMap();
         var weather = Object.FindObjectOfType<Wheather>().wheatherObjects;
         Assert.Same(weather[ObscuredPrefs.GetInt("wheaterId", -1)], weather.Single(w => w.activeSelf));
         var lights = Object.FindObjectOfType<HomeLights>().lightsObjects;
@@ -18,13 +18,15 @@ public class WeatherTests : GameTest
         Assert.Equal(4, lights.Count(l => l.activeSelf));
     }
 
-    [Theory] // J26: without the day's flag the saved weather comes back
+    [Theory] // J26: logged in within the day, the saved weather comes back
     [InlineData(2)]
     [InlineData(3)]
     public void J26_SavedWeatherKeptWithinTheDay(int saved)
     {
         ObscuredPrefs.SetInt("wheaterId", saved);
-        Open(1);
+        var now = System.DateTime.Now;
+        ObscuredPrefs.SetString("lastLog", $"{now.Year},{now.Month},{now.Day},{now.Hour},{now.Minute},{now.Second}");
+        OpenMap();
         var weather = Object.FindObjectOfType<Wheather>().wheatherObjects;
         Assert.Same(weather[saved], weather.Single(w => w.activeSelf));
         Assert.Equal(saved, ObscuredPrefs.GetInt("wheaterId"));

@@ -11,8 +11,10 @@ namespace Assets.SimpleAndroidNotifications
         /// <summary>The notifications scheduled and not cancelled.</summary>
         public static readonly List<NotificationParams> scheduled = new List<NotificationParams>();
 
+        /// <summary>A new notification replaces a pending one of the same id.</summary>
         public static int SendCustom(NotificationParams notificationParams)
         {
+            Cancel(notificationParams.Id);
             scheduled.Add(notificationParams);
             Debug.Log("Notification " + notificationParams.Id + " in " + notificationParams.Delay + ": " + notificationParams.Title + " / " + notificationParams.Message);
             return notificationParams.Id;
