@@ -1,0 +1,108 @@
+using System;
+using Assets.SimpleAndroidNotifications;
+using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class CoreLevelTests : CoreTest
+{
+    [Fact]
+    public void J6_PlayLevelTwoFromLoadToTheWinPanel()
+    {
+        OpenLevel(2);
+        var customer = Find<Customer>();
+        var main = Find<MainClass>();
+        Host.RunUntil(() => Find<TimeManager>().timePassed >= 4);
+        Assert.False(customer.tempCustomerWalkingMainMarket[1].activeSelf);   // due at 5 s
+        Host.RunUntil(() => customer.customerArrivedInMainMarket[0]);
+        Tap(Protein, 2.5f);
+        Assert.True(main.porotoeinMarket.activeSelf);
+        ServeProtein(0, 1);                                                    // income 1, tip 3 when quick
+        main.backToMainMarket(0);
+        Tap(Tanagholat, 2.5f);
+        ServeTanagholat(2, 5);                                                 // 1 + 1, tip 3
+        Host.RunUntil(() => main.finishPanel.activeSelf);
+        Host.Run(4);
+
+        Assert.True(GameObject.Find("TxtWin") != null);
+        Assert.Equal(9, Find<IncomeManager>().totalIncome);
+        Assert.Equal(10 + 9, ObscuredPrefs.GetInt("coin"));
+        Assert.Equal(2, ObscuredPrefs.GetInt("starsLevel2"));          // 4 and 8 reached, not 12
+        Assert.Equal(3, ObscuredPrefs.GetInt("maxLevel"));
+        Assert.True(Find<FinishGift>().btnGift.gameObject.activeSelf);
+        Assert.Equal(2, ObscuredPrefs.GetInt("life"));
+        Assert.Empty(Host.errors);
+    }
+
+    [Theory] // J6: the first life spent from full starts the 20-minute refill time
+    [InlineData(-1, 2, true)]
+    [InlineData(2, 1, false)]
+    public void J6_EnteringCoreSpendsALife(int life, int left, bool refillStarts)
+    {
+        if (life >= 0) ObscuredPrefs.SetInt("life", life);
+        OpenLevel(2);
+        Assert.Equal(left, ObscuredPrefs.GetInt("life"));
+        Assert.Equal(refillStarts, ObscuredPrefs.HasKey("timeLife"));
+        Assert.Equal(refillStarts, NotificationManager.scheduled.Exists(n => n.Id == 5));
+    }
+
+    [Theory] // J6: khoshkbar opens from level 8, labaniyat from level 20
+    [InlineData(7, 2, false)]
+    [InlineData(8, 2, true)]
+    [InlineData(19, 1, false)]
+    [InlineData(20, 1, true)]
+    public void J6_ATappedSectionOpensOnceUnlocked(int level, int section, bool opens)
+    {
+        OpenLevel(level);
+        var main = Find<MainClass>();
+        Tap(section == 2 ? Khoshkbar : Labaniyat);
+        Assert.Equal(opens, (section == 2 ? main.khoskbarMarket : main.labaniyatMarket).activeSelf);
+        Assert.Equal(!opens, main.mainMarket.activeSelf);
+        Assert.Empty(Host.errors);
+    }
+
+    [Theory] // J6: customers who wait too long leave unsatisfied; the level ends with no customer left, or when the time runs out
+    [InlineData(0, false)]
+    [InlineData(100, true)]
+    public void J6_UnservedCustomersLeaveAndTheLevelIsLost(int addTime, bool timeRunsOut)
+    {
+        Host.frameTime = 0.1f;
+        ObscuredPrefs.SetInt("addTime", addTime);
+        OpenLevel(2);
+        var customer = Find<Customer>();
+        var main = Find<MainClass>();
+        Host.RunUntil(() => main.finishPanel.activeSelf, 100);
+        Assert.Equal(timeRunsOut, Time.time >= 90);
+        Assert.Equal(!timeRunsOut, customer.customerUnsatisfiedCount == 2 && !customer.tempCustomerWalkingMainMarket[0].activeSelf);
+        Host.Run(3);
+        Assert.True(GameObject.Find("TxtLose") != null);
+        Assert.Equal(2, customer.customerUnsatisfiedCount);
+        Assert.Equal(10, ObscuredPrefs.GetInt("coin"));
+        Assert.Equal(0, ObscuredPrefs.GetInt("starsLevel2"));
+        Assert.Empty(Host.errors);
+    }
+
+    [Theory] // J6: a won level gives its level gift on multiples of 5, and the finish gift, once each
+    [InlineData(5, false, 50)]
+    [InlineData(5, true, 0)]
+    [InlineData(7, false, 0)]
+    public void J6_LevelAndFinishGiftsAreGivenOnce(int level, bool givenBefore, int levelGift)
+    {
+        Host.frameTime = 0.1f;
+        ObscuredPrefs.SetBool("giftLevel" + level, givenBefore);
+        ObscuredPrefs.SetBool("giftFinish" + level, givenBefore);
+        OpenLevel(level);
+        var customer = Find<Customer>();
+        var main = Find<MainClass>();
+        Host.RunUntil(() => customer.customerArrivedInMainMarket[0]);
+        Tap(Tanagholat, 2.5f);
+        ServeTanagholat(level == 5 ? new[] { 1, 3 } : new[] { 10 });
+        int income = Find<IncomeManager>().totalIncome;
+        Host.RunUntil(() => main.finishPanel.activeSelf, 100);
+        Assert.True(ObscuredPrefs.GetInt("starsLevel" + level) >= 1);
+        Assert.Equal(10 + income + levelGift, ObscuredPrefs.GetInt("coin"));
+        Assert.Equal(!givenBefore, Find<FinishGift>().btnGift.gameObject.activeSelf);
+        Assert.Empty(Host.errors);
+    }
+}
