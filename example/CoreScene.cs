@@ -88,7 +88,8 @@ public static partial class Scenes
         SetSerialized(main, "txtWin", Obj("TxtWin", main.finishPanel.transform, false));
         SetSerialized(main, "txtLose", Obj("TxtLose", main.finishPanel.transform, false));
         main.panelHeart = Obj("PanelHeart", canvas, false);
-        Obj("PanelPause", canvas, false);
+        // The pause menu that the pause button opens and closes with its animator (MainClass.openPanel, closePanelanim).
+        Add<Animator>("PanelPause", canvas, false);
         main.cleanBtn = Obj("BtnClean", canvas, false);
         main.mainMarket = Obj("MainMarket");
         main.protoeinColider = TapBox("Protein", main.mainMarket.transform, "Porotoein", -6, 6, false);
@@ -156,7 +157,12 @@ public static partial class Scenes
         go.strTips = Strings("tip", 5);
         go.objScenePanel = Obj("ScenePanel", canvas, false);
 
-        Add<LifeController>("LifeController", canvas).panelHeart = main.panelHeart;
+        var lifeController = Add<LifeController>("LifeController", canvas);
+        lifeController.panelHeart = main.panelHeart;
+        lifeController.hearts = new Image[5];
+        lifeController.heartsBg = new GameObject[5];
+        lifeController.objTimeLife = new GameObject[5];
+        lifeController.txtTimeLife = new Text[5];
         // The assistants' data the life cap reads; their cards are not shown in this scene.
         Add<AssistantController>("AssistantController", canvas, false).assistants =
             Enumerable.Range(1, CoreAssistants).Select(i => new AssistantInfo { id = i, life = i + 2 }).ToArray();

@@ -19,7 +19,7 @@ public abstract class CoreTest : GameTest, IDisposable
         maxLevel = Math.Max(maxLevel, level);
         var music = Scenes.Add<MainAudio>("MainAudio");
         music.tag = "MainAudio";
-        music.gameObject.AddComponent<AudioSource>();
+        music.gameObject.AddComponent<AudioSource>().loop = true;
         UnityEngine.Object.DontDestroyOnLoad(music);
         ObscuredPrefs.SetInt("nowLevel", level);
         ObscuredPrefs.SetInt("maxLevel", maxLevel);
@@ -28,6 +28,11 @@ public abstract class CoreTest : GameTest, IDisposable
         foreach (var key in new[] { "isSeenCleanHelp", "isSeenTrashHelp", "isSeenFullShelfHelp" })
             ObscuredPrefs.SetInt(key, otherHelpsSeen ? 1 : 0);
         Open(3);
+    }
+
+    protected static GameObject Named(string name)
+    {
+        return Array.Find(UnityEngine.Object.FindObjectsOfType<Transform>(true), t => t.name == name).gameObject;
     }
 
     protected static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectsOfType<T>(true)[0]; }
