@@ -1,0 +1,29 @@
+using UnityEngine;
+using Xunit;
+
+public class CoreShelfTests : CoreTest
+{
+    [Fact]
+    public void J7_TrashEmptiesTheStationAndTheAssistantRefillsTheShelf()
+    {
+        OpenLevel(2);
+        var shelf = Find<Goods>().proteinGoodsShelf[4];
+        var prep = Find<Preparation>();
+        Tap(Protein);
+        Tap(Shelf(4));                                  // one of its two units onto the board
+        Assert.True(Named("ChopEleman").activeSelf);
+        prep.useTrash(0);
+        Assert.False(Named("ChopEleman").activeSelf);
+        Assert.True(shelf.collider2D.gameObject.activeSelf);
+        Tap(Shelf(4));                                  // the last one
+        Assert.False(shelf.goodsSpriteRender[0].enabled || shelf.goodsSpriteRender[1].enabled);
+
+        Find<Assistant>().fullShelf(0);
+        Host.Run(4);
+        Assert.True(shelf.goodsSpriteRender[0].enabled && shelf.goodsSpriteRender[1].enabled);
+        prep.useTrash(0);
+        Tap(Shelf(4));
+        Assert.True(shelf.goodsSpriteRender[0].enabled);
+        Assert.Empty(Host.errors);
+    }
+}
