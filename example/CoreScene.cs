@@ -115,8 +115,12 @@ public static partial class Scenes
         SetSerialized(help, "Lvl3Steps", new GameObject[5]);
         SetSerialized(help, "Lvl8Steps", new GameObject[9]);
         SetSerialized(help, "lvl20Step", new GameObject[14]);
-        foreach (var name in new[] { "helpPanel", "lvl1", "lvl3", "lvl8", "lvl20", "cleanHelp", "trashHelp", "fullShelfHelp" })
+        // The help panels and the hands and button copies that the helps show.
+        foreach (var name in new[] { "helpPanel", "lvl1", "lvl3", "lvl8", "lvl20", "cleanHelp", "trashHelp", "fullShelfHelp", "handBackBtn", "handClean", "handFullPro", "handFullTan", "btnFullPro", "btnFullTan", "backToMarketPro", "cleanBtn" })
             SetSerialized(help, name, Obj(name, canvas, false));
+        SetSerialized(help, "btnTrash", Add<Button>("btnTrash", canvas, false));
+        SetSerialized(help, "handTrash", Add<Button>("handTrash", canvas, false));
+        help.handHelp = (RectTransform)Obj("handHelp", canvas, false).transform;
         CoreMarkets(main, customer, goods, prep, help);
 
         var assistant = Add<Assistant>("Assistant");

@@ -1939,7 +1939,7 @@ public class Preparation : MonoBehaviour
     /// </summary>
     public void trash(int category)
     {
-        if (ObscuredPrefs.GetInt("isSeenTrashHelp") == 0)
+        if (coreControll.coreHelpRef.timeToShowTrashHelp)
         {
             coreControll.coreHelpRef.nextStepTrashIE();
         }
