@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Assets.SimpleAndroidNotifications;
@@ -69,13 +70,15 @@ public static partial class Scenes
         income.labaniyatIncome = new int[9];
         income.khoshkbarIncome = new int[10];
         income.tanagholatIncome = new int[17];
-        // A good earns the income its upgrade stored under its name (as the upgrade scene names it).
+        // A good's income is the pref its upgrade keeps, "<good>Income" (1 before any upgrade).
         income.protoeinGoodsIncomeName = GoodsNames("protein", 10, "Income");
         income.labaniyatGoodsIncomeName = GoodsNames("labaniyat", 9, "Income");
         income.khoshkbarGoodsIncomeName = GoodsNames("khoshkbar", 10, "Income");
         income.tanagholatGoodsIncomeName = GoodsNames("tanagholat", 17, "Income");
-        income.firstStarCoinNeeded = Enumerable.Repeat(4, CoreLevels).ToArray();
-        income.secendStarCoinNeeded = Enumerable.Repeat(8, CoreLevels).ToArray();
+        // The first star takes more than one customer's pay: the level 8 and 20 helps, which serve one
+        // first, run only while their level is the highest reached.
+        income.firstStarCoinNeeded = Enumerable.Repeat(6, CoreLevels).ToArray();
+        income.secendStarCoinNeeded = Enumerable.Repeat(9, CoreLevels).ToArray();
         income.thirdStarCoinNeeded = Enumerable.Repeat(12, CoreLevels).ToArray();
         income.coinSprite = new SpriteRenderer[4];
         SetSerialized(income, "firstStarTransform", new RectTransform[3]);
@@ -141,7 +144,7 @@ public static partial class Scenes
         // One line per customer character (12) and event (arrive, general, angry, thanks, delivered, exit).
         audio.audioList = Enumerable.Range(0, 12).Select(c => new CharacterAudio
         {
-            eventList = Enumerable.Range(0, 6).Select(e => new EventAudio { eventAudio = new System.Collections.Generic.List<AudioClass> { new AudioClass() } }).ToList()
+            eventList = Enumerable.Range(0, 6).Select(e => new EventAudio { eventAudio = new List<AudioClass> { new AudioClass() } }).ToList()
         }).ToList();
 
         var panelMessage = Obj("PanelMessage", canvas, false);

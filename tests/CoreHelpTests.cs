@@ -55,6 +55,26 @@ public class CoreHelpTests : CoreTest
     }
 
     [Fact]
+    public void J10_LevelEightHelpRunsToItsEndAndStartsTheCountdown()
+    {
+        OpenLevel(8, 8, levelHelpSeen: false);
+        Host.Run(5.5f);
+        Tap(Khoshkbar, 2.5f);
+        Tap(Shelf(2), 1);                                // the first customer's good
+        Tap(Pack, 1.3f);
+        for (int i = 0; i < 8; i++) Tap(Press, 0.2f);    // stapled
+        Tap(Deliver, 3);                                 // paid, yet below the first star: still level 8 at its highest
+        Tap(HelpOverlay, 0.5f);
+        Tap(Shelf(3), 1);                                // the second customer's two goods
+        Tap(Shelf(4), 1);
+        Tap(HelpOverlay, 0.5f);
+        Assert.Equal(1, ObscuredPrefs.GetInt("isSeenCoreHelpLvl8"));
+        Assert.False(Named("lvl8").activeSelf);
+        Assert.Equal("01:02", Countdown());              // 90 s less the 28 s of the help
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
     public void J10_LevelThreeHelpShowsTheHandAtTheLeftKnifeZone()
     {
         OpenLevel(3, 3, levelHelpSeen: false);

@@ -28,7 +28,7 @@ public class CoreLevelTests : CoreTest
         Assert.True(GameObject.Find("TxtWin") != null);
         Assert.Equal(9, Find<IncomeManager>().totalIncome);
         Assert.Equal(10 + 9, ObscuredPrefs.GetInt("coin"));
-        Assert.Equal(2, ObscuredPrefs.GetInt("starsLevel2"));          // 4 and 8 reached, not 12
+        Assert.Equal(2, ObscuredPrefs.GetInt("starsLevel2"));          // 6 and 9 reached, not 12
         Assert.Equal(3, ObscuredPrefs.GetInt("maxLevel"));
         Assert.True(Find<FinishGift>().btnGift.gameObject.activeSelf);
         Assert.Equal(2, ObscuredPrefs.GetInt("life"));
@@ -92,16 +92,20 @@ public class CoreLevelTests : CoreTest
         Host.frameTime = 0.1f;
         ObscuredPrefs.SetBool("giftLevel" + level, givenBefore);
         ObscuredPrefs.SetBool("giftFinish" + level, givenBefore);
+        int[] order = level == 5 ? new[] { 1, 3 } : new[] { 10 };
+        ObscuredPrefs.SetInt("tanagholat" + order[0] + "Income", 3);     // an upgraded good: the first star is sure
         OpenLevel(level);
         var customer = Find<Customer>();
         var main = Find<MainClass>();
         Host.RunUntil(() => customer.customerArrivedInMainMarket[0]);
         Tap(Tanagholat, 2.5f);
-        ServeTanagholat(level == 5 ? new[] { 1, 3 } : new[] { 10 });
-        int income = Find<IncomeManager>().totalIncome;
-        Host.RunUntil(() => main.finishPanel.activeSelf, 100);
+        ServeTanagholat(order);
+        main.backToMainMarket(3);
+        Tap(Protein, 2.5f);
+        ServeProtein(level == 5 ? 9 : 4, 0);
+        Host.RunUntil(() => main.finishPanel.activeSelf);
         Assert.True(ObscuredPrefs.GetInt("starsLevel" + level) >= 1);
-        Assert.Equal(10 + income + levelGift, ObscuredPrefs.GetInt("coin"));
+        Assert.Equal(10 + Find<IncomeManager>().totalIncome + levelGift, ObscuredPrefs.GetInt("coin"));
         Assert.Equal(!givenBefore, Find<FinishGift>().btnGift.gameObject.activeSelf);
         Assert.Empty(Host.errors);
     }
