@@ -1,8 +1,6 @@
-using System;
 using Assets.SimpleAndroidNotifications;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class CoreLevelTests : CoreTest

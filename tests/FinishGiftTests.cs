@@ -1,6 +1,6 @@
-using UnityEngine;
 using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
 using Xunit;
 
 public class FinishGiftTests : CoreTest
