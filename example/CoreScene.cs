@@ -35,12 +35,12 @@ public static partial class Scenes
         data.tanagholatMarketSprite = new Sprite[17];
         data.satlAsalSprite = new Sprite[5];
         data.eachCategoryCustomerCount = new int[4];
-        SetSerialized(data, "satlSprite", new Sprite[4]);
-        SetSerialized(data, "valueSprite", new Sprite[4]);
-        SetSerialized(data, "valueSpriteGram", new Sprite[4]);
-        SetSerialized(data, "protoeinValueSprite", new Sprite[3]);
-        SetSerialized(data, "foodName", new[] { "order" });
-        SetSerialized(data, "orderPrefabs", Enumerable.Range(0, 6).Select(i =>
+        Set(data, "satlSprite", new Sprite[4]);
+        Set(data, "valueSprite", new Sprite[4]);
+        Set(data, "valueSpriteGram", new Sprite[4]);
+        Set(data, "protoeinValueSprite", new Sprite[3]);
+        Set(data, "foodName", new[] { "order" });
+        Set(data, "orderPrefabs", Enumerable.Range(0, 6).Select(i =>
         {
             var order = Add<OrderPrefabs>("OrderPrefab" + i, prefabs);
             order.sprLabaniyatArray = new SpriteRenderer[4];
@@ -59,7 +59,7 @@ public static partial class Scenes
         customer.isPlaceNotEmpty = new bool[8];
         customer.weightValueCustomerOrder = new float[1];
         customer.coliderToDeliver = new GameObject[4];
-        SetSerialized(customer, "timeToWaitEachLvl", Enumerable.Repeat(40f, CoreLevels).ToArray());
+        Set(customer, "timeToWaitEachLvl", Enumerable.Repeat(40f, CoreLevels).ToArray());
 
         var time = Add<TimeManager>("TimeManager");
         time.lvlTime = Enumerable.Repeat(120f, CoreLevels).ToArray();
@@ -81,15 +81,15 @@ public static partial class Scenes
         income.secendStarCoinNeeded = Enumerable.Repeat(9, CoreLevels).ToArray();
         income.thirdStarCoinNeeded = Enumerable.Repeat(12, CoreLevels).ToArray();
         income.coinSprite = new SpriteRenderer[4];
-        SetSerialized(income, "firstStarTransform", new RectTransform[3]);
-        SetSerialized(income, "secendStarTransform", new RectTransform[3]);
+        Set(income, "firstStarTransform", new RectTransform[3]);
+        Set(income, "secendStarTransform", new RectTransform[3]);
         Add<BarScript>("CoinBar", canvas);
 
         var main = Add<MainClass>("MainClass");
         main.giftLevel = new[] { 5, 10, 15, 20 }.Select(l => new GiftLevel { level = l, gift = l * 10 }).ToArray();
         main.finishPanel = Obj("FinishPanel", canvas, false);
-        SetSerialized(main, "txtWin", Obj("TxtWin", main.finishPanel.transform, false));
-        SetSerialized(main, "txtLose", Obj("TxtLose", main.finishPanel.transform, false));
+        Set(main, "txtWin", Obj("TxtWin", main.finishPanel.transform, false));
+        Set(main, "txtLose", Obj("TxtLose", main.finishPanel.transform, false));
         main.panelHeart = Obj("PanelHeart", canvas, false);
         // The pause menu that the pause button opens and closes with its animator (MainClass.openPanel, closePanelanim).
         Add<Animator>("PanelPause", canvas, false);
@@ -104,7 +104,7 @@ public static partial class Scenes
         main.khoskbarMarket = Obj("KhoshkbarMarket", null, false);
         main.tanagholatMarket = Obj("TanagholatMarket", null, false);
         foreach (var name in new[] { "fullShelfInternalProtoeinBtn", "fullShelfInternalLabaniyatBtn", "fullShelfInternalKhoshkbarBtn", "fullShelfInternalTanagholatBtn" })
-            SetSerialized(main, name, Obj(name, canvas, false));
+            Set(main, name, Obj(name, canvas, false));
 
         var goods = Add<Goods>("Goods");
         var prep = Add<Preparation>("Preparation");
@@ -113,31 +113,31 @@ public static partial class Scenes
         orderRef.khoshkbarFoodPreprade = new[] { -1, -1 };
         orderRef.tanagholatFoodPreprade = new[] { -1, -1, -1 };
         var help = Add<CoreHelp>("CoreHelp");
-        SetSerialized(help, "colider", TapBox("HelpOverlay", canvas, "help", 0, 0, false, 40));
-        SetSerialized(help, "Lvl1Steps", new GameObject[19]);
-        SetSerialized(help, "Lvl3Steps", new GameObject[5]);
-        SetSerialized(help, "Lvl8Steps", new GameObject[9]);
-        SetSerialized(help, "lvl20Step", new GameObject[14]);
+        Set(help, "colider", TapBox("HelpOverlay", canvas, "help", 0, 0, false, 40));
+        Set(help, "Lvl1Steps", new GameObject[19]);
+        Set(help, "Lvl3Steps", new GameObject[5]);
+        Set(help, "Lvl8Steps", new GameObject[9]);
+        Set(help, "lvl20Step", new GameObject[14]);
         // The help panels and the hands and button copies that the helps show.
         foreach (var name in new[] { "helpPanel", "lvl1", "lvl3", "lvl8", "lvl20", "cleanHelp", "trashHelp", "fullShelfHelp", "handBackBtn", "handClean", "handFullPro", "handFullTan", "btnFullPro", "btnFullTan", "backToMarketPro", "cleanBtn" })
-            SetSerialized(help, name, Obj(name, canvas, false));
-        SetSerialized(help, "btnTrash", Add<Button>("btnTrash", canvas, false));
-        SetSerialized(help, "handTrash", Add<Button>("handTrash", canvas, false));
+            Set(help, name, Obj(name, canvas, false));
+        Set(help, "btnTrash", Add<Button>("btnTrash", canvas, false));
+        Set(help, "handTrash", Add<Button>("handTrash", canvas, false));
         help.handHelp = (RectTransform)Obj("handHelp", canvas, false).transform;
         CoreMarkets(main, customer, goods, prep, help);
 
         var assistant = Add<Assistant>("Assistant");
         foreach (var name in new[] { "assistantSkeletonAnim", "assistantBackSkeletonAnim", "assistantSkeletonAnimInternalMarket", "assistantBackSkeletonAnimInternalMarket" })
-            SetSerialized(assistant, name, new SkeletonAnimation[CoreAssistants]);
+            Set(assistant, name, new SkeletonAnimation[CoreAssistants]);
         foreach (var name in new[] { "assistantMeshRender", "assistantBackMeshRender" })
-            SetSerialized(assistant, name, new MeshRenderer[CoreAssistants]);
+            Set(assistant, name, new MeshRenderer[CoreAssistants]);
         foreach (var name in new[] { "assistantTimeToFull", "assistantWaitTimeToFullAnim", "waitToCatchTey", "waitToOrderMove", "waitToClean", "waitToFullProtoein", "waitToFullLabaniyat", "waitToFullKhoshkbar", "waitToFullTanagholat" })
-            SetSerialized(assistant, name, Enumerable.Repeat(1f, CoreAssistants).ToArray());
+            Set(assistant, name, Enumerable.Repeat(1f, CoreAssistants).ToArray());
         foreach (var name in new[] { "animationInternalName", "animationBackInternalName", "animationCleanName", "animationCleanBackName", "animationCleanCharchterName" })
-            SetSerialized(assistant, name, Strings(name, CoreAssistants));
-        SetSerialized(assistant, "cleanBtnSprite", new Sprite[CoreAssistants]);
-        SetSerialized(assistant, "fullBtnSprite", new Sprite[CoreAssistants]);
-        SetSerialized(assistant, "footPrint", Enumerable.Range(0, 11).Select(i => Add<SpriteRenderer>("FootPrint" + i, main.mainMarket.transform, false)).ToArray());
+            Set(assistant, name, Strings(name, CoreAssistants));
+        Set(assistant, "cleanBtnSprite", new Sprite[CoreAssistants]);
+        Set(assistant, "fullBtnSprite", new Sprite[CoreAssistants]);
+        Set(assistant, "footPrint", Enumerable.Range(0, 11).Select(i => Add<SpriteRenderer>("FootPrint" + i, main.mainMarket.transform, false)).ToArray());
 
         var audio = Add<AudioManager>("AudioManager");
         audio.tools = new AudioSource[3];
@@ -204,11 +204,11 @@ public static partial class Scenes
         goods.khoshkbarGoodsSprite = new Sprite[30];
         goods.berenj = new Sprite[3];
         foreach (var name in new[] { "protoeinGoodsSprite", "proteinOrderSprite", "protoeinGoodsInDeskSprite", "khoshkbarGoodsHalfValueShelfSprite", "khoshkbarMoveObjectSprite" })
-            SetSerialized(goods, name, new Sprite[30]);
+            Set(goods, name, new Sprite[30]);
         foreach (var name in new[] { "protoeinGoodsWhenChopSprite", "protoeinGoodsRemainDeskSprite", "protoeinGoodsCutedInDeskSprite" })
-            SetSerialized(goods, name, new Sprite[18]);
-        SetSerialized(goods, "tanagholatGoodsSprite", new Sprite[51]);
-        SetSerialized(goods, "tanagolatGoodsInDeskSprite", new Sprite[51]);
+            Set(goods, name, new Sprite[18]);
+        Set(goods, "tanagholatGoodsSprite", new Sprite[51]);
+        Set(goods, "tanagolatGoodsInDeskSprite", new Sprite[51]);
 
         prep.foodChopEachSprite = new Sprite[6];
         prep.remainProtoeinFoodSprite = new Sprite[6];
@@ -221,16 +221,16 @@ public static partial class Scenes
         prep.labaniyatInZarfSprite = new Sprite[3];
         prep.scaleTokhMorgh = new Vector3[4];
         prep.scalePanir = new Vector3[4];
-        SetSerialized(prep, "positionChop", new Vector3[30]);
-        SetSerialized(prep, "rotationChop", new Vector3[5]);
+        Set(prep, "positionChop", new Vector3[30]);
+        Set(prep, "rotationChop", new Vector3[5]);
         foreach (var name in new[] { "chopSpritePreprationProtoein", "chopSpriteReadyProtoein" })
-            SetSerialized(prep, name, new SpriteRenderer[5]);
+            Set(prep, name, new SpriteRenderer[5]);
         foreach (var name in new[] { "khoshkbarFoodPlaceInDesk", "foodToPakageKhoshkbarChildSprite" })
-            SetSerialized(prep, name, new SpriteRenderer[2]);
+            Set(prep, name, new SpriteRenderer[2]);
         foreach (var name in new[] { "tanagholatFoodPlaceInDesk", "foodToPakageTanagholatChildSprite" })
-            SetSerialized(prep, name, new SpriteRenderer[3]);
+            Set(prep, name, new SpriteRenderer[3]);
         foreach (var name in new[] { "elemanInsideZarfOnScaleLabaniyat", "elemanInsideZarfPakageLabaniyat" })
-            SetSerialized(prep, name, new SpriteRenderer[4]);
+            Set(prep, name, new SpriteRenderer[4]);
         prep.timerProtein = Add<Timer>("TimerProtein", pro);
         prep.timerLabaniyat = Add<Timer>("TimerLabaniyat", lab);
         prep.timerTangholat = Add<Timer>("TimerTanagholat", tan);
@@ -240,50 +240,50 @@ public static partial class Scenes
         var board = TapBox("CutBoard", cutEleman.transform, "cut", -8, -2, true);
         var chopEleman = Obj("ChopEleman", pro, false);
         var chopBoard = TapBox("ChopBoard", chopEleman.transform, "chop", -8, -2, false);
-        SetSerialized(prep, "cutEleman", cutEleman);
-        SetSerialized(prep, "cutElemanInDesk", board);
-        SetSerialized(prep, "chopEleman", chopEleman);
-        SetSerialized(prep, "foodToChopInDeskSprite", chopBoard.AddComponent<SpriteRenderer>());
+        Set(prep, "cutEleman", cutEleman);
+        Set(prep, "cutElemanInDesk", board);
+        Set(prep, "chopEleman", chopEleman);
+        Set(prep, "foodToChopInDeskSprite", chopBoard.AddComponent<SpriteRenderer>());
         var knife = Add<DetectEnter>("Knife", pro, false);
         knife.transform.position = new Vector3(-4, -6, 0);
         var knifeBox = knife.gameObject.AddComponent<BoxCollider2D>();
         knifeBox.size = new Vector2(0.5f, 0.5f);
         knifeBox.isTrigger = true;
-        SetSerialized(prep, "knifeCut", knife.transform);
-        SetSerialized(prep, "speedCut", 4f);
-        SetSerialized(prep, "cutPathLenght", 8f);
-        SetSerialized(prep, "startPosCut", -4f);
+        Set(prep, "knifeCut", knife.transform);
+        Set(prep, "speedCut", 4f);
+        Set(prep, "cutPathLenght", 8f);
+        Set(prep, "startPosCut", -4f);
         var zoneRight = TapBox("ZoneRight", pro, "cR", -3, -6, true, 2);
         var zoneCenter = TapBox("ZoneCenter", pro, "cC", 0, -6, true, 2);
         var zoneLeft = TapBox("ZoneLeft", pro, "cL", 3, -6, true, 2);
-        SetSerialized(help, "cutColider", board);
-        SetSerialized(help, "coliderRight", zoneRight.GetComponent<BoxCollider2D>());
-        SetSerialized(help, "coliderCenter", zoneCenter.GetComponent<BoxCollider2D>());
+        Set(help, "cutColider", board);
+        Set(help, "coliderRight", zoneRight.GetComponent<BoxCollider2D>());
+        Set(help, "coliderCenter", zoneCenter.GetComponent<BoxCollider2D>());
         help.leftDetect = zoneLeft.AddComponent<SpriteRenderer>();
-        SetSerialized(prep, "foodReadyToPakagePorotoeinColider", TapBox("PackProtein", pro, "readyPack", -6, -2, false));
-        SetSerialized(prep, "foodToPakagePorotoein", TapBox("PressProtein", pro, "tapToDokhtPro", -4, -2, false));
-        SetSerialized(prep, "coliderTapToDeliverProtoein", customer.coliderToDeliver[0] = TapBox("DeliverProtein", pro, "tapToDeliver", -2, -2, false));
+        Set(prep, "foodReadyToPakagePorotoeinColider", TapBox("PackProtein", pro, "readyPack", -6, -2, false));
+        Set(prep, "foodToPakagePorotoein", TapBox("PressProtein", pro, "tapToDokhtPro", -4, -2, false));
+        Set(prep, "coliderTapToDeliverProtoein", customer.coliderToDeliver[0] = TapBox("DeliverProtein", pro, "tapToDeliver", -2, -2, false));
 
         // Labaniyat: the containers (named by the good they open), scale, pack, stretch, deliver.
-        SetSerialized(prep, "weightEleman", Obj("WeightEleman", lab, false));
+        Set(prep, "weightEleman", Obj("WeightEleman", lab, false));
         prep.coliderStalLabaniyat = TapBox("0satl", lab, "satlLab", 2, -2, true);
         prep.coliderZarfLabaniyat = TapBox("6zarf", lab, "zarfLab", 4, -2, true);
         prep.coliderZarfAsal = TapBox("4asal", lab, "satlasl", 6, -2, true);
         prep.foodReadyToPakageLabaniyatColider = TapBox("PackLabaniyat", lab, "readyPack", -6, -2, false);
-        SetSerialized(prep, "foodToPakageLabaniyatSprite", TapBox("StretchLabaniyat", lab, "tapToStretch", -4, -2, false));
-        SetSerialized(prep, "coliderTapToDeliverLabaniyat", customer.coliderToDeliver[1] = TapBox("DeliverLabaniyat", lab, "tapToDeliver", -2, -2, false));
+        Set(prep, "foodToPakageLabaniyatSprite", TapBox("StretchLabaniyat", lab, "tapToStretch", -4, -2, false));
+        Set(prep, "coliderTapToDeliverLabaniyat", customer.coliderToDeliver[1] = TapBox("DeliverLabaniyat", lab, "tapToDeliver", -2, -2, false));
 
         // Khoshkbar: pack, stapler, deliver.
         prep.foodReadyToPakageKhoshkbarColider = TapBox("PackKhoshkbar", kho, "readyPack", -6, -2, false);
         var stapler = TapBox("StaplerKhoshkbar", kho, "punch", -4, -2, false);
-        SetSerialized(prep, "pakageForStaplerKhoshkbar", stapler);
-        SetSerialized(prep, "pakageForStaplerKhoshkbarColider", stapler.GetComponent<BoxCollider2D>());
-        SetSerialized(prep, "coliderTapToDeliverKhoshkbar", customer.coliderToDeliver[2] = TapBox("DeliverKhoshkbar", kho, "tapToDeliver", -2, -2, false));
+        Set(prep, "pakageForStaplerKhoshkbar", stapler);
+        Set(prep, "pakageForStaplerKhoshkbarColider", stapler.GetComponent<BoxCollider2D>());
+        Set(prep, "coliderTapToDeliverKhoshkbar", customer.coliderToDeliver[2] = TapBox("DeliverKhoshkbar", kho, "tapToDeliver", -2, -2, false));
 
         // Tanagholat: pack, press, deliver.
         prep.foodReadyToPakageTanagholatColider = TapBox("PackTanagholat", tan, "readyPack", -6, -2, false);
-        SetSerialized(prep, "foodToPakageTangholat", TapBox("PressTanagholat", tan, "tapToDokhtTan", -4, -2, false));
-        SetSerialized(prep, "coliderTapToDeliverTangholat", customer.coliderToDeliver[3] = TapBox("DeliverTanagholat", tan, "tapToDeliver", -2, -2, false));
+        Set(prep, "foodToPakageTangholat", TapBox("PressTanagholat", tan, "tapToDokhtTan", -4, -2, false));
+        Set(prep, "coliderTapToDeliverTangholat", customer.coliderToDeliver[3] = TapBox("DeliverTanagholat", tan, "tapToDeliver", -2, -2, false));
     }
 
     /// <summary>A customer prefab: one Spine character per look (hidden until chosen), each with its mesh.</summary>
@@ -350,10 +350,5 @@ public static partial class Scenes
         return Enumerable.Range(0, count).Select(i => section + i + suffix).ToArray();
     }
 
-    /// <summary>Sets a [SerializeField] private field, as the scene file holds it.</summary>
-    static void SetSerialized(object owner, string field, object value)
-    {
-        owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(owner, value);
-    }
     #endregion
 }
