@@ -3,7 +3,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-public class AssistantTests : MapTest
+public class AssistantTests : GameTest
 {
     static AssistantPrefab Card(int id) { return Named("PanelShagerd/Assistant" + id).GetComponent<AssistantPrefab>(); }
 

@@ -7,7 +7,7 @@ using Xunit;
 /// Core scene tests: the level opened as the player reaches it (the music object that Splash keeps,
 /// the helps of earlier levels seen), and taps at the places the Core builder puts its colliders.
 /// </summary>
-public abstract class CoreTest : GameTest, IDisposable
+public abstract class CoreTest : GameTest
 {
     protected static readonly Vector2 Protein = new Vector2(-6, 6), Labaniyat = new Vector2(-2, 6), Khoshkbar = new Vector2(2, 6), Tanagholat = new Vector2(6, 6);
     protected static readonly Vector2 Board = new Vector2(-8, -2), Pack = new Vector2(-6, -2), Press = new Vector2(-4, -2), Deliver = new Vector2(-2, -2), HelpOverlay = new Vector2(-15, -15);
@@ -29,13 +29,6 @@ public abstract class CoreTest : GameTest, IDisposable
             ObscuredPrefs.SetInt(key, otherHelpsSeen ? 1 : 0);
         Open(3);
     }
-
-    protected static GameObject Named(string name)
-    {
-        return Array.Find(UnityEngine.Object.FindObjectsOfType<Transform>(true), t => t.name == name).gameObject;
-    }
-
-    protected static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectsOfType<T>(true)[0]; }
 
     protected static void Tap(Vector2 point, float thenRun = 0.3f)
     {
@@ -70,6 +63,4 @@ public abstract class CoreTest : GameTest, IDisposable
         Tap(Press, 6.5f);
         Tap(Deliver, 2.5f);
     }
-
-    public void Dispose() { Host.frameTime = 0.05f; }
 }

@@ -4,7 +4,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-public class DailyTaskTests : MapTest
+public class DailyTaskTests : GameTest
 {
     /// <summary>Day 5 of the daily tasks, its rollover an hour away; progress of its tasks dayTask1..3 (maxima 1, 2, 3).</summary>
     static void Day5(int task1, int task2, int task3)

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-public class LevelTests : MapTest
+public class LevelTests : GameTest
 {
     [Fact]
     public void J5_LevelButtonOpensItsPanelAndStartsTheLevel()

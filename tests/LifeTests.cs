@@ -5,7 +5,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-public class LifeTests : MapTest
+public class LifeTests : GameTest
 {
     [Fact]
     public void J11_MissingHeartComesBackAfter20MinutesThenCountsDown()

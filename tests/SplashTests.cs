@@ -25,8 +25,7 @@ public class SplashTests : GameTest
     [InlineData(50, 0)]  // older: streak reset
     public void J1_LoginStreakCountsDaysInARow(int hoursAgo, int streak)
     {
-        DateTime last = DateTime.Now.AddHours(-hoursAgo);
-        string lastLog = $"{last.Year},{last.Month},{last.Day},{last.Hour},{last.Minute},{last.Second}";
+        string lastLog = Stamp(DateTime.Now.AddHours(-hoursAgo));
         ObscuredPrefs.SetString("lastLog", lastLog);
         ObscuredPrefs.SetInt("mainAchv26", 5);
         Open(0);

@@ -24,8 +24,7 @@ public class WeatherTests : GameTest
     public void J26_SavedWeatherKeptWithinTheDay(int saved)
     {
         ObscuredPrefs.SetInt("wheaterId", saved);
-        var now = System.DateTime.Now;
-        ObscuredPrefs.SetString("lastLog", $"{now.Year},{now.Month},{now.Day},{now.Hour},{now.Minute},{now.Second}");
+        ObscuredPrefs.SetString("lastLog", Stamp(System.DateTime.Now));
         OpenMap();
         var weather = Object.FindObjectOfType<Wheather>().wheatherObjects;
         Assert.Same(weather[saved], weather.Single(w => w.activeSelf));

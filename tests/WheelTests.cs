@@ -5,7 +5,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-public class WheelTests : MapTest
+public class WheelTests : GameTest
 {
     [Fact]
     public void J13_FreeSpinEverySixHoursThenOneVideoSpin()

@@ -33,6 +33,7 @@ namespace UnityEngine
             Time.time = Time.unscaledTime = Time.deltaTime = 0;
             Time.frameCount = 0;
             Time.timeScale = 1;
+            frameTime = 0.05f;
             Input.down = Input.up = Input.held = false;
             Random.InitState(1);
         }
