@@ -6,8 +6,6 @@ using UnityEngine.UI;
 public static partial class Scenes
 {
     /// <summary>Main's other panels: power-ups, shop, join rewards, share, settings, weather, tutorial, credits.</summary>
-    /// <remarks>IAPCafeBazar is left out: it only probes the studio's server before billing's init, and the billing
-    /// stand-in takes purchases without it.</remarks>
     static void MainPanels(Transform canvas)
     {
         var powerUps = Add<PowerUpSelect>("PowerUpSelect", canvas);
@@ -19,6 +17,7 @@ public static partial class Scenes
         Add<ShopPowerUp>("ShopPowerUp", canvas).txtCountPowerUp = new Text[3];
 
         Add<IAPPanel>("IAPPanel", canvas, false).gameObject.AddComponent<Animator>();
+        Add<IAPCafeBazar>("IAPCafeBazar");
         Add<ShareScript>("BtnShare", canvas);
         Add<AudioSetting>("AudioSetting", canvas);
         Add<Setting>("Setting", canvas);

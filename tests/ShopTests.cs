@@ -25,6 +25,7 @@ public class ShopTests : GameTest
         Assert.Equal(("gem_pack_1", payload), BazaarIAB.purchases.Single());
         Assert.Equal(80, ObscuredPrefs.GetInt("gem"));
         Assert.Equal("80", ui.txtGem.text);
+        Assert.False(BazaarIAB.initialized); // the studio's server can't be reached from here
     }
 
     [Fact] // J20: the coin store and the tab buttons show one tab at a time
