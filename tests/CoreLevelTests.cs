@@ -23,7 +23,7 @@ public class CoreLevelTests : CoreTest
         Host.RunUntil(() => main.finishPanel.activeSelf);
         Host.Run(4);
 
-        Assert.True(GameObject.Find("TxtWin") != null);
+        Assert.True(Named("TxtWin").activeInHierarchy);
         Assert.Equal(9, Find<IncomeManager>().totalIncome);
         Assert.Equal(10 + 9, ObscuredPrefs.GetInt("coin"));
         Assert.Equal(2, ObscuredPrefs.GetInt("starsLevel2"));          // 6 and 9 reached, not 12
@@ -74,7 +74,7 @@ public class CoreLevelTests : CoreTest
         Assert.Equal(timeRunsOut, Time.time >= 90);
         Assert.Equal(!timeRunsOut, customer.customerUnsatisfiedCount == 2 && !customer.tempCustomerWalkingMainMarket[0].activeSelf);
         Host.Run(3);
-        Assert.True(GameObject.Find("TxtLose") != null);
+        Assert.True(Named("TxtLose").activeInHierarchy);
         Assert.Equal(2, customer.customerUnsatisfiedCount);
         Assert.Equal(10, ObscuredPrefs.GetInt("coin"));
         Assert.Equal(0, ObscuredPrefs.GetInt("starsLevel2"));

@@ -62,7 +62,7 @@ public class DailyTaskTests : GameTest
         var daily = Find<DailyAchivmentManager>();
         daily.OpenPanel();
         Host.Frame();
-        var rows = daily.panelParentDailyTask.transform.Cast<Transform>().Select(t => t.GetComponent<AchivmentPrefab>()).ToArray();
+        var rows = daily.panelParentDailyTask.GetComponentsInChildren<AchivmentPrefab>();
         Assert.Equal(new[] { "ماموريت 2 روز 5", "ماموريت 3 روز 5", "ماموريت 1 روز 5" }, rows.Select(r => r.txtTitle.text));
         Assert.Equal(new[] { "2/2", "1/3", "1/1" }, rows.Select(r => r.txtProgress.text));
         Assert.Equal(new[] { true, false, false }, rows.Select(r => r.btnGet.interactable));

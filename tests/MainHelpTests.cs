@@ -4,7 +4,7 @@ using Xunit;
 
 public class MainHelpTests : GameTest
 {
-    static bool Shown(string name) { return GameObject.Find(name) != null; }
+    static bool Shown(string name) { return Named(name).activeInHierarchy; }
 
     [Fact]
     public void J27_MapTutorialWalksToStepFour()

@@ -7,14 +7,12 @@ namespace UnityEngine.UI
     public class Graphic : Behaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
         public RectTransform rectTransform { get { return (RectTransform)transform; } }
     }
 
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
         public bool resizeTextForBestFit;
     }
 
@@ -22,7 +20,6 @@ namespace UnityEngine.UI
     {
         public Sprite sprite;
         public float fillAmount = 1;
-        public bool preserveAspect;
         public void SetNativeSize() { }
     }
 
@@ -52,7 +49,7 @@ namespace UnityEngine.UI
     public class ScrollRect : Behaviour
     {
         public RectTransform content;
-        public float verticalNormalizedPosition = 1, horizontalNormalizedPosition;
+        public float verticalNormalizedPosition = 1;
     }
 
     public class Shadow : Behaviour

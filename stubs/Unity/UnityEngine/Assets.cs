@@ -45,8 +45,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1;
-        public bool loop, mute;
+        public bool loop;
         [NonSerialized] float endsAt = -1;
         /// <summary>True from Play until the clip's length has passed (or forever when looping).</summary>
         public bool isPlaying { get { return endsAt >= 0 && (loop || Time.unscaledTime < endsAt); } }

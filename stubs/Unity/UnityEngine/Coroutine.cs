@@ -115,7 +115,5 @@ namespace UnityEngine
         public static float time, deltaTime, unscaledTime, unscaledDeltaTime;
         public static float timeScale = 1;
         public static int frameCount;
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float fixedDeltaTime = 0.02f;
     }
 }

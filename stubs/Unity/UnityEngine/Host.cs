@@ -34,7 +34,7 @@ namespace UnityEngine
             Time.frameCount = 0;
             Time.timeScale = 1;
             frameTime = 0.05f;
-            Input.down = Input.up = Input.held = false;
+            Input.down = Input.up = false;
             Random.InitState(1);
         }
 
@@ -65,9 +65,8 @@ namespace UnityEngine
         public static void Tap(Vector2 point)
         {
             Input.mousePosition = point;
-            Input.down = Input.held = true;
+            Input.down = true;
             World.Frame();
-            Input.held = false;
             Input.up = true;
             World.Frame();
         }

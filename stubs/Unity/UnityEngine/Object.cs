@@ -52,7 +52,6 @@ namespace UnityEngine
         [NonSerialized] internal bool activeSelfValue = true;
         [NonSerialized] internal bool keepOnLoad;
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name)
@@ -100,10 +99,6 @@ namespace UnityEngine
         public static GameObject FindGameObjectWithTag(string tag)
         {
             return World.objects.FirstOrDefault(o => !o.destroyed && o.tag == tag && o.activeInHierarchy);
-        }
-        public static GameObject Find(string name)
-        {
-            return World.objects.FirstOrDefault(o => !o.destroyed && o.name == name && o.activeInHierarchy);
         }
     }
 
@@ -153,19 +148,10 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) { if (routine == null) throw new NullReferenceException("routine is null"); routine.Stop(); }
         public void StopCoroutine(IEnumerator routine) { Coroutine.StopWhere(r => r.owner == this && r.Runs(routine)); }
         public void StopAllCoroutines() { Coroutine.StopWhere(r => r.owner == this); }
-        public void Invoke(string methodName, float time) { StartCoroutine(InvokeLater(methodName, time)); }
-        IEnumerator InvokeLater(string methodName, float time)
-        {
-            yield return new WaitForSeconds(time);
-            World.Call(this, methodName);
-        }
         public static void print(object message) { Debug.Log(message); }
     }
 
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject, new() { return new T(); }
-    }
+    public class ScriptableObject : Object { }
 
     /// <summary>Instantiate: copies a GameObject with its components and children; references into the copy point at the copy.</summary>
     static class Cloner
@@ -187,7 +173,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject source, Dictionary<object, object> map, List<GameObject> copies)
         {
-            var copy = new GameObject(source.name) { tag = source.tag, layer = source.layer, activeSelfValue = source.activeSelfValue };
+            var copy = new GameObject(source.name) { tag = source.tag, activeSelfValue = source.activeSelfValue };
             copies.Add(copy);
             map[source] = copy;
             map[source.transform] = copy.transform;

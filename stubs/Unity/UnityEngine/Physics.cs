@@ -15,13 +15,12 @@ namespace UnityEngine
 
     public static class Input
     {
-        internal static bool down, up, held;
+        internal static bool down, up;
         public static Vector3 mousePosition;
         public static Touch[] touches { get { return new Touch[0]; } }
         public static Touch GetTouch(int index) { return touches[index]; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
-        public static bool GetMouseButton(int button) { return button == 0 && held; }
         internal static void EndFrame() { down = up = false; }
     }
 
