@@ -52,8 +52,6 @@ namespace UnityEngine
             return c;
         }
 
-        internal bool Runs(IEnumerator routine) { return stack.Contains(routine); }
-
         internal void Stop()
         {
             done = true;

@@ -27,7 +27,6 @@ namespace UnityEngine
         public override string ToString() { return name; }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Clone(original, parent); }
         public static Object Instantiate(Object original) { return Cloner.Clone(original, null); }
 
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
@@ -37,8 +36,8 @@ namespace UnityEngine
                 .SelectMany(o => o.components.OfType<T>().Where(c => !c.destroyed)).ToArray();
         }
 
-        public static void Destroy(Object obj) { Destroy(obj, 0); }
-        public static void Destroy(Object obj, float t) { if (!IsNull(obj)) World.pendingDestroy.Add((obj, Time.time + t)); }
+        /// <summary>Destroyed at the end of the frame.</summary>
+        public static void Destroy(Object obj) { if (!IsNull(obj)) World.pendingDestroy.Add(obj); }
         public static void DontDestroyOnLoad(Object obj)
         {
             GameObject go = obj is Component c ? c.gameObject : obj as GameObject;
@@ -146,7 +145,6 @@ namespace UnityEngine
         }
         public void StopCoroutine(string methodName) { Coroutine.StopWhere(r => r.owner == this && r.methodName == methodName); }
         public void StopCoroutine(Coroutine routine) { if (routine == null) throw new NullReferenceException("routine is null"); routine.Stop(); }
-        public void StopCoroutine(IEnumerator routine) { Coroutine.StopWhere(r => r.owner == this && r.Runs(routine)); }
         public void StopAllCoroutines() { Coroutine.StopWhere(r => r.owner == this); }
         public static void print(object message) { Debug.Log(message); }
     }
