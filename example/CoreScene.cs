@@ -160,9 +160,7 @@ public static partial class Scenes
         ui.panelWait = Obj("PanelWait", canvas, false);
         Add<CoreController>("CoreController").objInterior = new GameObject[4];
         Add<GetDateTime>("GetDateTime");
-        var go = Add<GoToScene>("GoToScene", canvas);
-        go.strTips = Strings("tip", 5);
-        go.objScenePanel = Obj("ScenePanel", canvas, false);
+        Loading(canvas);
 
         var lifeController = Add<LifeController>("LifeController", canvas);
         lifeController.panelHeart = main.panelHeart;

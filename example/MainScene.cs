@@ -17,9 +17,7 @@ public static partial class Scenes
         ui.moveGem = Flyer("MoveGem", canvas, true);
         Add<PanelController>("PanelController", canvas);
         Add<GetDateTime>("GetDateTime");
-        var go = Add<GoToScene>("GoToScene", canvas);
-        go.strTips = Strings("tip", 5);
-        go.objScenePanel = Obj("ScenePanel", canvas, false);
+        Loading(canvas);
         Add<EnterToScene>("EnterPanel", canvas);
         MainMap(canvas);
         MainPanels(canvas);

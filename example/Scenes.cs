@@ -55,6 +55,15 @@ public static partial class Scenes
         owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(owner, value);
     }
 
+    /// <summary>The loading panel's GoToScene with its tips, as each scene holds it.</summary>
+    static GoToScene Loading(Transform canvas)
+    {
+        var go = Add<GoToScene>("GoToScene", canvas);
+        go.strTips = Strings("tip", 5);
+        go.objScenePanel = Obj("ScenePanel", canvas, false);
+        return go;
+    }
+
     /// <summary>Texts for a field of strings the inspector holds.</summary>
     public static string[] Strings(string prefix, int count)
     {
@@ -121,9 +130,7 @@ public static partial class Scenes
     {
         Add<Camera>("Main Camera").tag = "MainCamera";
         var canvas = Obj("Canvas");
-        var go = Add<GoToScene>("GoToScene", canvas.transform);
-        go.strTips = Strings("tip", 5);
-        go.objScenePanel = Obj("ScenePanel", canvas.transform, false);
+        var go = Loading(canvas.transform);
         go.txtTip = Add<Text>("TxtTip", go.objScenePanel.transform);
         Add<GetDateTime>("GetDateTime");
         Add<Splash>("Splash");

@@ -43,9 +43,7 @@ public static partial class Scenes
         Add<UIController>("UIController", canvas).panelGoToShop = Obj("PanelGoToShop", canvas, false);
         Add<IAPPanel>("IAPPanel", canvas, false);
         Add<GetDateTime>("GetDateTime");
-        var go = Add<GoToScene>("GoToScene", canvas);
-        go.strTips = Strings("tip", 5);
-        go.objScenePanel = Obj("ScenePanel", canvas, false);
+        Loading(canvas);
         Add<EnterToScene>("EnterPanel", canvas);
 
         var life = Add<LifeController>("LifeController", canvas);
@@ -147,6 +145,5 @@ public static partial class Scenes
         }
     }
 
-    /// <summary>Sets a private [SerializeField] field, as the scene file does.</summary>
     #endregion
 }
