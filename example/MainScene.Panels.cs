@@ -5,8 +5,8 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    /// <summary>Main's other panels: power-ups, shop, join rewards, share, settings, weather, tutorial, credits.</summary>
-    static void MainPanels(Transform canvas)
+    /// <summary>Main's other panels: power-ups, shop, join rewards, share, settings, weather, tutorial (returned), credits.</summary>
+    static MainHelp MainPanels(Transform canvas)
     {
         var powerUps = Add<PowerUpSelect>("PowerUpSelect", canvas);
         powerUps.imgPowerUps = new Image[3];
@@ -36,5 +36,6 @@ public static partial class Scenes
         foreach (string field in new[] { "btnHelp", "step1First", "step2First", "step3First", "btnLevel1Help", "handLevel", "btnStartLevel", "handStart", "panelHelp", "helpFirstTime" })
             Set(help, field, Obj(field, help.transform, false));
         Set(help, "keyvan", Obj("Keyvan", help.transform, false).transform);
+        return help;
     }
 }

@@ -20,8 +20,7 @@ public static partial class Scenes
         Loading(canvas);
         Add<EnterToScene>("EnterPanel", canvas);
         MainMap(canvas);
-        MainPanels(canvas);
-        MainCloud(canvas);
+        MainCloud(canvas, MainPanels(canvas));
     }
     #endregion
 

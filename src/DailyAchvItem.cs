@@ -252,7 +252,7 @@ public class DailyAchivmentManager : MonoBehaviour
         }
     }
     /// <summary>
-    /// Marks the day bonus as taken, adds the day's gems and sends the gem animation from the tick.
+    /// Marks the day bonus as taken, adds the day's coins and gems and sends the gem animation from the tick.
     /// </summary>
     public void GetGiftDay()
     {
@@ -261,6 +261,7 @@ public class DailyAchivmentManager : MonoBehaviour
         imgTik.SetActive(true);
         // If no "gem" key exists, the base is 5: with rewardDayGem 3, the stored value becomes 8.
         CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("gem", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("gem", 5) + dailyAchivments[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("dailyAchvDay", 1) - 1].rewardDayGem);
+        CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("coin", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("coin", 5) + dailyAchivments[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("dailyAchvDay", 1) - 1].rewardDayCoin);
         uiController.DisableObj(uiController.moveGem.goUpAnimator.gameObject);
         uiController.moveGem.txtValue.text = dailyAchivments[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("dailyAchvDay", 1) - 1].rewardDayGem + "";
         uiController.moveGem.startTransform = imgTik.transform;

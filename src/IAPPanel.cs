@@ -101,7 +101,7 @@ public class IAPPanel : MonoBehaviour
             uiController.moveGem.both = false;
             uiController.moveGem.gameObject.SetActive(true);
             // The coroutine hides the animation object again after it plays.
-            StartCoroutine(uiController.ieDisable(uiController.moveGem.goUpAnimator.gameObject));
+            uiController.DisableObj(uiController.moveGem.goUpAnimator.gameObject);
 
             txtJoinInsta.text = ArabicFixer.Fix("دريافت شده", false, true);
             txtJoinInsta.resizeTextForBestFit = true;
@@ -121,7 +121,7 @@ public class IAPPanel : MonoBehaviour
             uiController.moveCoin.startTransform = txtJoinTele.transform;
             uiController.moveCoin.both = false;
             uiController.moveCoin.gameObject.SetActive(true);
-            StartCoroutine(uiController.ieDisable(uiController.moveCoin.goUpAnimator.gameObject));
+            uiController.DisableObj(uiController.moveCoin.goUpAnimator.gameObject);
 
             txtJoinTele.text = ArabicFixer.Fix("دريافت شده", false, true);
             txtJoinTele.resizeTextForBestFit = true;

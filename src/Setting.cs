@@ -25,8 +25,7 @@ public class Setting : MonoBehaviour
     #region Monobehaviour Method
     public void Start()
     {
-        // Subscribed in Start with no unsubscribe, so the handler stays attached after this object
-        // is destroyed.
+        // Subscribed in Start and removed in OnDestroy, so a later visit to the map counts a gift once.
         GlimGames.Phone.OnCollected += Gifts_Collected; 
 
         Debug.Log("start Setting");
@@ -76,6 +75,11 @@ public class Setting : MonoBehaviour
             imgBtnSfxOther.sprite = sprActive;
             outTxtSfxOther.effectColor = clrActive;
         }
+    }
+
+    private void OnDestroy()
+    {
+        GlimGames.Phone.OnCollected -= Gifts_Collected;
     }
     #endregion
 

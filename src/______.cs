@@ -3,42 +3,42 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
-/// There is one flag per level, 1 through 30, and each starts false. The property names act as the
+/// There is one star count per level, 1 through 30, and each starts 0. The property names act as the
 /// JSON keys when LitJson maps this object, so renaming one leaves the old saved value unread.
-/// Supporting a level 31 means adding a new property here, since nothing indexes these flags.
+/// Supporting a level 31 means adding a new property here, since nothing indexes these counts.
 /// </summary>
 public class StarsLevel
 {
-    public bool starsLevel1 { get; set; } 
-    public bool starsLevel2 { get; set; } 
-    public bool starsLevel3 { get; set; } 
-    public bool starsLevel4 { get; set; } 
-    public bool starsLevel5 { get; set; } 
-    public bool starsLevel6 { get; set; } 
-    public bool starsLevel7 { get; set; } 
-    public bool starsLevel8 { get; set; } 
-    public bool starsLevel9 { get; set; } 
-    public bool starsLevel10 { get; set; } 
-    public bool starsLevel11 { get; set; } 
-    public bool starsLevel12 { get; set; } 
-    public bool starsLevel13 { get; set; } 
-    public bool starsLevel14 { get; set; } 
-    public bool starsLevel15 { get; set; } 
-    public bool starsLevel16 { get; set; } 
-    public bool starsLevel17 { get; set; } 
-    public bool starsLevel18 { get; set; } 
-    public bool starsLevel19 { get; set; } 
-    public bool starsLevel20 { get; set; } 
-    public bool starsLevel21 { get; set; } 
-    public bool starsLevel22 { get; set; } 
-    public bool starsLevel23 { get; set; } 
-    public bool starsLevel24 { get; set; } 
-    public bool starsLevel25 { get; set; } 
-    public bool starsLevel26 { get; set; } 
-    public bool starsLevel27 { get; set; } 
-    public bool starsLevel28 { get; set; } 
-    public bool starsLevel29 { get; set; } 
-    public bool starsLevel30 { get; set; }  
+    public int starsLevel1 { get; set; } 
+    public int starsLevel2 { get; set; } 
+    public int starsLevel3 { get; set; } 
+    public int starsLevel4 { get; set; } 
+    public int starsLevel5 { get; set; } 
+    public int starsLevel6 { get; set; } 
+    public int starsLevel7 { get; set; } 
+    public int starsLevel8 { get; set; } 
+    public int starsLevel9 { get; set; } 
+    public int starsLevel10 { get; set; } 
+    public int starsLevel11 { get; set; } 
+    public int starsLevel12 { get; set; } 
+    public int starsLevel13 { get; set; } 
+    public int starsLevel14 { get; set; } 
+    public int starsLevel15 { get; set; } 
+    public int starsLevel16 { get; set; } 
+    public int starsLevel17 { get; set; } 
+    public int starsLevel18 { get; set; } 
+    public int starsLevel19 { get; set; } 
+    public int starsLevel20 { get; set; } 
+    public int starsLevel21 { get; set; } 
+    public int starsLevel22 { get; set; } 
+    public int starsLevel23 { get; set; } 
+    public int starsLevel24 { get; set; } 
+    public int starsLevel25 { get; set; } 
+    public int starsLevel26 { get; set; } 
+    public int starsLevel27 { get; set; } 
+    public int starsLevel28 { get; set; } 
+    public int starsLevel29 { get; set; } 
+    public int starsLevel30 { get; set; }  
 }
 
 /// <summary>

@@ -13,7 +13,11 @@ public class CloudSaveTests : GameTest
         ObscuredPrefs.SetInt("coin", 1234);
         ObscuredPrefs.SetInt("gem", 56);
         ObscuredPrefs.SetInt("maxLevel", 7);
-        ObscuredPrefs.SetBool("starsLevel3", true);
+        for (int level = 1; level <= 3; level++)
+        {
+            ObscuredPrefs.SetInt("starsLevel" + level, 4 - level);
+            ObscuredPrefs.SetBool("animStarsLevel" + level, true);
+        }
         ObscuredPrefs.SetInt("mainAchv3", 9);
         if (phone != null)
         {
@@ -38,10 +42,15 @@ public class CloudSaveTests : GameTest
         Assert.Equal(1234, ObscuredPrefs.GetInt("coin"));
         Assert.Equal(56, ObscuredPrefs.GetInt("gem"));
         Assert.Equal(7, ObscuredPrefs.GetInt("maxLevel"));
-        Assert.True(ObscuredPrefs.GetBool("starsLevel3"));
         Assert.Equal(9, ObscuredPrefs.GetInt("mainAchv3"));
         Host.Frame();
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+        // The stars 3, 2, 1 of levels 1 to 3 come back and show on the map.
+        Assert.True(Host.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 1, 5));
+        Host.Frame();
+        for (int level = 1; level <= 3; level++)
+            for (int star = 1; star <= 3; star++)
+                Assert.Equal(star <= 4 - level, Named($"Level {level}/Stars/Star{star}").activeSelf);
         Assert.Empty(Host.errors);
     }
 
@@ -54,6 +63,8 @@ public class CloudSaveTests : GameTest
         Reinstall(SystemInfo.deviceUniqueIdentifier);
         var cloud = Cloud;
         Assert.True(cloud.panelAutoRetrive.activeSelf);
+        Host.Run(1.1f); // the map tutorial stays hidden behind the offer
+        Assert.False(Named("MainHelp/step1First").activeInHierarchy || Named("MainHelp/panelHelp").activeInHierarchy);
         Assert.Equal(("7", "1234", "56"), (cloud.txtLevelPanelAutoRetrive.text, cloud.txtCoinPanelAutoRetrive.text, cloud.txtGemPanelAutoRetrive.text));
         cloud.AutoRetrive();
         AssertRestoredAndSplashLoaded();

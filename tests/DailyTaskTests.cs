@@ -35,6 +35,7 @@ public class DailyTaskTests : GameTest
         Assert.True(daily.btnGetGiftDay.interactable);
         daily.GetGiftDay();
         Assert.Equal(83 + 5, ObscuredPrefs.GetInt("gem"));
+        Assert.Equal(1100 + 100, ObscuredPrefs.GetInt("coin"));
         Assert.True(daily.imgTik.activeSelf);
         Assert.Empty(Host.errors);
     }

@@ -70,5 +70,12 @@ public class SettingTests : GameTest
         Assert.Equal(83, ObscuredPrefs.GetInt("gem"));
         Assert.Equal("850", setting.uiController.txtCoin.text);
         Assert.Equal("83", setting.uiController.txtGem.text);
+        // A level (scene 2) and back to the map: a gift still counts once.
+        Host.LoadScene(2);
+        Host.Frame();
+        OpenMap();
+        Phone.Collect(-1, 100);
+        Phone.Collect(-4, 3);
+        Assert.Equal((950, 86), (ObscuredPrefs.GetInt("coin"), ObscuredPrefs.GetInt("gem")));
     }
 }

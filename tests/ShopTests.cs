@@ -78,6 +78,11 @@ public class ShopTests : GameTest
         Assert.Equal(new[] { "instagram://user?username=examplegamestudio", "tg://resolve?domain=examplegamestudio" },
             Application.openedUrls.Distinct());
         Assert.Equal(4, Application.openedUrls.Count);
+        // The shop closed at once: the coin counter still goes down and the balance is shown.
+        Object.FindObjectOfType<PanelController>().ClosePanel(shop.GetComponent<Animator>());
+        Host.Run(3);
+        Assert.False(ui.moveCoin.goUpAnimator.gameObject.activeSelf);
+        Assert.Equal("1100", ui.txtCoin.text);
     }
 
     [Fact] // J21: a reward claimed earlier keeps its label when the free tab opens again
