@@ -70,16 +70,16 @@ public static partial class Scenes
         income.labaniyatIncome = new int[9];
         income.khoshkbarIncome = new int[10];
         income.tanagholatIncome = new int[17];
-        // A good's income is the pref its upgrade keeps, "<good>Income" (1 before any upgrade).
-        income.protoeinGoodsIncomeName = GoodsNames("protein", 10, "Income");
-        income.labaniyatGoodsIncomeName = GoodsNames("labaniyat", 9, "Income");
-        income.khoshkbarGoodsIncomeName = GoodsNames("khoshkbar", 10, "Income");
-        income.tanagholatGoodsIncomeName = GoodsNames("tanagholat", 17, "Income");
-        // The first star takes more than one customer's pay: the level 8 and 20 helps, which serve one
-        // first, run only while their level is the highest reached.
-        income.firstStarCoinNeeded = Enumerable.Repeat(6, CoreLevels).ToArray();
-        income.secendStarCoinNeeded = Enumerable.Repeat(9, CoreLevels).ToArray();
-        income.thirdStarCoinNeeded = Enumerable.Repeat(12, CoreLevels).ToArray();
+        // A good's income is the pref its upgrade in scene 2 keeps, "<good>Income" (1 before any visit there).
+        income.protoeinGoodsIncomeName = GoodsNames(3, "Income");
+        income.labaniyatGoodsIncomeName = GoodsNames(2, "Income");
+        income.khoshkbarGoodsIncomeName = GoodsNames(1, "Income");
+        income.tanagholatGoodsIncomeName = GoodsNames(0, "Income");
+        // The stars take the coins the map shows, more than one customer's pay: the level 8 and 20 helps,
+        // which serve one first, run only while their level is the highest reached.
+        income.firstStarCoinNeeded = Enumerable.Range(1, CoreLevels).Select(l => StarCoins(l, 1)).ToArray();
+        income.secendStarCoinNeeded = Enumerable.Range(1, CoreLevels).Select(l => StarCoins(l, 2)).ToArray();
+        income.thirdStarCoinNeeded = Enumerable.Range(1, CoreLevels).Select(l => StarCoins(l, 3)).ToArray();
         income.coinSprite = new SpriteRenderer[4];
         Set(income, "firstStarTransform", new RectTransform[3]);
         Set(income, "secendStarTransform", new RectTransform[3]);
@@ -185,10 +185,10 @@ public static partial class Scenes
     {
         Transform pro = main.porotoeinMarket.transform, lab = main.labaniyatMarket.transform, kho = main.khoskbarMarket.transform, tan = main.tanagholatMarket.transform;
         Transform mainMarket = main.mainMarket.transform;
-        goods.protoeinGoodsName = GoodsNames("protein", 10, "");
-        goods.labaniyatGoodsName = GoodsNames("labaniyat", 9, "");
-        goods.khoshkbarGoodsName = GoodsNames("khoshkbar", 10, "");
-        goods.tanagholatGoodsName = GoodsNames("tanagholat", 17, "");
+        goods.protoeinGoodsName = GoodsNames(3, "");
+        goods.labaniyatGoodsName = GoodsNames(2, "");
+        goods.khoshkbarGoodsName = GoodsNames(1, "");
+        goods.tanagholatGoodsName = GoodsNames(0, "");
         goods.proteinGoodsMain = GoodsMains(mainMarket, 10, 4);
         goods.labaniyatGoodsMain = GoodsMains(mainMarket, 9, 12);
         goods.khoshkbarGoodsMain = GoodsMains(mainMarket, 10, 2);
@@ -343,9 +343,10 @@ public static partial class Scenes
         return box.gameObject;
     }
 
-    static string[] GoodsNames(string section, int count, string suffix)
+    /// <summary>The goods of a section are the products of its tab in scene 2 (ProductTabs), keyed by name.</summary>
+    static string[] GoodsNames(int tab, string suffix)
     {
-        return Enumerable.Range(0, count).Select(i => section + i + suffix).ToArray();
+        return ProductTabs[tab].names.Select(name => name + suffix).ToArray();
     }
 
     #endregion

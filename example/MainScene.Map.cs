@@ -25,6 +25,12 @@ public static partial class Scenes
         achievements.lblNew = Obj("LblNewAchivment", achievements.transform, false);
     }
 
+    /// <summary>The coins that a level's star (1 to 3) takes: the map's level panel shows them and the Core counts them.</summary>
+    static int StarCoins(int level, int star)
+    {
+        return (50 + 10 * level) * (star + 1);
+    }
+
     /// <summary>The hearts on the map (5 slots) and the heart panel.</summary>
     static LifeController MainLives(Transform canvas)
     {
@@ -49,14 +55,12 @@ public static partial class Scenes
         // One category holds the 40 levels; its thresholds are the coins that earn each star.
         levels.categories = new[]
         {
-            new Category { category = "hyper", levels = Enumerable.Range(1, 40).Select(l => new Level { star1 = 100 + 20 * l, star2 = 150 + 30 * l, star3 = 200 + 40 * l }).ToArray() }
+            new Category { category = "hyper", levels = Enumerable.Range(1, 40).Select(l => new Level { star1 = StarCoins(l, 1), star2 = StarCoins(l, 2), star3 = StarCoins(l, 3) }).ToArray() }
         };
-        // Goods that join at a level: nuts at 8, dairy at 20 (yoghurt comes in a bucket).
+        // The goods that unlock at a level in scene 2's products (ProductTabs).
         levels.newGoods = Enumerable.Range(1, 40).Select(l => new NewGoods
         {
-            goods = l == 8 ? new[] { new GoodsArray { name = "پسته" }, new GoodsArray { name = "بادام" } }
-                : l == 20 ? new[] { new GoodsArray { name = "شير" }, new GoodsArray { name = "ماست", satl = true }, new GoodsArray { name = "پنير" } }
-                : new GoodsArray[0]
+            goods = ProductTabs.SelectMany(tab => tab.names.Where((name, i) => tab.unlock[i] == l)).Select(name => new GoodsArray { name = name }).ToArray()
         }).ToArray();
         Sprite played = new Sprite { name = "played" }, onPlay = new Sprite { name = "onPlay" }, going = new Sprite { name = "going" };
         for (int level = 1; level <= 41; level++)

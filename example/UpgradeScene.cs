@@ -7,16 +7,18 @@ public static partial class Scenes
 {
     #region Scene 2: InteriorAndUpgrade1
     /// <summary>
-    /// The products of each tab, in ProductManager's index order (tabs start at 0, 17, 27, 36 and 46),
-    /// named as the prefs keys that Core reads, with the level at which the tab's first item unlocks.
+    /// The products of each tab, in ProductManager's index order (tabs start at 0, 17, 27 and 36): tanagholat,
+    /// khoshkbar, labaniyat, protein. The names are the prefs keys, and Core's goods, section by section, in
+    /// this order; each item unlocks at the first level whose orders (src/Data/HyperDb.json) ask for it, the
+    /// dairy that no order asks for after level 20, at most four new goods a level (the map's new-goods row).
     /// </summary>
-    static readonly (int unlock, string[] names)[] ProductTabs =
+    static readonly (string[] names, int[] unlock)[] ProductTabs =
     {
-        (1, new[] { "robGoje", "chips", "roghan", "keyk", "saboon", "macaroni", "roghanZeyton", "koloche", "adas", "noshabe",
-            "pofak", "shampoo", "sosGoje", "lobia", "tonMahi", "khiyarshoor", "namak" }),
-        (8, new[] { "peste", "badom", "gerdoo", "fandogh", "chaee", "tokhmeAftab", "tokhmeJaponi", "shokolat1", "shokolat2", "berenj" }),
-        (20, new[] { "khame", "kare", "shir", "panir", "dogh", "kashk", "tokhmMorgh", "asal", "mast" }),
-        (1, new[] { "hotdog", "panirGoda", "koktel", "kalbasMorgh", "kalbasGosht", "panirMozarela", "mahiShir", "sosisAlmani", "mahiSalemon", "gharch" }),
+        (new[] { "robGoje", "chips", "roghan", "keyk", "saboon", "macaroni", "roghanZeyton", "koloche", "adas", "noshabe",
+            "pofak", "shampoo", "sosGoje", "lobia", "tonMahi", "khiyarshoor", "namak" }, new[] { 1, 2, 1, 1, 3, 2, 3, 5, 6, 6, 7, 7, 7, 9, 10, 10, 11 }),
+        (new[] { "peste", "badom", "gerdoo", "fandogh", "chaee", "tokhmeAftab", "tokhmeJaponi", "shokolat1", "shokolat2", "berenj" }, new[] { 8, 9, 8, 8, 8, 9, 9, 10, 11, 12 }),
+        (new[] { "khame", "kare", "shir", "panir", "dogh", "kashk", "tokhmMorgh", "asal", "mast" }, new[] { 20, 21, 21, 20, 22, 22, 20, 23, 23 }),
+        (new[] { "hotdog", "panirGoda", "koktel", "kalbasMorgh", "kalbasGosht", "panirMozarela", "mahiShir", "sosisAlmani", "mahiSalemon", "gharch" }, new[] { 2, 3, 3, 4, 1, 1, 1, 2, 4, 5 }),
     };
 
     /// <summary>The equipment tab: key, unlock level, property (Persian, English) and its value at levels 1 to 3.</summary>
@@ -29,7 +31,7 @@ public static partial class Scenes
         ("mangane", 8, "ضربه", "Punch", new[] { 8, 6, 4 }),
         ("ghafaseKhoshkbar", 8, "ظرفيت", "Count", new[] { 2, 3, 4 }),
         ("dastgahStrech", 20, "زمان", "Time", new[] { 6, 4, 2 }),
-        ("ghafaseLabaniat", 20, "ظرفيت", "Count", new[] { 6, 7, 8 }),
+        ("ghafaseLabaniat", 20, "ظرفيت", "Count", new[] { 6, 8, 12 }),
     };
 
     /// <summary>
@@ -81,7 +83,7 @@ public static partial class Scenes
         int n = 0;
         for (int tab = 0; tab < ProductTabs.Length; tab++)
             for (int i = 0; i < ProductTabs[tab].names.Length; i++)
-                manager.productEleman[n++] = Product(panels[tab].transform, ProductTabs[tab].names[i], ProductTabs[tab].unlock + i,
+                manager.productEleman[n++] = Product(panels[tab].transform, ProductTabs[tab].names[i], ProductTabs[tab].unlock[i],
                     new[] { 10, 15, 20 }, new[] { 100, 250 }, new[] { 2, 5 });
         foreach (var e in Equipment)
         {

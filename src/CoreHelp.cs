@@ -1287,18 +1287,22 @@ public class CoreHelp : MonoBehaviour
     {
         if (ObscuredPrefs.GetInt("categoryType") == 0)
         {
+            coreControll.preprationRef.eachCategoryElemanIncome[0] = 0;
             coreControll.preprationRef.trash(0);
         }
         else if (ObscuredPrefs.GetInt("categoryType") == 3)
         {
+            coreControll.preprationRef.eachCategoryElemanIncome[3] = 0;
             coreControll.preprationRef.trash(3);
         }
         else if (ObscuredPrefs.GetInt("categoryType") == 2)
         {
+            coreControll.preprationRef.eachCategoryElemanIncome[2] = 0;
             coreControll.preprationRef.trash(2);
         }
         else if (ObscuredPrefs.GetInt("categoryType") == 1)
         {
+            coreControll.preprationRef.eachCategoryElemanIncome[1] = 0;
             coreControll.preprationRef.trash(1);
         }
         coreControll.audioManager.click.Play();

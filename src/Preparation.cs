@@ -1930,6 +1930,8 @@ public class Preparation : MonoBehaviour
     {
         if (day == 23)
             ObscuredPrefs.SetInt("dayTask2", 0);
+        // The trashed goods are not paid: the next delivery counts only what is placed again.
+        eachCategoryElemanIncome[category] = 0;
         trash(category);
     }
 

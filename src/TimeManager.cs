@@ -48,11 +48,11 @@ public class TimeManager : MonoBehaviour
 		}
 		lvlTimeToPass = 0;
 
-		// The timer starts only once the help for the player's maxLevel band has been seen; the
-		// level-20 help starts it at any maxLevel.
-		if (ObscuredPrefs.GetInt ("isSeenCoreHelp", 0) == 1 && maxLevel < 3 ||
-			ObscuredPrefs.GetInt ("isSeenCoreHelpLvl3", 0) == 1 && maxLevel < 8 ||
-			ObscuredPrefs.GetInt ("isSeenCoreHelpLvl8", 0) == 1 && maxLevel < 20 ||
+		// The timer starts only once the help for the played level's band has been seen; the
+		// level-20 help starts it at any level.
+		if (ObscuredPrefs.GetInt ("isSeenCoreHelp", 0) == 1 && lvlNumber < 3 ||
+			ObscuredPrefs.GetInt ("isSeenCoreHelpLvl3", 0) == 1 && lvlNumber < 8 ||
+			ObscuredPrefs.GetInt ("isSeenCoreHelpLvl8", 0) == 1 && lvlNumber < 20 ||
 			ObscuredPrefs.GetInt ("isSeenCoreHelpLvl20", 0) == 1) {
 			Debug.Log ("start timer" + maxLevel);
 			lastGameChorno = StartCoroutine (GameChorno (timeOfEachLvl));

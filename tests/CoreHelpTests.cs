@@ -57,6 +57,8 @@ public class CoreHelpTests : CoreTest
     [Fact]
     public void J10_LevelEightHelpRunsToItsEndAndStartsTheCountdown()
     {
+        ObscuredPrefs.SetInt("maxLevel", 8);
+        Open(2);                                         // through scene 2, which keeps each good's income
         OpenLevel(8, 8, levelHelpSeen: false);
         Host.Run(5.5f);
         Tap(Khoshkbar, 2.5f);
@@ -143,6 +145,9 @@ public class CoreHelpTests : CoreTest
         if (name == "fullShelf") Tap(HelpOverlay, 0.5f);
         Assert.Equal(1, ObscuredPrefs.GetInt(key));
         Assert.False(panel.activeSelf);
+        if (name == "trash") ServeTanagholat(2, 5);                                  // the trashed goods are not paid
+        var income = Find<IncomeManager>();
+        if (name == "trash") Assert.Equal(1 + 1, income.eachCustomerIncome - income.tipAmount);
         Assert.Empty(Host.errors);
     }
 }

@@ -8,6 +8,9 @@ public class CoreLevelTests : CoreTest
     [Fact]
     public void J6_PlayLevelTwoFromLoadToTheWinPanel()
     {
+        // Upgraded goods (scene 2 keeps "<good>Income"): hotdog 100, roghan 50, macaroni 57.
+        foreach (var (good, income) in new[] { ("hotdog", 100), ("roghan", 50), ("macaroni", 57) })
+            ObscuredPrefs.SetInt(good + "Income", income);
         OpenLevel(2);
         var customer = Find<Customer>();
         var main = Find<MainClass>();
@@ -16,17 +19,17 @@ public class CoreLevelTests : CoreTest
         Host.RunUntil(() => customer.customerArrivedInMainMarket[0]);
         Tap(Protein, 2.5f);
         Assert.True(main.porotoeinMarket.activeSelf);
-        ServeProtein(0, 1);                                                    // income 1, tip 3 when quick
+        ServeProtein(0, 1);                                                    // hotdog 100, tip 3 when quick
         main.backToMainMarket(0);
         Tap(Tanagholat, 2.5f);
-        ServeTanagholat(2, 5);                                                 // 1 + 1, tip 3
+        ServeTanagholat(2, 5);                                                 // 50 + 57, tip 3
         Host.RunUntil(() => main.finishPanel.activeSelf);
         Host.Run(4);
 
         Assert.True(Named("TxtWin").activeInHierarchy);
-        Assert.Equal(9, Find<IncomeManager>().totalIncome);
-        Assert.Equal(10 + 9, ObscuredPrefs.GetInt("coin"));
-        Assert.Equal(2, ObscuredPrefs.GetInt("starsLevel2"));          // 6 and 9 reached, not 12
+        Assert.Equal(213, Find<IncomeManager>().totalIncome);
+        Assert.Equal(10 + 213, ObscuredPrefs.GetInt("coin"));
+        Assert.Equal(2, ObscuredPrefs.GetInt("starsLevel2"));          // 140 and 210 reached, not 280
         Assert.Equal(3, ObscuredPrefs.GetInt("maxLevel"));
         Assert.True(Find<FinishGift>().btnGift.gameObject.activeSelf);
         Assert.Equal(2, ObscuredPrefs.GetInt("life"));
@@ -91,7 +94,7 @@ public class CoreLevelTests : CoreTest
         ObscuredPrefs.SetBool("giftLevel" + level, givenBefore);
         ObscuredPrefs.SetBool("giftFinish" + level, givenBefore);
         int[] order = level == 5 ? new[] { 1, 3 } : new[] { 10 };
-        ObscuredPrefs.SetInt("tanagholat" + order[0] + "Income", 3);     // an upgraded good: the first star is sure
+        ObscuredPrefs.SetInt((level == 5 ? "chips" : "pofak") + "Income", 300);   // an upgraded good: the first star is sure
         OpenLevel(level);
         var customer = Find<Customer>();
         var main = Find<MainClass>();
@@ -106,5 +109,49 @@ public class CoreLevelTests : CoreTest
         Assert.Equal(10 + Find<IncomeManager>().totalIncome + levelGift, ObscuredPrefs.GetInt("coin"));
         Assert.Equal(!givenBefore, Find<FinishGift>().btnGift.gameObject.activeSelf);
         Assert.Empty(Host.errors);
+    }
+
+    [Fact] // J17, J6: an upgrade bought in scene 2 pays in the Core
+    public void J17_AnUpgradedGoodPaysItsIncomeInTheCore()
+    {
+        ObscuredPrefs.SetInt("maxLevel", 5);
+        ObscuredPrefs.SetInt("coin", 800);
+        ObscuredPrefs.SetInt("gem", 80);
+        Open(2);
+        var shop = Find<ProductManager>();
+        shop.productEleman[1].Select();                 // chips
+        shop.btnUpgrade.onClick.Invoke();
+        OpenLevel(5);
+        var customer = Find<Customer>();
+        Host.RunUntil(() => customer.customerArrivedInMainMarket[0]);
+        Tap(Tanagholat, 2.5f);
+        ServeTanagholat(1, 3);                          // chips 15, keyk 10 as scene 2 keeps it, tip 3
+        Assert.Equal(15 + 10 + 3, Find<IncomeManager>().eachCustomerIncome);
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact] // J6: a lower level replayed before the highest level's help is seen runs its clock
+    public void J6_AReplayedLowerLevelRunsItsClock()
+    {
+        OpenLevel(1, maxLevel: 3, levelHelpSeen: false);
+        Assert.True(Host.RunUntil(() => Find<TimeManager>().timePassed >= 16, 20));
+        Assert.True(Find<Customer>().tempCustomerWalkingMainMarket[2].activeSelf);   // due at 15 s
+    }
+
+    [Fact] // J6, J17: after scene 2 has stored its unlock levels, every good a level orders is on its shelf in the Core
+    public void J6_EveryOrderedGoodIsOnItsShelfAfterScene2()
+    {
+        for (int level = 1; level <= 20; level++)
+        {
+            ObscuredPrefs.SetInt("maxLevel", level);
+            ObscuredPrefs.SetInt("life", 5);
+            Open(2);
+            OpenLevel(level);
+            var goods = Find<Goods>();
+            var shelves = new[] { goods.proteinGoodsShelf, goods.labaniyatGoodsShelf, goods.khoshkbarGoodsShelf, goods.tanagholatGoodsShelf };
+            foreach (var order in Find<DataController>().hyperDb.levelData[level - 1].dataCustomer)
+                foreach (int good in order.order)
+                    Assert.True(shelves[order.orderType][good].gameObject.activeSelf, $"level {level}: section {order.orderType}, good {good}");
+        }
     }
 }

@@ -26,4 +26,20 @@ public class CoreShelfTests : CoreTest
         Assert.True(shelf.goodsSpriteRender[0].enabled);
         Assert.Empty(Host.errors);
     }
+
+    [Fact] // J7, J6: trashed goods are not paid at the next delivery
+    public void J7_TrashedGoodsAreNotPaid()
+    {
+        OpenLevel(2);
+        var customer = Find<Customer>();
+        Host.RunUntil(() => customer.customerArrivedInMainMarket[1]);
+        Tap(Tanagholat, 2.5f);
+        Tap(Shelf(2));
+        Tap(Shelf(3));
+        Tap(Pack);                                      // 2 and 3 for an order of 2 and 5: refused
+        Find<Preparation>().useTrash(3);
+        ServeTanagholat(2, 5);
+        Assert.Equal(1 + 1 + 3, Find<IncomeManager>().eachCustomerIncome);
+        Assert.Empty(Host.errors);
+    }
 }

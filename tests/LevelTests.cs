@@ -78,8 +78,8 @@ public class LevelTests : GameTest
     }
 
     [Theory] // J5: the goods a level brings show in its panel, and the start button makes room for them
-    [InlineData(3, 0, -165)]
-    [InlineData(8, 2, -249)]
+    [InlineData(15, 0, -165)]
+    [InlineData(8, 4, -249)]
     [InlineData(20, 3, -249)]
     public void J5_PanelShowsTheLevelsNewGoods(int level, int goods, float startY)
     {

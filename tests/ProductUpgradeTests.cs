@@ -19,7 +19,7 @@ public class ProductUpgradeTests : GameTest
         var shop = Shop(2);
         // chips unlocks at level 2: it is shown, opened with its before/after income and costs.
         Assert.True(shop.itemInteriors[1].activeSelf);
-        Assert.False(shop.itemInteriors[2].activeSelf);
+        Assert.False(shop.itemInteriors[4].activeSelf);
         Assert.Equal(("10", "15", "100", "2"), (shop.txtBeforeProperty.text, shop.txtAfterProperty.text, shop.txtCoin.text, shop.txtGem.text));
 
         shop.btnUpgrade.onClick.Invoke();
@@ -37,7 +37,7 @@ public class ProductUpgradeTests : GameTest
     {
         var shop = Shop(2);
         Assert.True(shop.productEleman[1].objNew.activeSelf);  // chips
-        Assert.True(shop.productEleman[37].objNew.activeSelf); // panirGoda, same level
+        Assert.True(shop.productEleman[36].objNew.activeSelf); // hotdog, same level
         Assert.False(shop.productEleman[0].objNew.activeSelf);
         Assert.True(shop.panelScrollTanagholat.activeSelf);
 
@@ -50,7 +50,7 @@ public class ProductUpgradeTests : GameTest
     [InlineData("BtnTanagholat", 0, true)]
     [InlineData("BtnKhoskbar", 1, false)]
     [InlineData("BtnLabaniat", 2, false)]
-    [InlineData("BtnProtein", 3, true)]
+    [InlineData("BtnProtein", 3, false)]
     [InlineData("BtnTajhizat", 4, true)]
     public void J17_TabButtonsSwitchLists(string button, int tab, bool unlocked)
     {
@@ -80,7 +80,7 @@ public class ProductUpgradeTests : GameTest
     [InlineData(46, "dastgahDokhtProteinTime", 6, 4)]
     [InlineData(48, "ghafaseProteinCount", 2, 3)]
     [InlineData(50, "manganePunch", 8, 6)]
-    [InlineData(53, "ghafaseLabaniatCount", 6, 7)]
+    [InlineData(53, "ghafaseLabaniatCount", 6, 8)]
     public void J17_EquipmentUpgradeWritesThePrefCoreReads(int index, string key, int before, int after)
     {
         var shop = Shop(20);
