@@ -145,9 +145,12 @@ public class CoreHelpTests : CoreTest
         if (name == "fullShelf") Tap(HelpOverlay, 0.5f);
         Assert.Equal(1, ObscuredPrefs.GetInt(key));
         Assert.False(panel.activeSelf);
-        if (name == "trash") ServeTanagholat(2, 5);                                  // the trashed goods are not paid
-        var income = Find<IncomeManager>();
-        if (name == "trash") Assert.Equal(1 + 1, income.eachCustomerIncome - income.tipAmount);
+        if (name == "trash")                                                          // the trashed goods are not paid
+        {
+            ServeTanagholat(2, 5);
+            var income = Find<IncomeManager>();
+            Assert.Equal(1 + 1, income.eachCustomerIncome - income.tipAmount);
+        }
         Assert.Empty(Host.errors);
     }
 }

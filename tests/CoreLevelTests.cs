@@ -114,11 +114,7 @@ public class CoreLevelTests : CoreTest
     [Fact] // J17, J6: an upgrade bought in scene 2 pays in the Core
     public void J17_AnUpgradedGoodPaysItsIncomeInTheCore()
     {
-        ObscuredPrefs.SetInt("maxLevel", 5);
-        ObscuredPrefs.SetInt("coin", 800);
-        ObscuredPrefs.SetInt("gem", 80);
-        Open(2);
-        var shop = Find<ProductManager>();
+        var shop = Shop(5);
         shop.productEleman[1].Select();                 // chips
         shop.btnUpgrade.onClick.Invoke();
         OpenLevel(5);

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Assets.SimpleAndroidNotifications;
+using CodeStage.AntiCheat.ObscuredTypes;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -54,6 +55,16 @@ public abstract class GameTest
     {
         int[] v = stamp.Split(',').Select(int.Parse).ToArray();
         return new DateTime(v[0], v[1], v[2], v[3], v[4], v[5]);
+    }
+
+    /// <summary>Scene 2's upgrade shop of a player at maxLevel with coin and gem.</summary>
+    protected static ProductManager Shop(int maxLevel, int coin = 800, int gem = 80)
+    {
+        ObscuredPrefs.SetInt("maxLevel", maxLevel);
+        ObscuredPrefs.SetInt("coin", coin);
+        ObscuredPrefs.SetInt("gem", gem);
+        Open(2);
+        return UnityEngine.Object.FindObjectOfType<ProductManager>();
     }
 
     /// <summary>The map (Main) as a player reaches it: from the splash, which keeps the music object the map plays.</summary>

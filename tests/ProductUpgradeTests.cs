@@ -4,15 +4,6 @@ using Xunit;
 
 public class ProductUpgradeTests : GameTest
 {
-    static ProductManager Shop(int maxLevel, int coin = 800, int gem = 80)
-    {
-        ObscuredPrefs.SetInt("maxLevel", maxLevel);
-        ObscuredPrefs.SetInt("coin", coin);
-        ObscuredPrefs.SetInt("gem", gem);
-        Open(2);
-        return Object.FindObjectOfType<ProductManager>();
-    }
-
     [Fact]
     public void J17_UpgradingAProductRaisesItsLevelAndIncomeForItsCost()
     {
