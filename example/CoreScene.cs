@@ -11,7 +11,7 @@ public static partial class Scenes
 {
     #region Scene 3: Core
     /// <summary>Levels in src/Data/HyperDb.json; the per-level inspector tables have one entry each.</summary>
-    const int CoreLevels = 20, CoreAssistants = 3;
+    const int CoreLevels = 40, CoreAssistants = 3;
 
     /// <summary>
     /// Core: the shop level. The controllers come first, in the order their Start reads each other
@@ -77,9 +77,9 @@ public static partial class Scenes
         income.tanagholatGoodsIncomeName = GoodsNames(0, "Income");
         // The stars take the coins the map shows, more than one customer's pay: the level 8 and 20 helps,
         // which serve one first, run only while their level is the highest reached.
-        income.firstStarCoinNeeded = Enumerable.Range(1, CoreLevels).Select(l => StarCoins(l, 1)).ToArray();
-        income.secendStarCoinNeeded = Enumerable.Range(1, CoreLevels).Select(l => StarCoins(l, 2)).ToArray();
-        income.thirdStarCoinNeeded = Enumerable.Range(1, CoreLevels).Select(l => StarCoins(l, 3)).ToArray();
+        income.firstStarCoinNeeded = Enumerable.Range(1, CoreLevels).Select(l => StarCoins(data.hyperDb, l, 1)).ToArray();
+        income.secendStarCoinNeeded = Enumerable.Range(1, CoreLevels).Select(l => StarCoins(data.hyperDb, l, 2)).ToArray();
+        income.thirdStarCoinNeeded = Enumerable.Range(1, CoreLevels).Select(l => StarCoins(data.hyperDb, l, 3)).ToArray();
         income.coinSprite = new SpriteRenderer[4];
         Set(income, "firstStarTransform", new RectTransform[3]);
         Set(income, "secendStarTransform", new RectTransform[3]);

@@ -25,10 +25,17 @@ public static partial class Scenes
         achievements.lblNew = Obj("LblNewAchivment", achievements.transform, false);
     }
 
-    /// <summary>The coins that a level's star (1 to 3) takes: the map's level panel shows them and the Core counts them.</summary>
-    static int StarCoins(int level, int star)
+    /// <summary>
+    /// The coins that a level's star (1 to 3) takes: the map's level panel shows them and the Core counts them. They
+    /// come from the orders of the level's played customers (all but the last two, "addCustomer" 0): the first star
+    /// 10 for each good they ask for (a labaniyat order's orderValue units) at scene 2's income before an upgrade,
+    /// the second 3 more for each one's tip, the third one good more.
+    /// </summary>
+    static int StarCoins(HyperDb hyperDb, int level, int star)
     {
-        return (50 + 10 * level) * (star + 1);
+        var played = hyperDb.levelData[level - 1].dataCustomer.SkipLast(2).ToArray();
+        int coins = 10 * played.Sum(c => c.orderType == 1 ? c.orderValue : c.order.Length);
+        return star == 1 ? coins : coins + 3 * played.Length + (star == 3 ? 10 : 0);
     }
 
     /// <summary>The hearts on the map (5 slots) and the heart panel.</summary>
@@ -53,14 +60,15 @@ public static partial class Scenes
         levels.imgTag = new Image[4];
         levels.txtNewGoods = new Text[4];
         // One category holds the 40 levels; its thresholds are the coins that earn each star.
+        var hyperDb = Asset<HyperDb>("HyperDb.json");
         levels.categories = new[]
         {
-            new Category { category = "hyper", levels = Enumerable.Range(1, 40).Select(l => new Level { star1 = StarCoins(l, 1), star2 = StarCoins(l, 2), star3 = StarCoins(l, 3) }).ToArray() }
+            new Category { category = "hyper", levels = Enumerable.Range(1, 40).Select(l => new Level { star1 = StarCoins(hyperDb, l, 1), star2 = StarCoins(hyperDb, l, 2), star3 = StarCoins(hyperDb, l, 3) }).ToArray() }
         };
-        // The goods that unlock at a level in scene 2's products (ProductTabs).
+        // The goods that unlock at a level in scene 2's products (ProductTabs); the yoghurt shows in its bucket.
         levels.newGoods = Enumerable.Range(1, 40).Select(l => new NewGoods
         {
-            goods = ProductTabs.SelectMany(tab => tab.names.Where((name, i) => tab.unlock[i] == l)).Select(name => new GoodsArray { name = name }).ToArray()
+            goods = ProductTabs.SelectMany(tab => tab.names.Where((name, i) => tab.unlock[i] == l)).Select(name => new GoodsArray { name = name, satl = name == "mast" }).ToArray()
         }).ToArray();
         Sprite played = new Sprite { name = "played" }, onPlay = new Sprite { name = "onPlay" }, going = new Sprite { name = "going" };
         for (int level = 1; level <= 41; level++)

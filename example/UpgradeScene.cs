@@ -9,8 +9,8 @@ public static partial class Scenes
     /// <summary>
     /// The products of each tab, in ProductManager's index order (tabs start at 0, 17, 27 and 36): tanagholat,
     /// khoshkbar, labaniyat, protein. The names are the prefs keys, and Core's goods, section by section, in
-    /// this order; each item unlocks at the first level whose orders (src/Data/HyperDb.json) ask for it, the
-    /// dairy that no order asks for after level 20, at most four new goods a level (the map's new-goods row).
+    /// this order; each item unlocks at the first level whose orders (src/Data/HyperDb.json) ask for it, at most
+    /// four new goods a level (the map's new-goods row).
     /// </summary>
     static readonly (string[] names, int[] unlock)[] ProductTabs =
     {

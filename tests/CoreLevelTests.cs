@@ -8,9 +8,8 @@ public class CoreLevelTests : CoreTest
     [Fact]
     public void J6_PlayLevelTwoFromLoadToTheWinPanel()
     {
-        // Upgraded goods (scene 2 keeps "<good>Income"): hotdog 100, roghan 50, macaroni 57.
-        foreach (var (good, income) in new[] { ("hotdog", 100), ("roghan", 50), ("macaroni", 57) })
-            ObscuredPrefs.SetInt(good + "Income", income);
+        ObscuredPrefs.SetInt("maxLevel", 2);
+        Open(2);                                                               // scene 2 keeps each good's income, 10 before an upgrade
         OpenLevel(2);
         var customer = Find<Customer>();
         var main = Find<MainClass>();
@@ -19,17 +18,17 @@ public class CoreLevelTests : CoreTest
         Host.RunUntil(() => customer.customerArrivedInMainMarket[0]);
         Tap(Protein, 2.5f);
         Assert.True(main.porotoeinMarket.activeSelf);
-        ServeProtein(0, 1);                                                    // hotdog 100, tip 3 when quick
+        ServeProtein(0, 1);                                                    // hotdog 10, tip 3 when quick
         main.backToMainMarket(0);
         Tap(Tanagholat, 2.5f);
-        ServeTanagholat(2, 5);                                                 // 50 + 57, tip 3
+        ServeTanagholat(2, 5);                                                 // 10 + 10, tip 3
         Host.RunUntil(() => main.finishPanel.activeSelf);
         Host.Run(4);
 
         Assert.True(Named("TxtWin").activeInHierarchy);
-        Assert.Equal(213, Find<IncomeManager>().totalIncome);
-        Assert.Equal(10 + 213, ObscuredPrefs.GetInt("coin"));
-        Assert.Equal(2, ObscuredPrefs.GetInt("starsLevel2"));          // 140 and 210 reached, not 280
+        Assert.Equal(36, Find<IncomeManager>().totalIncome);
+        Assert.Equal(10 + 36, ObscuredPrefs.GetInt("coin"));
+        Assert.Equal(2, ObscuredPrefs.GetInt("starsLevel2"));          // 30 and 36 reached, not 46
         Assert.Equal(3, ObscuredPrefs.GetInt("maxLevel"));
         Assert.True(Find<FinishGift>().btnGift.gameObject.activeSelf);
         Assert.Equal(2, ObscuredPrefs.GetInt("life"));
@@ -64,23 +63,26 @@ public class CoreLevelTests : CoreTest
     }
 
     [Theory] // J6: customers who wait too long leave unsatisfied; the level ends with no customer left, or when the time runs out
-    [InlineData(0, false)]
-    [InlineData(100, true)]
-    public void J6_UnservedCustomersLeaveAndTheLevelIsLost(int addTime, bool timeRunsOut)
+    [InlineData(2, 0, false)]
+    [InlineData(2, 100, true)]
+    [InlineData(21, 0, false)]
+    [InlineData(40, 0, false)]
+    public void J6_UnservedCustomersLeaveAndTheLevelIsLost(int level, int addTime, bool timeRunsOut)
     {
         Host.frameTime = 0.1f;
         ObscuredPrefs.SetInt("addTime", addTime);
-        OpenLevel(2);
+        OpenLevel(level);
         var customer = Find<Customer>();
         var main = Find<MainClass>();
+        int played = Find<DataController>().hyperDb.levelData[level - 1].dataCustomer.Length - 2;
         Host.RunUntil(() => main.finishPanel.activeSelf, 100);
         Assert.Equal(timeRunsOut, Time.time >= 90);
-        Assert.Equal(!timeRunsOut, customer.customerUnsatisfiedCount == 2 && !customer.tempCustomerWalkingMainMarket[0].activeSelf);
+        Assert.Equal(!timeRunsOut, customer.customerUnsatisfiedCount == played && !customer.tempCustomerWalkingMainMarket[0].activeSelf);
         Host.Run(3);
         Assert.True(Named("TxtLose").activeInHierarchy);
-        Assert.Equal(2, customer.customerUnsatisfiedCount);
+        Assert.Equal(played, customer.customerUnsatisfiedCount);
         Assert.Equal(10, ObscuredPrefs.GetInt("coin"));
-        Assert.Equal(0, ObscuredPrefs.GetInt("starsLevel2"));
+        Assert.Equal(0, ObscuredPrefs.GetInt("starsLevel" + level));
         Assert.Empty(Host.errors);
     }
 
@@ -137,7 +139,7 @@ public class CoreLevelTests : CoreTest
     [Fact] // J6, J17: after scene 2 has stored its unlock levels, every good a level orders is on its shelf in the Core
     public void J6_EveryOrderedGoodIsOnItsShelfAfterScene2()
     {
-        for (int level = 1; level <= 20; level++)
+        for (int level = 1; level <= 40; level++)
         {
             ObscuredPrefs.SetInt("maxLevel", level);
             ObscuredPrefs.SetInt("life", 5);

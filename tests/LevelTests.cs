@@ -16,7 +16,7 @@ public class LevelTests : GameTest
         Named("Level 2").GetComponent<LevelButton>().btnClick();
         Assert.True(levels.panelLevel.activeSelf);
         Assert.Equal("مرحله 2", levels.txtTitlePanel.text);
-        Assert.Equal(new[] { "140", "210", "280" }, new[] { levels.txtStar1.text, levels.txtStar2.text, levels.txtStar3.text });
+        Assert.Equal(new[] { "30", "36", "46" }, new[] { levels.txtStar1.text, levels.txtStar2.text, levels.txtStar3.text });
         levels.StartLevel();
         Assert.True(Host.RunUntil(() => SceneManager.GetActiveScene().name == "InteriorAndUpgrade1", 5));
         Assert.Equal(2, ObscuredPrefs.GetInt("nowLevel"));
@@ -91,5 +91,17 @@ public class LevelTests : GameTest
         for (int i = 0; i < 4; i++)
             Assert.Equal(i < goods, levels.imgNewGoods[i].gameObject.activeSelf);
         Assert.Equal(startY, levels.btnStart.transform.localPosition.y);
+    }
+
+    [Fact] // J5: the yoghurt that level 23 brings shows in its bucket, its name hidden
+    public void J5_PanelShowsTheYoghurtInItsBucket()
+    {
+        ObscuredPrefs.SetInt("maxLevel", 40);
+        OpenMap();
+        Named("Level 23").GetComponent<LevelButton>().btnClick();
+        var levels = Find<LevelController>();
+        Assert.Equal(new[] { "asal", "mast" }, new[] { levels.txtNewGoods[0].text, levels.txtNewGoods[1].text });
+        Assert.Equal(new[] { true, false }, new[] { levels.txtNewGoods[0].gameObject.activeSelf, levels.txtNewGoods[1].gameObject.activeSelf });
+        Assert.Equal(0.5f, levels.imgNewGoods[1].transform.localScale.x);
     }
 }
