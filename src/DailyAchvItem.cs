@@ -39,6 +39,8 @@ public class DailyAchivmentManager : MonoBehaviour
         // by its own check.
         if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("dailyAchvDay", 1) < 31)
         {
+            // The stored day's tasks serve until the fetched time says whether the day rolls over.
+            dayTask = dailyAchivments[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("dailyAchvDay", 1) - 1].dayTasks;
             StartCoroutine(uiController.getDataTime.IEGetDateTime((System.DateTime status) =>
             {
                 // A negative difference means the fetched time is still before the stored rollover
@@ -58,6 +60,10 @@ public class DailyAchivmentManager : MonoBehaviour
                     CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString("dailyAchvTime", status.Year.ToString() + "," + status.Month.ToString() + "," + status.Day.ToString() + "," + status.Hour.ToString() + "," + status.Minute.ToString() + "," + status.Second.ToString());
                     CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("dailyAchvDay", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("dailyAchvDay", 1) + 1);
                     lblNew.SetActive(false);
+                    // After day 30 the run is over: there is no day 31 to read, and OpenPanel
+                    // shows the end message.
+                    if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("dailyAchvDay", 1) > 30)
+                        return;
                     // This has to come after the SetInt above so it reads the new day; the array
                     // index is the day minus one.
                     dayTask = dailyAchivments[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("dailyAchvDay", 1) - 1].dayTasks;

@@ -32,10 +32,10 @@ public class GoToScene : MonoBehaviour
 
 		while (!ao.isDone)
 		{
-			// Stopped on the first loop pass, so the rotating tips only run until then.
-			StopCoroutine("IEShowTipText");
 			if (ao.progress >= .9f)
 			{
+				// The tips rotate until the loaded scene is let in.
+				StopCoroutine("IEShowTipText");
 				ao.allowSceneActivation = true;
 			}
 			yield return null;

@@ -109,7 +109,7 @@ public class InteriorEleman : MonoBehaviour
         interiorManager.btnFinish.onClick.RemoveAllListeners();
         interiorManager.btnUpgrade.onClick.AddListener(BtnUpgrade);
         interiorManager.btnFinish.onClick.AddListener(BtnFinish);
-        if (interiorManager.lastIETimer != null) StopCoroutine(interiorManager.lastIETimer);
+        if (interiorManager.lastIETimer != null) interiorManager.StopCoroutine(interiorManager.lastIETimer);
 
     }
 
@@ -182,10 +182,11 @@ public class InteriorEleman : MonoBehaviour
                 // End time stored as year, day of year, hour, minute, second, e.g. 2 hours from
                 // day 40 at 23:30:00 gives day 41, 1:30:00.
                 ObscuredPrefs.SetString(ObscuredPrefsRemainTime, (payan.Year + "," + payan.DayOfYear + "," + payan.Hour + "," + payan.Minute + "," + payan.Second));
-                if (interiorManager.lastIETimer != null) StopCoroutine(interiorManager.lastIETimer);
-                // The manager timer drives the shared panel; this item's own timer coroutine is
-                // kept in its own lastIETimer so that BtnFinish can stop it.
-                interiorManager.lastIETimer = StartCoroutine(interiorManager.IETimer(new TimeSpan(0, 0, timeOfUpgrade), gemForSkip));
+                if (interiorManager.lastIETimer != null) interiorManager.StopCoroutine(interiorManager.lastIETimer);
+                // The manager timer drives the shared panel and runs on the manager, so any item's
+                // panel can stop it; this item's own timer coroutine is kept in its own lastIETimer
+                // so that BtnFinish can stop it.
+                interiorManager.lastIETimer = interiorManager.StartCoroutine(interiorManager.IETimer(new TimeSpan(0, 0, timeOfUpgrade), gemForSkip));
                 lastIETimer = StartCoroutine(IETimer(new TimeSpan(0, 0, timeOfUpgrade)));
             }
             else
@@ -251,7 +252,7 @@ public class InteriorEleman : MonoBehaviour
             interiorManager.panelInfo.SetActive(false);
             // Cancels the pending completion notification since the upgrade finishes now.
             NotificationManager.Cancel(id);
-            if (interiorManager.lastIETimer != null) StopCoroutine(interiorManager.lastIETimer);
+            if (interiorManager.lastIETimer != null) interiorManager.StopCoroutine(interiorManager.lastIETimer);
             if (lastIETimer != null) StopCoroutine(lastIETimer);
             interiorManager.objCoinGem.SetActive(false);
             interiorManager.Timer.SetActive(false);
@@ -285,14 +286,13 @@ public class InteriorEleman : MonoBehaviour
     {
         DateTime now = DateTime.Now;
         string[] tobe = ObscuredPrefs.GetString(ObscuredPrefsRemainTime).Split(',');
-        // TimeSpan(days, hours, minutes, seconds), with day of year used as days, so the
-        // difference works within one year.
-        TimeSpan shabl = new TimeSpan(int.Parse(tobe[1]), int.Parse(tobe[2]), int.Parse(tobe[3]), int.Parse(tobe[4]));
+        // TimeSpan(days, hours, minutes, seconds), with day of year used as days; an end in the
+        // next year adds the days of this one.
+        TimeSpan shabl = new TimeSpan(int.Parse(tobe[1]) + (int.Parse(tobe[0]) - now.Year) * (DateTime.IsLeapYear(now.Year) ? 366 : 365), int.Parse(tobe[2]), int.Parse(tobe[3]), int.Parse(tobe[4]));
         TimeSpan akhar = new TimeSpan(now.DayOfYear, now.Hour, now.Minute, now.Second);
         TimeSpan remain = shabl - akhar;
         double secondRemain = remain.TotalSeconds;
-        // An end time in an earlier year counts as finished; a later-year end across new year
-        // gives a negative difference and also finishes at once.
+        // An end time in an earlier year counts as finished.
         if (int.Parse(tobe[0]) - now.Year < 0)
         {
             secondRemain = 0;

@@ -148,6 +148,9 @@ public class InternetStorageSpace : MonoBehaviour {
                 panelRecovery.SetActive(false);
                 panelConfirmRecovery.SetActive(true);
             }
+        } else {
+            txtPanelMessage.text = ArabicFixer.Fix("ارتباط با سرور با خطا مواجه شده است.اینترنت خود را چک نمایید", false, true);
+            panelMessage.SetActive(true);
         }
     }
 
@@ -180,7 +183,9 @@ public class InternetStorageSpace : MonoBehaviour {
 
             } else {
                 // اطلاعات معتبر
+                string deviceUniqueIdentifier = ObscuredPrefs.GetString("deviceUniqueIdentifier");
                 ObscuredPrefs.DeleteAll();
+                ObscuredPrefs.SetString("deviceUniqueIdentifier", deviceUniqueIdentifier);
                 isValidUserAndPass = true;
 
                 ObscuredPrefs.SetString("phoneNumber", phone);

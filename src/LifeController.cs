@@ -65,8 +65,7 @@ public class LifeController : MonoBehaviour
     public void UseLife()
     {
         assistatLife = assistantController.assistants[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("assistantId", 1) - 1].life;
-        // Sets life to cap - 1, not the current life minus one.
-        CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("life", assistatLife - 1);
+        CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("life", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("life", assistatLife) - 1);
         SetHearts();
 
         if (lastRoutineLifeAnim != null)
@@ -254,10 +253,11 @@ public class LifeController : MonoBehaviour
             + "," + dtTimeLife.Hour.ToString()
             + "," + dtTimeLife.Minute.ToString()
             + "," + dtTimeLife.Second.ToString());
-            // StopCoroutine with a null Coroutine throws, so both timers must have been started
-            // earlier in this scene.
-            StopCoroutine(lastRoutine);
-            StopCoroutine(lastRoutineLifeAnim);
+            // StopCoroutine with a null Coroutine throws, so a timer not started yet is skipped.
+            if (lastRoutine != null)
+                StopCoroutine(lastRoutine);
+            if (lastRoutineLifeAnim != null)
+                StopCoroutine(lastRoutineLifeAnim);
             SetHearts();
             CheckTimeLife(true);
 

@@ -195,8 +195,7 @@ public class ProductEleman : MonoBehaviour
                         string json = ObscuredPrefs.GetString("upgradeProductList","{}");
                         Debug.Log("json:" + json);
                         UpgradeDayList upgradeDayObjects =JsonUtility.FromJson<UpgradeDayList>(json);
-                        // An empty or "{}" string gives a null list, so the loop needs a list
-                        // already saved.
+                        // "{}", the default and the reset value, gives an empty list.
                         for(int i= 0; i < upgradeDayObjects.upgradeDayList.Count; i++)
                         {
                             if(upgradeDayObjects.upgradeDayList[i].name == name)
@@ -398,7 +397,7 @@ public class ProductEleman : MonoBehaviour
 [System.Serializable]
 public class UpgradeDayList
 {
-    public List<UpgradeDay> upgradeDayList ;
+    public List<UpgradeDay> upgradeDayList = new List<UpgradeDay>();
 }
 
 [System.Serializable]

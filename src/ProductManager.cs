@@ -225,7 +225,7 @@ public class ProductManager : MonoBehaviour
             // i becomes the position inside this tab, so the step is counted from the tab's first
             // item.
             i -= 17;
-            if (i < 24)
+            if (i < 7)
             {
                 srcKhoskbar.verticalNormalizedPosition = 1 - i * 0.1415f;
                 srbKhoskbar.value = srcKhoskbar.verticalNormalizedPosition;
@@ -240,7 +240,7 @@ public class ProductManager : MonoBehaviour
         {
             BtnLabaniat();
             i -= 27;
-            if (i < 34)
+            if (i < 7)
             {
                 srcLabaniat.verticalNormalizedPosition = 1 - i * 0.1649f;
                 srbLabaniat.value = srcLabaniat.verticalNormalizedPosition;
@@ -255,7 +255,7 @@ public class ProductManager : MonoBehaviour
         {
             BtnProtein();
             i -= 36;
-            if (i < 43)
+            if (i < 7)
             {
                 srcProtein.verticalNormalizedPosition = 1 - i * 0.1416f;
                 srbProtein.value = srcProtein.verticalNormalizedPosition;
@@ -270,7 +270,7 @@ public class ProductManager : MonoBehaviour
         {
             BtnTajhizat();
             i -= 46;
-            if (i < 51)
+            if (i < 5)
             {
                 srcTajhizat.verticalNormalizedPosition = 1 - i * 0.2006f;
                 srbTajhizat.value = srcTajhizat.verticalNormalizedPosition;

@@ -1,3 +1,4 @@
+using System;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -57,6 +58,22 @@ public class CoreMenuTests : CoreTest
         Assert.Equal(restarts, main == null);
         Assert.Equal(restarts ? lives - 1 : lives, ObscuredPrefs.GetInt("life"));
         Assert.Equal(!restarts, Find<MainClass>().panelHeart.activeSelf);
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact] // J11: out of lives in a level, the heart panel sells a heart though no refill timer has run in this scene
+    public void J11_BuyAHeartFromTheLevelsHeartPanel()
+    {
+        OpenLevel(2);
+        ObscuredPrefs.SetInt("life", 0);
+        ObscuredPrefs.SetString("timeLife", Stamp(DateTime.Now.AddHours(-2)));
+        ObscuredPrefs.SetInt("dailyAchvDay", 7);
+        ObscuredPrefs.SetInt("gem", 80);
+        Find<CoreLifeManager>().btnReload();
+        Find<CoreLifeManager>().btnPanelMessage.onClick.Invoke();
+        Find<LifeController>().BuyHeart();
+        Assert.Equal(60, ObscuredPrefs.GetInt("gem"));
+        Assert.Equal(1, ObscuredPrefs.GetInt("dayTask2"));
         Assert.Empty(Host.errors);
     }
 

@@ -54,6 +54,18 @@ public class DailyTaskTests : GameTest
             Assert.InRange((Parse(ObscuredPrefs.GetString("dailyAchvTime")) - DateTime.Now).TotalHours, 23.9, 24);
     }
 
+    [Fact] // J14: day 30 rolls over to the end of the run; the panel then shows the end message
+    public void J14_LastDayRollsOverToTheEndOfTheRun()
+    {
+        ObscuredPrefs.SetInt("dailyAchvDay", 30);
+        ObscuredPrefs.SetString("dailyAchvTime", Stamp(DateTime.Now.AddHours(-1)));
+        OpenMap();
+        Assert.Equal(31, ObscuredPrefs.GetInt("dailyAchvDay"));
+        Find<DailyAchivmentManager>().OpenPanel();
+        Assert.Equal("ماموريت های روزانه به پايان رسيد", Find<UIController>().txtPanelMessage.text);
+        Assert.Empty(Host.errors);
+    }
+
     [Fact] // J14: rows by state: finished first, then locked, then claimed; only a finished one can be claimed
     public void J14_PanelListsTasksByState()
     {

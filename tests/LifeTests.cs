@@ -59,6 +59,19 @@ public class LifeTests : GameTest
         Assert.Empty(Host.errors);
     }
 
+    [Fact] // J11: a heart used below full takes one heart and keeps the running refill deadline
+    public void J11_UsingAHeartTakesOneAndKeepsTheDeadline()
+    {
+        string next = Stamp(DateTime.Now.AddMinutes(10));
+        ObscuredPrefs.SetInt("life", 2);
+        ObscuredPrefs.SetString("timeLife", next);
+        OpenMap();
+        Find<LifeController>().UseLife();
+        Assert.Equal(1, ObscuredPrefs.GetInt("life"));
+        Assert.Equal(next, ObscuredPrefs.GetString("timeLife"));
+        Assert.Empty(Host.errors);
+    }
+
     [Fact]
     public void J12_HeartVideoBringsTheNextHeart5MinutesCloser()
     {
