@@ -2017,9 +2017,7 @@ public class Preparation : MonoBehaviour
                 coliderTapToDeliverKhoshkbar.SetActive(false);
                 foodPlaceInDeskCountKhoshkbar = 0;
                 countKhoshkbar = 0;
-                // Clearing khoshkbar also clears the tanagholat list that is passed on delivery.
                 foodNumbersKhsokbar = new List<int>();
-                foodNumbersTanagholat = new List<int>();
 
                 for (int i = 0; i < 2; i++)
                 {
@@ -2044,6 +2042,7 @@ public class Preparation : MonoBehaviour
                     Debug.Log(i + ">>" + foodNumberTangholat[i] + ">>>" + foodNumberTangholat.Count);
                 }
                 foodNumberTangholat = new List<int>();
+                foodNumbersTanagholat = new List<int>();
                 foodToPakageTangholat.gameObject.SetActive(false);
                 foodReadyToPakageTanagholatColider.gameObject.SetActive(false);
                 foodPlaceInDeskCountTanagholat = 0;

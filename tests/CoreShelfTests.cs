@@ -42,4 +42,23 @@ public class CoreShelfTests : CoreTest
         Assert.Equal(1 + 1 + 3, Find<IncomeManager>().eachCustomerIncome);
         Assert.Empty(Host.errors);
     }
+
+    [Fact] // J7, J14: the khoshkbar trash keeps the goods placed at the tanagholat desk, which the day's task counts at their delivery
+    public void J7_AnotherSectionsTrashKeepsThePlacedGoods()
+    {
+        PlayerPrefs.SetInt("dailyAchvDay", 29);         // the day's task: tanagholat good 12 delivered
+        OpenLevel(16);
+        var main = Find<MainClass>();
+        Host.RunUntil(() => Find<Customer>().customerArrivedInMainMarket[0]);
+        Tap(Tanagholat, 2.5f);
+        foreach (int i in new[] { 12, 13, 1 }) Tap(Shelf(i));
+        main.backToMainMarket(3);
+        Tap(Khoshkbar, 2.5f);
+        Find<Preparation>().useTrash(2);
+        main.backToMainMarket(2);
+        Tap(Tanagholat, 2.5f);
+        ServeTanagholat();
+        Assert.Equal(1, PlayerPrefs.GetInt("dayTask1"));
+        Assert.Empty(Host.errors);
+    }
 }
