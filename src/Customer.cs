@@ -1598,9 +1598,13 @@ public class Customer : MonoBehaviour
             StartCoroutine(waitGoneLevelDone(indexCustomer[i]));
         }
         StartCoroutine(waitDisableCharacterAudio());
-            // The final wait and hide use indexCustomer.Count - 1 as the customer index.
-            yield return new WaitForSeconds(customerTimeToLeftMarket[customerOrderMarketType[indexCustomer.Count-1]] + 0.5f);
-        tempCustomerWalkingMainMarket[indexCustomer.Count-1].gameObject.SetActive(false);
+        // The final wait and hide are those of the last leaver; with no one in the hall the panel
+        // is hidden at once.
+        if (indexCustomer.Count > 0)
+        {
+            yield return new WaitForSeconds(customerTimeToLeftMarket[customerOrderMarketType[indexCustomer[indexCustomer.Count-1]]] + 0.5f);
+            tempCustomerWalkingMainMarket[indexCustomer[indexCustomer.Count-1]].gameObject.SetActive(false);
+        }
         coreControll.customerRef.panelCustomerWalkingMainMarket.gameObject.SetActive(false);
     }
 
