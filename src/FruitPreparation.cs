@@ -17,11 +17,12 @@ public class FruitPreparation : MonoBehaviour
         }
     }
     /// <summary>
-    /// Empties the scale and the press and re-enables every shelf. indexFruitNow is not reset here.
+    /// Empties the scale and the press and re-enables every shelf for any fruit kind.
     /// </summary>
     public void trash()
     {
         volumeWeight = 0;
+        indexFruitNow = -1;
         for (int i = 0; i < 4; i++)
         {
             weightFruit.goodsSpriteRender[i].gameObject.SetActive(false);

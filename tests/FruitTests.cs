@@ -90,4 +90,21 @@ public class FruitTests : GameTest
         Assert.Equal(refill, preparation.btnFullShelfFriut.activeSelf);
         Assert.Empty(Host.errors);
     }
+
+    [Fact] // J31: after the trash the scale takes another fruit
+    public void J31_AfterTheTrashAnotherFruitIsWeighed()
+    {
+        Open(4);
+        var preparation = Object.FindObjectOfType<FruitPreparation>();
+        var apple = Object.FindObjectOfType<FruitShelf>();
+        var pear = Object.Instantiate(apple);             // a second fruit's shelf
+        Scenes.Set(pear, "index", 1);
+        preparation.friutItems = preparation.friutItems.Append(new Items { name = "pear", sprite0 = new Sprite[1], sprite1 = new Sprite[1] }).ToArray();
+        preparation.shelfFruits = new[] { apple, pear };
+        TapShelf(apple, 1);
+        preparation.packageFruit.deliver();                // nothing packed: the trash
+        TapShelf(pear, 1);
+        Assert.Equal(1, Shown(preparation.weightFruit.goodsSpriteRender).Count(s => s));
+        Assert.Empty(Host.errors);
+    }
 }
