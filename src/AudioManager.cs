@@ -86,8 +86,9 @@ public class AudioManager : MonoBehaviour {
         if (!isPlaying && !characterAudio.isPlaying)
         {
             Debug.Log("play: " + isPlaying);
-            yield return new WaitForSeconds(delay);
+            // Set before the delay, so a line asked for during it does not play over this one.
             isPlaying = true;
+            yield return new WaitForSeconds(delay);
             objDialog.gameObject.SetActive(true);
             characterAudio.Stop();
             characterAudio.clip = audioClip;

@@ -1,3 +1,4 @@
+using System.Linq;
 using Assets.SimpleAndroidNotifications;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
@@ -125,6 +126,16 @@ public class CoreLevelTests : CoreTest
         Tap(Tanagholat, 2.5f);
         ServeTanagholat(1, 3);                          // chips 15, keyk 10 as scene 2 keeps it, tip 3
         Assert.Equal(15 + 10 + 3, Find<IncomeManager>().eachCustomerIncome);
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact] // J6: customers who walk in together say their arrival line one at a time
+    public void J6_CustomersArrivingTogetherSpeakOneAtATime()
+    {
+        OpenLevel(9);                                   // three customers due at 0 s
+        var audio = Find<AudioManager>();
+        Host.Run(3);
+        Assert.Equal(1, audio.audioList.Count(c => c.eventList[0].eventAudio[0].disable));   // one arrival line played
         Assert.Empty(Host.errors);
     }
 
