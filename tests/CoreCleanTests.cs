@@ -20,7 +20,8 @@ public class CoreCleanTests : CoreTest
         var customer = Find<Customer>();
         Host.RunUntil(() => customer.customerArrivedInMainMarket.Count(a => a) == 6, 10);
         Assert.Equal(6, FootprintsShown());                      // one each as they come in
-        Assert.True(Host.RunUntil(() => assistant.isFootStepActive, 70));
+        Assert.True(Host.RunUntil(() => customer.customerArrivedInMainMarket.Count(a => a) == 9, 70));
+        Assert.True(assistant.isFootStepActive);
         Assert.Equal(11, FootprintsShown());                     // the 9th one in: the whole floor is dirty
 
         assistant.clean();
