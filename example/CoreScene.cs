@@ -198,6 +198,9 @@ public static partial class Scenes
         goods.labaniyatGoodsShelf = Shelves(lab, 9, 12, i => "tapToWeight", i => "" + i);
         goods.khoshkbarGoodsShelf = Shelves(kho, 10, 1, i => "tapToPlace", i => "" + i);
         goods.tanagholatGoodsShelf = Shelves(tan, 17, 4, i => "tapToPlace", i => i == 1 ? "1c" : "" + i);
+        // The labaniyat goods' renderers start hidden: a good shows as many as its stock fills.
+        foreach (var (at, renderers) in goods.labaniyatGoodsMain.Select(g => (g.transform, g.goodsSpriteRender)).Concat(goods.labaniyatGoodsShelf.Select(g => (g.transform, g.goodsSpriteRender))))
+            for (int k = 0; k < renderers.Length; k++) renderers[k] = Add<SpriteRenderer>("Goods" + k, at, false);
         goods.labaniyatGoodsSprite = new Sprite[9];
         goods.khoshkbarGoodsSprite = new Sprite[30];
         goods.berenj = new Sprite[3];

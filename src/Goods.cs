@@ -176,9 +176,9 @@ public class Goods : MonoBehaviour
                 labaniyatGoodsMain[i].gameObject.SetActive(true);
                 labaniyatGoodsShelf[i].gameObject.SetActive(true);
 
-                // The container level is used directly as a count of visible renderers, so it must
-                // not exceed the length of goodsSpriteRender.
-                for(int j = 0; j < ghLvl; j++)
+                // Goods 0 to 7 show up to four units per renderer: container level 1 (6 units) and
+                // level 2 (8) take two, level 3 (12) three. Good 8 shows one per unit, below.
+                for(int j = 0; j < (ghLvl == 1 ? 2 : ghLvl); j++)
                 {
                     labaniyatGoodsMain[i].goodsSpriteRender[j].gameObject.SetActive(true);
                     labaniyatGoodsShelf[i].goodsSpriteRender[j].gameObject.SetActive(true);
@@ -207,8 +207,8 @@ public class Goods : MonoBehaviour
                             labaniyatGoodsShelf[i].goodsSpriteRender[x].sprite = coreControll.dataRef.satlAsalSprite[4];
 
                         }
-                        // At container level 1 only renderer 1 is visible, so it gets sprite 2 of
-                        // the set instead of sprite 4.
+                        // At container level 1 renderer 1 holds the 2 units above the first 4, so
+                        // it gets sprite 2 of the set instead of sprite 4.
                         if(ghLvl == 1)
                         {
                             labaniyatGoodsMain[i].goodsSpriteRender[1].sprite = coreControll.dataRef.satlAsalSprite[2];

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -40,6 +41,21 @@ public class CoreShelfTests : CoreTest
         Find<Preparation>().useTrash(3);
         ServeTanagholat(2, 5);
         Assert.Equal(1 + 1 + 3, Find<IncomeManager>().eachCustomerIncome);
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact] // J7, J6: a labaniyat good shows its stock of 6 at the start as a refill does: a full bucket and one of 2
+    public void J7_ALabaniyatGoodShowsItsStockAsARefillDoes()
+    {
+        OpenLevel(20);
+        var shelf = Find<Goods>().labaniyatGoodsShelf[0];
+        Sprite[] Shown() { return shelf.goodsSpriteRender.Select(r => r.gameObject.activeSelf ? r.sprite : null).ToArray(); }
+        var atStart = Shown();
+        Tap(Labaniyat, 2.5f);
+        Find<Assistant>().fullShelf(1);
+        Host.Run(4);
+        Assert.Equal(Shown(), atStart);
+        Assert.Equal(Find<Preparation>().satlLabaniyatSprite[2], atStart[1]);
         Assert.Empty(Host.errors);
     }
 
