@@ -380,6 +380,7 @@ public class DataController : MonoBehaviour
                 {
                     foodCreatedInternalMarket.sprLabaniyatArray[0].sprite = labaniyatMarketSprite[(int)levelDataNow.dataCustomer[i].order[0]];
                     foodCreatedInternalMarket.sprLabaniyatArray[0].gameObject.SetActive(true);
+                    foodCreatedInternalMarket.sprLabaniyatArray[0].sortingLayerName = "InternalMarket";
                     foodCreatedInternalMarket.sprValueLabaniyat.sprite = valueSpriteGram[0];
 
                     foodCreated.sprLabaniyatArray[0].sprite = labaniyatMarketSprite[(int)levelDataNow.dataCustomer[i].order[0]];

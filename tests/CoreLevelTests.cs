@@ -139,6 +139,16 @@ public class CoreLevelTests : CoreTest
         Assert.Empty(Host.errors);
     }
 
+    [Theory] // J6: a labaniyat order of separate goods draws on the section's layer in the section, whatever its value
+    [InlineData(35)]                                    // the first customer: good 6, value 1
+    [InlineData(25)]                                    // good 7, value 3
+    public void J6_ALabaniyatOrderDrawsInTheSection(int level)
+    {
+        OpenLevel(level);
+        var order = Find<Customer>().tempCustomerInternalMarketPrefab[0].order;
+        Assert.Equal("InternalMarket", order.sprLabaniyatArray[0].sortingLayerName);
+    }
+
     [Fact] // J6: a lower level replayed before the highest level's help is seen runs its clock
     public void J6_AReplayedLowerLevelRunsItsClock()
     {
