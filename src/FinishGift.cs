@@ -45,8 +45,8 @@ public class FinishGift : MonoBehaviour
             imgGem.SetActive(true);
         }
         btnGift.gameObject.SetActive(true);
-        // A listener is added on every call and never removed, so repeated calls stack callbacks
-        // on the same button.
+        // The button claims only this gift: a listener of an earlier call is removed first.
+        btnGift.onClick.RemoveAllListeners();
         btnGift.onClick.AddListener(() => 
         {
             videoAdsController.BtnFinishReward(indexGift);
