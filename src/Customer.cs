@@ -1560,9 +1560,8 @@ public class Customer : MonoBehaviour
         // The index is kept in a field so the object can be hidden after the exit animation
         // finishes.
         indexCustomerDeliver = customerNumberReadyToDeliver;
-        // The market type is looked up by counter position i, while GoneOut receives the customer
-        // index from customerIndex[i].
-        StartCoroutine(GoneOut(customerOrderMarketType[i], customerIndex[i]));
+        // Counter position i gives the customer index, which GoneOut takes with its market type.
+        StartCoroutine(GoneOut(customerOrderMarketType[customerIndex[i]], customerIndex[i]));
         yield return new WaitForSeconds(2.2f);
         tempCustomerInternal[indexCustomerDeliver].SetActive(false);
     }
