@@ -1343,7 +1343,7 @@ public class Preparation : MonoBehaviour
                     btnTrashKhoshkbar.interactable = false;
                     khoshkbarElemanAnimator.Play("pakageToStapler");
                     yield return new WaitForSeconds(1);
-                    tanagholatElemanAnimator.Play("idleStapler");
+                    khoshkbarElemanAnimator.Play("idleStapler");
                     pakageForStaplerKhoshkbarColider.enabled = true;
 
 
@@ -2093,7 +2093,7 @@ public class Preparation : MonoBehaviour
                         }
                         else if (ObscuredPrefs.GetInt("ghafaseProteinCount", 2) == 3)
                         {
-                            for (int k = 0; k < 2; k++)
+                            for (int k = 0; k < 3; k++)
                             {
                                 coreControll.goodRef.proteinGoodsMain[i].goodsSpriteRender[k].enabled = true;
                                 coreControll.goodRef.proteinGoodsShelf[i].goodsSpriteRender[k].enabled = true;
@@ -2101,7 +2101,7 @@ public class Preparation : MonoBehaviour
                         }
                         else if (ObscuredPrefs.GetInt("ghafaseProteinCount", 2) == 4)
                         {
-                            for (int k = 0; k < 3; k++)
+                            for (int k = 0; k < 4; k++)
                             {
                                 coreControll.goodRef.proteinGoodsMain[i].goodsSpriteRender[k].enabled = true;
                                 coreControll.goodRef.proteinGoodsShelf[i].goodsSpriteRender[k].enabled = true;
