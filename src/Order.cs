@@ -82,9 +82,10 @@ public class Order : MonoBehaviour
                 {
                     customerOrders[i] = 0;
                 }
-                // Each order item may be counted once, so one prepared item matching it twice
-                // cannot raise the count past the order length.
+                // Each order item and each prepared item may be counted once, so one prepared
+                // item cannot match two order items, nor one order item two prepared ones.
                 bool[] orderCheckKhosbar = new bool[customerlength];
+                bool[] preparedCheckKhosbar = new bool[khoshkbarFoodPreprade.Length];
                 for (int i = 0; i < customerlength; i++)
                 {
                     orderCheckKhosbar[i] = false;
@@ -96,9 +97,10 @@ public class Order : MonoBehaviour
                     customerOrders[i] = coreControll.dataRef.hyperDb.levelData[coreControll.dataRef.lvlNumber].dataCustomer[customerNum].order[i];
                     for (int j = 0; j < khoshkbarFoodPreprade.Length; j++)
                     {
-                        if (customerOrders[i] == khoshkbarFoodPreprade[j] && orderCheckKhosbar[i] == false)
+                        if (customerOrders[i] == khoshkbarFoodPreprade[j] && orderCheckKhosbar[i] == false && preparedCheckKhosbar[j] == false)
                         {
                             orderCheckKhosbar[i] = true;
+                            preparedCheckKhosbar[j] = true;
                             countOrderKhosbar++;
                         }
                     }
@@ -141,6 +143,7 @@ public class Order : MonoBehaviour
                 }
                 // Reallocated on every matching call, so callers must not cache the old array.
                 orderCheckTanagholat = new bool[customerlength];
+                bool[] preparedCheckTanagholat = new bool[tanagholatFoodPreprade.Length];
                 for (int i = 0; i < customerlength; i++)
                 {
                     orderCheckTanagholat[i] = false;
@@ -150,9 +153,10 @@ public class Order : MonoBehaviour
                     customerOrders[i] = coreControll.dataRef.hyperDb.levelData[coreControll.dataRef.lvlNumber].dataCustomer[customerNum].order[i];
                     for (int j = 0; j < tanagholatFoodPreprade.Length; j++)
                     {
-                        if (customerOrders[i] == tanagholatFoodPreprade[j] && orderCheckTanagholat[i] == false)
+                        if (customerOrders[i] == tanagholatFoodPreprade[j] && orderCheckTanagholat[i] == false && preparedCheckTanagholat[j] == false)
                         {
                             orderCheckTanagholat[i] = true;
+                            preparedCheckTanagholat[j] = true;
                             countOrderTanagholat++;
                         }
                     }
