@@ -550,12 +550,12 @@ public class MainClass : MonoBehaviour {
         tanagholatColider.SetActive(status);
     }
     /// <summary>
-    /// The status argument is not read. When categoryType is protein, this reopens the protein
-    /// section.
+    /// On resume (status true), when categoryType is protein, this reopens the protein section;
+    /// on pause it does nothing.
     /// </summary>
     void colliderGoods(bool status)
     {
-        if (ObscuredPrefs.GetInt("categoryType") == (int)enumCategoryType.proteinCategory)
+        if (status && ObscuredPrefs.GetInt("categoryType") == (int)enumCategoryType.proteinCategory)
         {
             openProtein();
         }
