@@ -180,16 +180,15 @@ public class IncomeManager : MonoBehaviour
             starDeactive[0].gameObject.SetActive(false);
             star[0].gameObject.SetActive(true);
             starParticle[0].gameObject.SetActive(true);
-            star1 = true;
             // The saved star count only goes up, so replaying a level with a worse result keeps
             // the best score.
             if (ObscuredPrefs.GetInt("starsLevel" + lvlNumber, 0) < 1)
             {
                 ObscuredPrefs.SetInt("starsLevel" + lvlNumber, 1);
             }
-            // Progress unlocks only when the highest unlocked level is being played. After the
-            // increment the two values differ, so the unlock happens once. Level 50 is the cap.
-            if (lvlNumber == ObscuredPrefs.GetInt("maxLevel", 1))
+            // Progress unlocks only when the highest unlocked level is being played, on the first
+            // customer past the first star: star1 is set only after it. Level 50 is the cap.
+            if (!star1 && lvlNumber == ObscuredPrefs.GetInt("maxLevel", 1))
             {
                 if (lvlNumber == 50)
                 {
@@ -201,6 +200,7 @@ public class IncomeManager : MonoBehaviour
                 }
                 GameAnalyticsSDK.GameAnalytics.NewProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Complete, "Lvl " + lvlNumber, ObscuredPrefs.GetInt("coin", 5000));
             }
+            star1 = true;
 
             // These day tasks advance on every customer served while the first star is already
             // earned, not just once.
