@@ -1560,9 +1560,8 @@ public class Customer : MonoBehaviour
         // The index is kept in a field so the object can be hidden after the exit animation
         // finishes.
         indexCustomerDeliver = customerNumberReadyToDeliver;
-        // The market type is looked up by counter position i, while GoneOut receives the customer
-        // index from customerIndex[i].
-        StartCoroutine(GoneOut(customerOrderMarketType[i], customerIndex[i]));
+        // Counter position i gives the customer index, which GoneOut takes with its market type.
+        StartCoroutine(GoneOut(customerOrderMarketType[customerIndex[i]], customerIndex[i]));
         yield return new WaitForSeconds(2.2f);
         tempCustomerInternal[indexCustomerDeliver].SetActive(false);
     }
@@ -1598,9 +1597,13 @@ public class Customer : MonoBehaviour
             StartCoroutine(waitGoneLevelDone(indexCustomer[i]));
         }
         StartCoroutine(waitDisableCharacterAudio());
-            // The final wait and hide use indexCustomer.Count - 1 as the customer index.
-            yield return new WaitForSeconds(customerTimeToLeftMarket[customerOrderMarketType[indexCustomer.Count-1]] + 0.5f);
-        tempCustomerWalkingMainMarket[indexCustomer.Count-1].gameObject.SetActive(false);
+        // The final wait and hide are those of the last leaver; with no one in the hall the panel
+        // is hidden at once.
+        if (indexCustomer.Count > 0)
+        {
+            yield return new WaitForSeconds(customerTimeToLeftMarket[customerOrderMarketType[indexCustomer[indexCustomer.Count-1]]] + 0.5f);
+            tempCustomerWalkingMainMarket[indexCustomer[indexCustomer.Count-1]].gameObject.SetActive(false);
+        }
         coreControll.customerRef.panelCustomerWalkingMainMarket.gameObject.SetActive(false);
     }
 

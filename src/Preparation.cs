@@ -1343,7 +1343,7 @@ public class Preparation : MonoBehaviour
                     btnTrashKhoshkbar.interactable = false;
                     khoshkbarElemanAnimator.Play("pakageToStapler");
                     yield return new WaitForSeconds(1);
-                    tanagholatElemanAnimator.Play("idleStapler");
+                    khoshkbarElemanAnimator.Play("idleStapler");
                     pakageForStaplerKhoshkbarColider.enabled = true;
 
 
@@ -2017,9 +2017,7 @@ public class Preparation : MonoBehaviour
                 coliderTapToDeliverKhoshkbar.SetActive(false);
                 foodPlaceInDeskCountKhoshkbar = 0;
                 countKhoshkbar = 0;
-                // Clearing khoshkbar also clears the tanagholat list that is passed on delivery.
                 foodNumbersKhsokbar = new List<int>();
-                foodNumbersTanagholat = new List<int>();
 
                 for (int i = 0; i < 2; i++)
                 {
@@ -2044,6 +2042,7 @@ public class Preparation : MonoBehaviour
                     Debug.Log(i + ">>" + foodNumberTangholat[i] + ">>>" + foodNumberTangholat.Count);
                 }
                 foodNumberTangholat = new List<int>();
+                foodNumbersTanagholat = new List<int>();
                 foodToPakageTangholat.gameObject.SetActive(false);
                 foodReadyToPakageTanagholatColider.gameObject.SetActive(false);
                 foodPlaceInDeskCountTanagholat = 0;
@@ -2094,7 +2093,7 @@ public class Preparation : MonoBehaviour
                         }
                         else if (ObscuredPrefs.GetInt("ghafaseProteinCount", 2) == 3)
                         {
-                            for (int k = 0; k < 2; k++)
+                            for (int k = 0; k < 3; k++)
                             {
                                 coreControll.goodRef.proteinGoodsMain[i].goodsSpriteRender[k].enabled = true;
                                 coreControll.goodRef.proteinGoodsShelf[i].goodsSpriteRender[k].enabled = true;
@@ -2102,7 +2101,7 @@ public class Preparation : MonoBehaviour
                         }
                         else if (ObscuredPrefs.GetInt("ghafaseProteinCount", 2) == 4)
                         {
-                            for (int k = 0; k < 3; k++)
+                            for (int k = 0; k < 4; k++)
                             {
                                 coreControll.goodRef.proteinGoodsMain[i].goodsSpriteRender[k].enabled = true;
                                 coreControll.goodRef.proteinGoodsShelf[i].goodsSpriteRender[k].enabled = true;

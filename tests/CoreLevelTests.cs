@@ -1,3 +1,4 @@
+using System.Linq;
 using Assets.SimpleAndroidNotifications;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
@@ -126,6 +127,26 @@ public class CoreLevelTests : CoreTest
         ServeTanagholat(1, 3);                          // chips 15, keyk 10 as scene 2 keeps it, tip 3
         Assert.Equal(15 + 10 + 3, Find<IncomeManager>().eachCustomerIncome);
         Assert.Empty(Host.errors);
+    }
+
+    [Fact] // J6: customers who walk in together say their arrival line one at a time
+    public void J6_CustomersArrivingTogetherSpeakOneAtATime()
+    {
+        OpenLevel(9);                                   // three customers due at 0 s
+        var audio = Find<AudioManager>();
+        Host.Run(3);
+        Assert.Equal(1, audio.audioList.Count(c => c.eventList[0].eventAudio[0].disable));   // one arrival line played
+        Assert.Empty(Host.errors);
+    }
+
+    [Theory] // J6: a labaniyat order of separate goods draws on the section's layer in the section, whatever its value
+    [InlineData(35)]                                    // the first customer: good 6, value 1
+    [InlineData(25)]                                    // good 7, value 3
+    public void J6_ALabaniyatOrderDrawsInTheSection(int level)
+    {
+        OpenLevel(level);
+        var order = Find<Customer>().tempCustomerInternalMarketPrefab[0].order;
+        Assert.Equal("InternalMarket", order.sprLabaniyatArray[0].sortingLayerName);
     }
 
     [Fact] // J6: a lower level replayed before the highest level's help is seen runs its clock
