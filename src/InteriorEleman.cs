@@ -285,15 +285,15 @@ public class InteriorEleman : MonoBehaviour
     void CalculateRemainTimer()
     {
         DateTime now = DateTime.Now;
-        string[] tobe = ObscuredPrefs.GetString(ObscuredPrefsRemainTime).Split(',');
+        string[] endParts = ObscuredPrefs.GetString(ObscuredPrefsRemainTime).Split(',');
         // TimeSpan(days, hours, minutes, seconds), with day of year used as days; an end in the
         // next year adds the days of this one.
-        TimeSpan shabl = new TimeSpan(int.Parse(tobe[1]) + (int.Parse(tobe[0]) - now.Year) * (DateTime.IsLeapYear(now.Year) ? 366 : 365), int.Parse(tobe[2]), int.Parse(tobe[3]), int.Parse(tobe[4]));
-        TimeSpan akhar = new TimeSpan(now.DayOfYear, now.Hour, now.Minute, now.Second);
-        TimeSpan remain = shabl - akhar;
+        TimeSpan endTime = new TimeSpan(int.Parse(endParts[1]) + (int.Parse(endParts[0]) - now.Year) * (DateTime.IsLeapYear(now.Year) ? 366 : 365), int.Parse(endParts[2]), int.Parse(endParts[3]), int.Parse(endParts[4]));
+        TimeSpan nowTime = new TimeSpan(now.DayOfYear, now.Hour, now.Minute, now.Second);
+        TimeSpan remain = endTime - nowTime;
         double secondRemain = remain.TotalSeconds;
         // An end time in an earlier year counts as finished.
-        if (int.Parse(tobe[0]) - now.Year < 0)
+        if (int.Parse(endParts[0]) - now.Year < 0)
         {
             secondRemain = 0;
         }
