@@ -221,11 +221,11 @@ public class InteriorEleman : MonoBehaviour
         while (time.TotalSeconds >= 0)
         {
             txtTime.text = (time.Hours.ToString("00") + ":" + time.Minutes.ToString("00") + ":" + time.Seconds.ToString("00"));
-            imgSliderTime.fillAmount = (float)(((float)time.TotalSeconds) / ((float)timeOfUpgrade));
+            imgSliderTime.fillAmount = ((float)time.TotalSeconds) / ((float)timeOfUpgrade);
             time = time.Subtract(new TimeSpan(0, 0, 1));
             // Skip cost scales with time left, rounded up: 10 gems, 300 s total, 31 s left gives
             // ceil(1.03) = 2.
-            localGemForSkip = Mathf.CeilToInt((float)((float)gemForSkip * ((float)time.TotalSeconds)) / ((float)timeOfUpgrade));
+            localGemForSkip = Mathf.CeilToInt(((float)gemForSkip * ((float)time.TotalSeconds)) / ((float)timeOfUpgrade));
             txtBtnFinish.text = localGemForSkip.ToString();
             yield return new WaitForSeconds(1f);
         }
