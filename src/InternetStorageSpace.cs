@@ -248,10 +248,10 @@ public class InternetStorageSpace : MonoBehaviour {
             panelSave.SetActive(false);
             panelWait.SetActive(true);
 
-            UpdateUserInfo a = new UpdateUserInfo();
-            a.phoneNumber = inputPhonePanelSave.text;
-            a.pass = inputPassPanelSave.text;
-            StartCoroutine(IEupdateUserInfo(a));
+            UpdateUserInfo userInfo = new UpdateUserInfo();
+            userInfo.phoneNumber = inputPhonePanelSave.text;
+            userInfo.pass = inputPassPanelSave.text;
+            StartCoroutine(IEupdateUserInfo(userInfo));
         }
     }
 
