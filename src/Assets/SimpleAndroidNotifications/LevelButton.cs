@@ -135,10 +135,10 @@ namespace Assets.SimpleAndroidNotifications
                 {
                     // At most four goods can show, since imgNewGoods, imgTag and txtNewGoods are
                     // only cleared for four slots. A longer goods array would run past them.
-                    int num = levelController.newGoods[level - 1].goods.Length;
-                    if (num > 0)
+                    int goodsCount = levelController.newGoods[level - 1].goods.Length;
+                    if (goodsCount > 0)
                     {
-                        for (int i = 0; i < num; i++)
+                        for (int i = 0; i < goodsCount; i++)
                         {
                             levelController.imgNewGoods[i].gameObject.SetActive(true);
                             levelController.imgTag[i].gameObject.SetActive(true);
@@ -171,16 +171,16 @@ namespace Assets.SimpleAndroidNotifications
 
                         // Fixed horizontal layouts for 1 to 4 items. With 4 items, outer slots 0
                         // and 1 sit at ±200 and inner slots 2 and 3 at ±65.
-                        if (num == 1)
+                        if (goodsCount == 1)
                         {
                             levelController.imgNewGoods[0].transform.localPosition = new Vector3(0, 0, 0);
                         }
-                        else if (num == 2)
+                        else if (goodsCount == 2)
                         {
                             levelController.imgNewGoods[0].transform.localPosition = new Vector3(-100, 0, 0);
                             levelController.imgNewGoods[1].transform.localPosition = new Vector3(100, 0, 0);
                         }
-                        else if (num == 3)
+                        else if (goodsCount == 3)
                         {
                             levelController.imgNewGoods[0].transform.localPosition = new Vector3(0, 0, 0);
                             levelController.imgNewGoods[1].transform.localPosition = new Vector3(-150, 0, 0);
