@@ -13,16 +13,16 @@ public class HomeLights : MonoBehaviour
 
         // Turns on one light from each group: 0–4, 5–9, 10–14 and 15–21. The integer Random.Range
         // excludes its maximum, so the array needs at least 22 entries.
-        int who = Random.Range(0, 5);
-        lightsObjects[who].SetActive(true);
+        int lightIndex = Random.Range(0, 5);
+        lightsObjects[lightIndex].SetActive(true);
 
-        who = Random.Range(5, 10);
-        lightsObjects[who].SetActive(true);
+        lightIndex = Random.Range(5, 10);
+        lightsObjects[lightIndex].SetActive(true);
 
-        who = Random.Range(10, 15);
-        lightsObjects[who].SetActive(true);
+        lightIndex = Random.Range(10, 15);
+        lightsObjects[lightIndex].SetActive(true);
 
-        who = Random.Range(15, 22);
-        lightsObjects[who].SetActive(true);
+        lightIndex = Random.Range(15, 22);
+        lightsObjects[lightIndex].SetActive(true);
     }
 }
