@@ -369,8 +369,8 @@ public class WheelFortuneScript : MonoBehaviour
 	{
 		// The default date lies in the past, so a first run with wheelChance 0 counts as expired
 		// and restores the free spin.
-		string[] timefreeWheel = ObscuredPrefs.GetString("timeFreeWheel", "1992,11,30,00,00,00").Split(',');
-		System.DateTime timeFreeWheel = new System.DateTime(int.Parse(timefreeWheel[0]), int.Parse(timefreeWheel[1]), int.Parse(timefreeWheel[2]), int.Parse(timefreeWheel[3]), int.Parse(timefreeWheel[4]), int.Parse(timefreeWheel[5]));
+		string[] strTimeFreeWheel = ObscuredPrefs.GetString("timeFreeWheel", "1992,11,30,00,00,00").Split(',');
+		System.DateTime timeFreeWheel = new System.DateTime(int.Parse(strTimeFreeWheel[0]), int.Parse(strTimeFreeWheel[1]), int.Parse(strTimeFreeWheel[2]), int.Parse(strTimeFreeWheel[3]), int.Parse(strTimeFreeWheel[4]), int.Parse(strTimeFreeWheel[5]));
 
 		if (ObscuredPrefs.GetInt("wheelChance", 1) == 0)
 		{
