@@ -330,12 +330,12 @@ public class LifeController : MonoBehaviour
         // Reuses id 5, the same id ScheduleCustom uses for life notifications, so this replaces
         // any pending one.
         NotificationManager.Cancel(5);
-        DateTime dtTemp = DateTime.Now;
-        dtTemp= dtTemp.Add(delay);
-        Debug.Log("notitfication life: "+dtTemp.Hour+":"+dtTemp.Minute+":"+dtTemp.Second);
+        DateTime dueTime = DateTime.Now;
+        dueTime= dueTime.Add(delay);
+        Debug.Log("notitfication life: "+dueTime.Hour+":"+dueTime.Minute+":"+dueTime.Second);
         // Fires only when the due hour is outside 01:00 to 07:59 local time. In that window
         // nothing is scheduled, and the earlier one has already been cancelled.
-        if(dtTemp.Hour<1 || dtTemp.Hour>7) {
+        if(dueTime.Hour<1 || dueTime.Hour>7) {
             NotificationParams notificationParams = new NotificationParams
             {
                 Id = 5,
