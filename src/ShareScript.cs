@@ -57,15 +57,15 @@ public class ShareScript : MonoBehaviour
     /// <summary>
     /// Groups the code into 3, 3 and 4 characters; "1234567890" becomes "123  456  7890".
     /// </summary>
-    public string invite(string result)
+    public string invite(string inviteCode)
     {
         string value = string.Empty;
      
-        if (result.Length > 1)
+        if (inviteCode.Length > 1)
         {
-            string s1 = result.Substring(0, 3);
-            string s2 = result.Substring(3, 3);
-            string s3 = result.Substring(6, 4);
+            string s1 = inviteCode.Substring(0, 3);
+            string s2 = inviteCode.Substring(3, 3);
+            string s3 = inviteCode.Substring(6, 4);
             value = string.Format("{0}  {1}  {2}", s1, s2, s3);
         }
         return value;
