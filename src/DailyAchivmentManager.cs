@@ -186,7 +186,7 @@ public class DailyAchivmentManager : MonoBehaviour
             for (int i = 0; i < dayTask.Length; i++)
             {
 
-                GameObject itemTask = Instantiate(prefabDailyTask) as GameObject;
+                GameObject itemTask = Instantiate(prefabDailyTask);
                 listAchivments.Add(itemTask);
                 AchivmentPrefab achivPref = itemTask.GetComponent<AchivmentPrefab>();
                 listAchivmentScripts.Add(achivPref);
