@@ -14,13 +14,13 @@ public class Timer : MonoBehaviour
 	public IEnumerator ieChorno (float timeDastgah)
 	{
 		// Degrees per second, e.g. 30 seconds turns the hand 12 degrees each tick.
-		float radin = 360 / timeDastgah;
-		float t = 360;
+		float degreesPerSecond = 360 / timeDastgah;
+		float angle = 360;
 		for (int i = 0; i < timeDastgah; i++) {
 			timing = true;
 			yield return new WaitForSeconds (1);
-			t -= radin;
-			clockHand.transform.rotation = Quaternion.Euler (0, 0, t);
+			angle -= degreesPerSecond;
+			clockHand.transform.rotation = Quaternion.Euler (0, 0, angle);
 		}
 		// Snaps the hand to zero to absorb float drift.
 		clockHand.transform.rotation = Quaternion.Euler (Vector3.zero);
