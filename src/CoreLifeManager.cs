@@ -20,8 +20,8 @@ public class CoreLifeManager : MonoBehaviour
         // A missing "life" key falls back to "maxLife" (default 3), so a first run starts from
         // full and this load leaves 2.
         ObscuredPrefs.SetInt("life", ObscuredPrefs.GetInt("life", ObscuredPrefs.GetInt("maxLife", 3)) - 1);
-        string[] t = ObscuredPrefs.GetString("timeLife", "1992,11,30,00,00,00").Split(',');
-        System.DateTime lt = new System.DateTime(int.Parse(t[0]), int.Parse(t[1]), int.Parse(t[2]), int.Parse(t[3]), int.Parse(t[4]), int.Parse(t[5]));
+        string[] values = ObscuredPrefs.GetString("timeLife", "1992,11,30,00,00,00").Split(',');
+        System.DateTime timeLife = new System.DateTime(int.Parse(values[0]), int.Parse(values[1]), int.Parse(values[2]), int.Parse(values[3]), int.Parse(values[4]), int.Parse(values[5]));
 
         // True only when exactly one life is missing, so the refill time and reminder are set once
         // per empty-from-full cycle, not on every round.
@@ -29,13 +29,13 @@ public class CoreLifeManager : MonoBehaviour
         {
             StartCoroutine(getDateTime.IEGetDateTime((status) =>
             {
-                int l = ObscuredPrefs.GetInt("life");
-                int ml = ObscuredPrefs.GetInt("maxLife", 3);
+                int life = ObscuredPrefs.GetInt("life");
+                int maxLife = ObscuredPrefs.GetInt("maxLife", 3);
                 // The refill time is the fetched time plus 20 minutes.
                 status = status.AddMinutes(20);
                 // The delay is 1200 seconds (20 minutes) per missing life; with 3 max and 1 left
                 // it is 2400 seconds.
-                NotificationExample.ScheduleCustom(5, (ml - l) * 1200, "بيا تو بازي کاسب کار", "جون هات پر شدند", "بيا تو بازي کاسب کار", NotificationIcon.Message);
+                NotificationExample.ScheduleCustom(5, (maxLife - life) * 1200, "بيا تو بازي کاسب کار", "جون هات پر شدند", "بيا تو بازي کاسب کار", NotificationIcon.Message);
 
                 // Stored as six comma-separated parts in the order Start reads them back.
                 ObscuredPrefs.SetString("timeLife",
