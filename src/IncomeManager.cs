@@ -79,10 +79,10 @@ public class IncomeManager : MonoBehaviour
     {
         // This gives the share of the bar one customer fills. With an income of 50 and a
         // third-star target of 1000, the bar grows by 0.05 per customer.
-        float PstrSlider = sliderValueCalcute(thirdStarCoinNeeded[coreControll.dataRef.lvlNumber], eachCustomerIncome);
-        coinBar.fillAmount += PstrSlider;
+        float sliderStep = sliderValueCalcute(thirdStarCoinNeeded[coreControll.dataRef.lvlNumber], eachCustomerIncome);
+        coinBar.fillAmount += sliderStep;
         int Day = ObscuredPrefs.GetInt("dailyAchvDay", 1);
-        Debug.Log("day: " + Day + "  addCoin>>" + eachCustomerIncome + ">" + thirdStarCoinNeeded[coreControll.dataRef.lvlNumber] + ">>" + PstrSlider);
+        Debug.Log("day: " + Day + "  addCoin>>" + eachCustomerIncome + ">" + thirdStarCoinNeeded[coreControll.dataRef.lvlNumber] + ">>" + sliderStep);
         StartCoroutine("getCoinAnim");
 
         // These are else-if branches, so only the current day's task moves. Some days count
@@ -288,8 +288,7 @@ public class IncomeManager : MonoBehaviour
     {//calc coins imterval
         // The cast to float keeps the fraction. Integer division would return 0 whenever the
         // income is smaller than the target.
-        float addValue = (float)amountOfIncome / sliderValue;
-        return addValue;
+        return (float)amountOfIncome / sliderValue;
     }
     private void assignIncome(int arrayLenght, string[] incomeNameArray, int[] incomeValueArray)
     {
