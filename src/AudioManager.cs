@@ -123,8 +123,7 @@ public class AudioManager : MonoBehaviour {
 
         int randomNumber = Mathf.FloorToInt(UnityEngine.Random.Range(1000, 10000));
 
-        int lenghtStringAudio = order.Count;
-        randomNumber = randomNumber % lenghtStringAudio;
+        randomNumber = randomNumber % order.Count;
         return order[randomNumber];
     }
 
