@@ -47,7 +47,7 @@ public class MoveFruit : MonoBehaviour
         else
         {
             float step = speed * Time.deltaTime;
-            transform.position = Vector3.MoveTowards(transform.position, new Vector3(target.position.x, target.position.y, target.position.z), step);
+            transform.position = Vector3.MoveTowards(transform.position, target.position, step);
         }
     }
 }
