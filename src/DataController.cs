@@ -276,8 +276,8 @@ public class DataController : MonoBehaviour
                 foodCreatedInternalMarket.gameObject.transform.localScale = scaleProteinInternalMarket;
                 foodCreated.gameObject.transform.localScale = scaleProteinMainMarket;
             }
-            foodCreated.sprOrderProtein.sprite = protoeinMarketSprite[(int)levelDataNow.dataCustomer[i].order[0]];
-            foodCreatedInternalMarket.sprOrderProtein.sprite = protoeinMarketSprite[(int)levelDataNow.dataCustomer[i].order[0]];
+            foodCreated.sprOrderProtein.sprite = protoeinMarketSprite[levelDataNow.dataCustomer[i].order[0]];
+            foodCreatedInternalMarket.sprOrderProtein.sprite = protoeinMarketSprite[levelDataNow.dataCustomer[i].order[0]];
             // A positive orderValue switches to a cut sprite. Each item has three cuts, so the
             // index is order[0]*3 + orderValue - 1. Example: item 2 with orderValue 3 gives index
             // 8. The same orderValue - 1 also picks the sprite for the weight badge.
@@ -319,8 +319,8 @@ public class DataController : MonoBehaviour
                     foodCreated.transform.localScale = labaniyatScale8dahom;
                 }
                 isSatl = true;
-                foodCreated.sprTagLabaniyat.sprite = labaniyatMarketSprite[(int)levelDataNow.dataCustomer[i].order[0]];
-                foodCreatedInternalMarket.sprTagLabaniyat.sprite = labaniyatMarketSprite[(int)levelDataNow.dataCustomer[i].order[0]];
+                foodCreated.sprTagLabaniyat.sprite = labaniyatMarketSprite[levelDataNow.dataCustomer[i].order[0]];
+                foodCreatedInternalMarket.sprTagLabaniyat.sprite = labaniyatMarketSprite[levelDataNow.dataCustomer[i].order[0]];
 
                 foodCreatedInternalMarket.sprTagLabaniyat.sortingLayerName = "InternalMarket";
             }
@@ -378,12 +378,12 @@ public class DataController : MonoBehaviour
                 }
                 else
                 {
-                    foodCreatedInternalMarket.sprLabaniyatArray[0].sprite = labaniyatMarketSprite[(int)levelDataNow.dataCustomer[i].order[0]];
+                    foodCreatedInternalMarket.sprLabaniyatArray[0].sprite = labaniyatMarketSprite[levelDataNow.dataCustomer[i].order[0]];
                     foodCreatedInternalMarket.sprLabaniyatArray[0].gameObject.SetActive(true);
                     foodCreatedInternalMarket.sprLabaniyatArray[0].sortingLayerName = "InternalMarket";
                     foodCreatedInternalMarket.sprValueLabaniyat.sprite = valueSpriteGram[0];
 
-                    foodCreated.sprLabaniyatArray[0].sprite = labaniyatMarketSprite[(int)levelDataNow.dataCustomer[i].order[0]];
+                    foodCreated.sprLabaniyatArray[0].sprite = labaniyatMarketSprite[levelDataNow.dataCustomer[i].order[0]];
                     foodCreated.sprLabaniyatArray[0].gameObject.SetActive(true);
                     isZarf = false;
 
@@ -413,11 +413,11 @@ public class DataController : MonoBehaviour
                 {
                     for (int a = 0; a < 2; a++)
                     {
-                        foodCreatedInternalMarket.sprLabaniyatArray[a].sprite = labaniyatMarketSprite[(int)levelDataNow.dataCustomer[i].order[0]];
+                        foodCreatedInternalMarket.sprLabaniyatArray[a].sprite = labaniyatMarketSprite[levelDataNow.dataCustomer[i].order[0]];
                         foodCreatedInternalMarket.sprLabaniyatArray[a].gameObject.SetActive(true);
                         foodCreatedInternalMarket.sprLabaniyatArray[a].sortingLayerName = "InternalMarket";
 
-                        foodCreated.sprLabaniyatArray[a].sprite = labaniyatMarketSprite[(int)levelDataNow.dataCustomer[i].order[0]];
+                        foodCreated.sprLabaniyatArray[a].sprite = labaniyatMarketSprite[levelDataNow.dataCustomer[i].order[0]];
                         foodCreated.sprLabaniyatArray[a].gameObject.SetActive(true);
                     }
                     foodCreatedInternalMarket.sprValueLabaniyat.sprite = valueSpriteGram[1];
@@ -425,7 +425,7 @@ public class DataController : MonoBehaviour
 
                 }
             }
-            else if (levelDataNow.dataCustomer[i].orderValue == 3f)
+            else if (levelDataNow.dataCustomer[i].orderValue == 3)
             {
                 if (isSatl)
                 {
@@ -449,10 +449,10 @@ public class DataController : MonoBehaviour
                 {
                     for (int a = 0; a < 3; a++)
                     {
-                        foodCreatedInternalMarket.sprLabaniyatArray[a].sprite = labaniyatMarketSprite[(int)levelDataNow.dataCustomer[i].order[0]];
+                        foodCreatedInternalMarket.sprLabaniyatArray[a].sprite = labaniyatMarketSprite[levelDataNow.dataCustomer[i].order[0]];
                         foodCreatedInternalMarket.sprLabaniyatArray[a].gameObject.SetActive(true);
                         foodCreatedInternalMarket.sprLabaniyatArray[a].sortingLayerName = "InternalMarket";
-                        foodCreated.sprLabaniyatArray[a].sprite = labaniyatMarketSprite[(int)levelDataNow.dataCustomer[i].order[0]];
+                        foodCreated.sprLabaniyatArray[a].sprite = labaniyatMarketSprite[levelDataNow.dataCustomer[i].order[0]];
                         foodCreated.sprLabaniyatArray[a].gameObject.SetActive(true);
                     }
                     foodCreatedInternalMarket.sprValueLabaniyat.sprite = valueSpriteGram[2];
@@ -484,10 +484,10 @@ public class DataController : MonoBehaviour
                 {
                     for (int a = 0; a < 4; a++)
                     {
-                        foodCreatedInternalMarket.sprLabaniyatArray[a].sprite = labaniyatMarketSprite[(int)levelDataNow.dataCustomer[i].order[0]];
+                        foodCreatedInternalMarket.sprLabaniyatArray[a].sprite = labaniyatMarketSprite[levelDataNow.dataCustomer[i].order[0]];
                         foodCreatedInternalMarket.sprLabaniyatArray[a].gameObject.SetActive(true);
                         foodCreatedInternalMarket.sprLabaniyatArray[a].sortingLayerName = "InternalMarket";
-                        foodCreated.sprLabaniyatArray[a].sprite = labaniyatMarketSprite[(int)levelDataNow.dataCustomer[i].order[0]];
+                        foodCreated.sprLabaniyatArray[a].sprite = labaniyatMarketSprite[levelDataNow.dataCustomer[i].order[0]];
                         foodCreated.sprLabaniyatArray[a].gameObject.SetActive(true);
                     }
                     foodCreatedInternalMarket.sprValueLabaniyat.sprite = valueSpriteGram[3];
@@ -507,11 +507,11 @@ public class DataController : MonoBehaviour
             foodCreatedInternalMarket = Instantiate(orderPrefabs[2]).GetComponent<OrderPrefabs>();
             foodCreatedInternalMarket.sprBasteKhoskbar.sortingLayerName = "InternalMarket";
             foodCreatedInternalMarket.transform.localPosition = new Vector3(-15.8f, 8.5f, -1);
-            for (int a = 0; a < (levelDataNow.dataCustomer[i].order).Length; a++)
+            for (int a = 0; a < levelDataNow.dataCustomer[i].order.Length; a++)
             {
-                foodCreated.sprOrderKhoskbarArray[a].sprite = khoshkbarMarketSprite[(int)levelDataNow.dataCustomer[i].order[a]];
+                foodCreated.sprOrderKhoskbarArray[a].sprite = khoshkbarMarketSprite[levelDataNow.dataCustomer[i].order[a]];
                 foodCreated.sprOrderKhoskbarArray[a].gameObject.SetActive(true);
-                foodCreatedInternalMarket.sprOrderKhoskbarArray[a].sprite = khoshkbarMarketSprite[(int)levelDataNow.dataCustomer[i].order[a]];
+                foodCreatedInternalMarket.sprOrderKhoskbarArray[a].sprite = khoshkbarMarketSprite[levelDataNow.dataCustomer[i].order[a]];
                 foodCreatedInternalMarket.sprOrderKhoskbarArray[a].sortingLayerName = "InternalMarket";
                 foodCreatedInternalMarket.sprOrderKhoskbarArray[a].gameObject.SetActive(true);
             }
@@ -526,8 +526,8 @@ public class DataController : MonoBehaviour
             int countOrder = levelDataNow.dataCustomer[i].order.Length;
             for (int a = 0; a < countOrder; a++)
             {
-                foodCreated.sprTanagholatArray[a].sprite = tanagholatMarketSprite[(int)levelDataNow.dataCustomer[i].order[a]];
-                foodCreatedInternalMarket.sprTanagholatArray[a].sprite = tanagholatMarketSprite[(int)levelDataNow.dataCustomer[i].order[a]];
+                foodCreated.sprTanagholatArray[a].sprite = tanagholatMarketSprite[levelDataNow.dataCustomer[i].order[a]];
+                foodCreatedInternalMarket.sprTanagholatArray[a].sprite = tanagholatMarketSprite[levelDataNow.dataCustomer[i].order[a]];
                 foodCreated.sprTanagholatArray[a].gameObject.SetActive(true);
                 foodCreatedInternalMarket.sprTanagholatArray[a].gameObject.SetActive(true);
             }
@@ -592,14 +592,14 @@ public class DataController : MonoBehaviour
         {
             if (dataCustomer.order[i] == 3 || dataCustomer.order[i] == 7 || dataCustomer.order[i] == 15 || dataCustomer.order[i] == 12)
             {
-                foodOrderPrefab.sprTanagholatArray[i - firstSorting].sprite = tanagholatMarketSprite[(int)dataCustomer.order[i]];
-                foodOrderPrefabMarket.sprTanagholatArray[i - firstSorting].sprite = tanagholatMarketSprite[(int)dataCustomer.order[i]];
+                foodOrderPrefab.sprTanagholatArray[i - firstSorting].sprite = tanagholatMarketSprite[dataCustomer.order[i]];
+                foodOrderPrefabMarket.sprTanagholatArray[i - firstSorting].sprite = tanagholatMarketSprite[dataCustomer.order[i]];
                 firstJuice++;
             }
             else
             {
-                foodOrderPrefab.sprTanagholatArray[countOrder - i - 1 + firstJuice].sprite = tanagholatMarketSprite[(int)dataCustomer.order[i]];
-                foodOrderPrefabMarket.sprTanagholatArray[countOrder - i - 1 + firstJuice].sprite = tanagholatMarketSprite[(int)dataCustomer.order[i]];
+                foodOrderPrefab.sprTanagholatArray[countOrder - i - 1 + firstJuice].sprite = tanagholatMarketSprite[dataCustomer.order[i]];
+                foodOrderPrefabMarket.sprTanagholatArray[countOrder - i - 1 + firstJuice].sprite = tanagholatMarketSprite[dataCustomer.order[i]];
                 firstSorting++;
             }
             foodOrderPrefab.sprTanagholatArray[i].gameObject.SetActive(true);
