@@ -66,11 +66,11 @@ public class CustomerFruit : MonoBehaviour
         for (int i = 0; i < countCustomers; i++)
         {
             customerInTemp[i] = Instantiate(customerInPrefab);
-            // The order type cast to int selects the panel, so every order type must have a
-            // matching index in panelIn.
-            customerInTemp[i].transform.SetParent(panelIn[((int)dataCustomers[i].orderType)].transform);
+            // The order type selects the panel, so every order type must have a matching index
+            // in panelIn.
+            customerInTemp[i].transform.SetParent(panelIn[dataCustomers[i].orderType].transform);
             customerScriptInTemp[i] = customerInTemp[i].GetComponent<CustomerPrefab>();
-            panelIn[((int)dataCustomers[i].orderType)].listCustomers.Add(customerScriptInTemp[i]);
+            panelIn[dataCustomers[i].orderType].listCustomers.Add(customerScriptInTemp[i]);
 
             customerMainTemp[i] = Instantiate(customerMainPrefab);
             customerMainTemp[i].transform.SetParent(panelMain.transform);
