@@ -20,7 +20,7 @@ public class CustomerFruit : MonoBehaviour
     private CustomerPrefab[] customerScriptInTemp;
     private CustomerPrefab[] customerScriptMainTemp;
     private DataCustomers[] dataCustomers;
-    private bool[] fruitBool = new bool[2];
+    private bool[] servingPlaceTaken = new bool[2];
     public CoreController coreCotnroller;
     private int level;
     private int countCustomerInFruit = 0;
@@ -129,21 +129,21 @@ public class CustomerFruit : MonoBehaviour
             Debug.Log("time: " + coreCotnroller.timeRef.timePassed + ">=?" + dataCustomers[countCustomerInFruit].arrivedTime + "<<<" + countCustomerInFruit);
             if (coreCotnroller.timeRef.timePassed >= dataCustomers[countCustomerInFruit].arrivedTime)
             {
-                // The two fruitBool flags act as two serving places. While both are taken, arrival
-                // waits and is polled every 0.1 seconds.
-                while (fruitBool[0] && fruitBool[1])
+                // The two servingPlaceTaken flags stand for two serving places. While both are
+                // taken, arrival waits and is polled every 0.1 seconds.
+                while (servingPlaceTaken[0] && servingPlaceTaken[1])
                 {
                     yield return new WaitForSeconds(0.1f);
                 }
                 customerInTemp[countCustomerInFruit].SetActive(true);
                 countCustomerInFruit++;
-                if (!fruitBool[0])
+                if (!servingPlaceTaken[0])
                 {
-                    fruitBool[0] = true;
+                    servingPlaceTaken[0] = true;
                 }
-                else if (!fruitBool[1])
+                else if (!servingPlaceTaken[1])
                 {
-                    fruitBool[1] = true;
+                    servingPlaceTaken[1] = true;
                 }
                 // Arrivals are spaced at least two seconds apart, even when several are already
                 // due.
