@@ -20,7 +20,7 @@ public class CustomerFruit : MonoBehaviour
     private CustomerPrefab[] customerScriptInTemp;
     private CustomerPrefab[] customerScriptMainTemp;
     private DataCustomers[] dataCustomers;
-    private bool[] fruitBool = new bool[2];
+    private bool[] servingPlaceTaken = new bool[2];
     public CoreController coreCotnroller;
     private int level;
     private int countCustomerInFruit = 0;
@@ -66,11 +66,11 @@ public class CustomerFruit : MonoBehaviour
         for (int i = 0; i < countCustomers; i++)
         {
             customerInTemp[i] = Instantiate(customerInPrefab);
-            // The order type cast to int selects the panel, so every order type must have a
-            // matching index in panelIn.
-            customerInTemp[i].transform.SetParent(panelIn[((int)dataCustomers[i].orderType)].transform);
+            // The order type selects the panel, so every order type must have a matching index
+            // in panelIn.
+            customerInTemp[i].transform.SetParent(panelIn[dataCustomers[i].orderType].transform);
             customerScriptInTemp[i] = customerInTemp[i].GetComponent<CustomerPrefab>();
-            panelIn[((int)dataCustomers[i].orderType)].listCustomers.Add(customerScriptInTemp[i]);
+            panelIn[dataCustomers[i].orderType].listCustomers.Add(customerScriptInTemp[i]);
 
             customerMainTemp[i] = Instantiate(customerMainPrefab);
             customerMainTemp[i].transform.SetParent(panelMain.transform);
@@ -129,21 +129,21 @@ public class CustomerFruit : MonoBehaviour
             Debug.Log("time: " + coreCotnroller.timeRef.timePassed + ">=?" + dataCustomers[countCustomerInFruit].arrivedTime + "<<<" + countCustomerInFruit);
             if (coreCotnroller.timeRef.timePassed >= dataCustomers[countCustomerInFruit].arrivedTime)
             {
-                // The two fruitBool flags act as two serving places. While both are taken, arrival
-                // waits and is polled every 0.1 seconds.
-                while (fruitBool[0] && fruitBool[1])
+                // The two servingPlaceTaken flags stand for two serving places. While both are
+                // taken, arrival waits and is polled every 0.1 seconds.
+                while (servingPlaceTaken[0] && servingPlaceTaken[1])
                 {
                     yield return new WaitForSeconds(0.1f);
                 }
                 customerInTemp[countCustomerInFruit].SetActive(true);
                 countCustomerInFruit++;
-                if (!fruitBool[0])
+                if (!servingPlaceTaken[0])
                 {
-                    fruitBool[0] = true;
+                    servingPlaceTaken[0] = true;
                 }
-                else if (!fruitBool[1])
+                else if (!servingPlaceTaken[1])
                 {
-                    fruitBool[1] = true;
+                    servingPlaceTaken[1] = true;
                 }
                 // Arrivals are spaced at least two seconds apart, even when several are already
                 // due.
