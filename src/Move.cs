@@ -12,10 +12,10 @@ public class Move : MonoBehaviour {
 	
     void Update ()
     {
-        // Plain distance, not squared, despite the name; 0.001 is the arrival tolerance.
-        float distSqr = Vector3.Distance(target.position, transform.position);
+        // Plain distance, not squared; 0.001 is the arrival tolerance.
+        float distance = Vector3.Distance(target.position, transform.position);
 
-        if (distSqr < 0.001f)
+        if (distance < 0.001f)
         {
 
 			// On arrival each food kind hides its shelf item, runs afterMove and resets, except
@@ -63,9 +63,9 @@ public class Move : MonoBehaviour {
 		} 
         else
         {
-            float stepl = speed * Time.deltaTime;
+            float step = speed * Time.deltaTime;
             // MoveTowards never overshoots, so the distance check above will eventually pass.
-            transform.position = Vector3.MoveTowards(transform.position,new Vector3(target.position.x, target.position.y, target.position.z), stepl);
+            transform.position = Vector3.MoveTowards(transform.position,new Vector3(target.position.x, target.position.y, target.position.z), step);
 
         }
     }
