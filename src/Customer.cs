@@ -807,8 +807,8 @@ public class Customer : MonoBehaviour
                         // 1.
                         if (isTalk)
                         {
-                            Transform order = tempCustomerWalkingMainMarketPrefab[i].objDialogCharacters[customerNumberOfCharchter[i]].transform;
-                            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 2, order.gameObject);
+                            Transform dialog = tempCustomerWalkingMainMarketPrefab[i].objDialogCharacters[customerNumberOfCharchter[i]].transform;
+                            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 2, dialog.gameObject);
                         }
                     }
 					else
@@ -816,7 +816,7 @@ public class Customer : MonoBehaviour
 						// When a counter is chosen, only the customer currently standing at that
 						// counter can play this clip. The clip is played only when that customer's
 						// gone or delivered flag is set.
-						Transform order = tempCustomerInternalMarketPrefab[i].objDialogCharacters[customerNumberOfCharchter[i]].transform;
+						Transform dialog = tempCustomerInternalMarketPrefab[i].objDialogCharacters[customerNumberOfCharchter[i]].transform;
 						if (coreControll.mainRef.isInProtoein)
 						{
 							if (i == customerNumberReadyToDeliverProtoein)
@@ -827,7 +827,7 @@ public class Customer : MonoBehaviour
 									{
 										if (customerGoneInProtoein[j] || customerDeliverdInProtoein[j])
 										{
-											coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 2, order.gameObject);
+											coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 2, dialog.gameObject);
 										}
 										break;
 									}
@@ -844,7 +844,7 @@ public class Customer : MonoBehaviour
 									{
 										if (customerGoneInLabaniyat[j] || customerDeliverdInLabaniyat[j])
 										{
-											coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 2, order.gameObject);
+											coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 2, dialog.gameObject);
 										}
 										break;
 									}
@@ -861,7 +861,7 @@ public class Customer : MonoBehaviour
 									{
 										if (customerGoneInKhoshkbar[j] || customerDeliverdInKhoshkbar[j])
 										{
-											coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 2, order.gameObject);
+											coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 2, dialog.gameObject);
 										}
 										break;
 									}
@@ -878,7 +878,7 @@ public class Customer : MonoBehaviour
 									{
 										if (customerGoneInTanagholat[j] || customerDeliverdInTanagholat[j])
 										{
-											coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 2, order.gameObject);
+											coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 2, dialog.gameObject);
 										}
 										break;
 									}
@@ -957,13 +957,13 @@ public class Customer : MonoBehaviour
                     }
                     if (isTalk)
                     {
-                        Transform order = tempCustomerWalkingMainMarketPrefab[i].objDialogCharacters[customerNumberOfCharchter[i]].transform;
-                        coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 1, order.gameObject);
+                        Transform dialog = tempCustomerWalkingMainMarketPrefab[i].objDialogCharacters[customerNumberOfCharchter[i]].transform;
+                        coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 1, dialog.gameObject);
                     }
                 }
 				else
 				{
-					Transform order = tempCustomerInternalMarketPrefab[i].objDialogCharacters[customerNumberOfCharchter[i]].transform;
+					Transform dialog = tempCustomerInternalMarketPrefab[i].objDialogCharacters[customerNumberOfCharchter[i]].transform;
 					if (coreControll.mainRef.isInProtoein)
 					{
 						if (i == customerNumberReadyToDeliverProtoein)
@@ -975,7 +975,7 @@ public class Customer : MonoBehaviour
 
 									if (customerGoneInProtoein[j] || customerDeliverdInProtoein[j])
 									{
-										coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 1, order.gameObject);
+										coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 1, dialog.gameObject);
 									}
 									break;
 								}
@@ -992,7 +992,7 @@ public class Customer : MonoBehaviour
 								{
 									if (customerGoneInLabaniyat[j] || customerDeliverdInLabaniyat[j])
 									{
-										coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 1, order.gameObject);
+										coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 1, dialog.gameObject);
 									}
 									break;
 								}
@@ -1009,7 +1009,7 @@ public class Customer : MonoBehaviour
 								{
 									if (customerGoneInKhoshkbar[j] || customerDeliverdInKhoshkbar[j])
 									{
-										coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 1, order.gameObject);
+										coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 1, dialog.gameObject);
 									}
 									break;
 								}
@@ -1026,7 +1026,7 @@ public class Customer : MonoBehaviour
 								{
 									if (customerGoneInTanagholat[j] || customerDeliverdInTanagholat[j])
 									{
-										coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 1, order.gameObject);
+										coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 1, dialog.gameObject);
 									}
 									break;
 								}
@@ -1531,10 +1531,10 @@ public class Customer : MonoBehaviour
         {
             PlayerPrefs.SetInt("mainAchv8", PlayerPrefs.GetInt("mainAchv8", 0) + 1);
         }
-        Transform order = tempCustomerWalkingMainMarketPrefab[i].objDialogCharacters[customerNumberOfCharchter[i]].transform;
+        Transform dialog = tempCustomerWalkingMainMarketPrefab[i].objDialogCharacters[customerNumberOfCharchter[i]].transform;
         if (PlayerPrefs.GetInt("categoryType", 4) == 4)
         {
-            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 5, order.gameObject);
+            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 5, dialog.gameObject);
         }
         tempCustomerWalkingMainMarketPrefab[i].animCustomer.Play("goOutMarket" + animationName[i]);
         customerWalkingMainMarketSkeletonAnimation[i].AnimationName = "walk";
@@ -1582,10 +1582,10 @@ public class Customer : MonoBehaviour
        
         for(int i = 0; i < indexCustomer.Count; i++)
         {
-            Transform order = tempCustomerWalkingMainMarketPrefab[indexCustomer[i]].objDialogCharacters[customerNumberOfCharchter[indexCustomer[i]]].transform;
+            Transform dialog = tempCustomerWalkingMainMarketPrefab[indexCustomer[i]].objDialogCharacters[customerNumberOfCharchter[indexCustomer[i]]].transform;
             if (PlayerPrefs.GetInt("categoryType", 4) == 4)
             {
-                coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[indexCustomer[i]], 5, order.gameObject);
+                coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[indexCustomer[i]], 5, dialog.gameObject);
             }
             tempCustomerWalkingMainMarketPrefab[indexCustomer[i]].animCustomer.StopPlayback();
             tempCustomerWalkingMainMarketPrefab[indexCustomer[i]].animCustomer.Play("goOutMarket" + animationName[indexCustomer[i]]);
@@ -1800,7 +1800,7 @@ public class Customer : MonoBehaviour
     IEnumerator afterDeliverProtoein()
     {
         coliderToDeliver[0].SetActive(false);
-        Transform order = tempCustomerInternalMarketPrefab[customerNumberReadyToDeliverProtoein].objDialogCharacters[customerNumberOfCharchter[customerNumberReadyToDeliverProtoein]].transform;
+        Transform dialog = tempCustomerInternalMarketPrefab[customerNumberReadyToDeliverProtoein].objDialogCharacters[customerNumberOfCharchter[customerNumberReadyToDeliverProtoein]].transform;
         // When no counter is chosen, the thank-you clip is skipped. Otherwise clip 4 plays if more
         // than three quarters of the patience is left, and clip 3 plays if less.
         if (PlayerPrefs.GetInt("categoryType", 4) == 4)
@@ -1809,11 +1809,11 @@ public class Customer : MonoBehaviour
         }
         else if (customerWaitingTime[customerNumberReadyToDeliverProtoein] > treeQurtar)
         {
-            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverProtoein], 4, order.gameObject);
+            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverProtoein], 4, dialog.gameObject);
         }
         else
         {
-            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverProtoein], 3, order.gameObject);
+            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverProtoein], 3, dialog.gameObject);
         }
         int arrayleght = 0;
         bool customerActiveInMarketPro = false;
@@ -1877,18 +1877,18 @@ public class Customer : MonoBehaviour
     IEnumerator afterDeliverLabaniyat()
     {
         coliderToDeliver[1].SetActive(false);
-        Transform order = tempCustomerInternalMarketPrefab[customerNumberReadyToDeliverLabaniyat].objDialogCharacters[customerNumberOfCharchter[customerNumberReadyToDeliverLabaniyat]].transform;
+        Transform dialog = tempCustomerInternalMarketPrefab[customerNumberReadyToDeliverLabaniyat].objDialogCharacters[customerNumberOfCharchter[customerNumberReadyToDeliverLabaniyat]].transform;
         if (PlayerPrefs.GetInt("categoryType", 4) == 4)
         {
 
         }
         else if (customerWaitingTime[customerNumberReadyToDeliverLabaniyat] > treeQurtar)
         {
-            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverLabaniyat], 4, order.gameObject);
+            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverLabaniyat], 4, dialog.gameObject);
         }
         else
         {
-            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverLabaniyat], 3, order.gameObject);
+            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverLabaniyat], 3, dialog.gameObject);
         }
         int arrayleght = 0;
         bool customerActiveInMarketLab = false;
@@ -1937,18 +1937,18 @@ public class Customer : MonoBehaviour
     IEnumerator afterDeliverKhoshkbar()
     {
         coliderToDeliver[2].SetActive(false);
-        Transform order = tempCustomerInternalMarketPrefab[customerNumberReadyToDeliverKhoshkbar].objDialogCharacters[customerNumberOfCharchter[customerNumberReadyToDeliverKhoshkbar]].transform;
+        Transform dialog = tempCustomerInternalMarketPrefab[customerNumberReadyToDeliverKhoshkbar].objDialogCharacters[customerNumberOfCharchter[customerNumberReadyToDeliverKhoshkbar]].transform;
         if (PlayerPrefs.GetInt("categoryType", 4) == 4)
         {
 
         }
         else if (customerWaitingTime[customerNumberReadyToDeliverKhoshkbar] > treeQurtar)
         {
-            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverKhoshkbar], 4, order.gameObject);
+            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverKhoshkbar], 4, dialog.gameObject);
         }
         else
         {
-            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverKhoshkbar], 3, order.gameObject);
+            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverKhoshkbar], 3, dialog.gameObject);
         }
         int arrayleght = 0;
         bool customerActiveInMarketKho = false;
@@ -2003,18 +2003,18 @@ public class Customer : MonoBehaviour
     IEnumerator afterDeliverTanagholat()
     {
         coliderToDeliver[3].SetActive(false);
-        Transform order = tempCustomerInternalMarketPrefab[customerNumberReadyToDeliverTanagholat].objDialogCharacters[customerNumberOfCharchter[customerNumberReadyToDeliverTanagholat]].transform;
+        Transform dialog = tempCustomerInternalMarketPrefab[customerNumberReadyToDeliverTanagholat].objDialogCharacters[customerNumberOfCharchter[customerNumberReadyToDeliverTanagholat]].transform;
         if (PlayerPrefs.GetInt("categoryType", 4) == 4)
         {
 
         }
         else if (customerWaitingTime[customerNumberReadyToDeliverTanagholat] > treeQurtar)
         {
-            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverTanagholat], 4, order.gameObject);
+            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverTanagholat], 4, dialog.gameObject);
         }
         else
         {
-            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverTanagholat], 3, order.gameObject);
+            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverTanagholat], 3, dialog.gameObject);
         }
         int arrayleght = 0;
         bool customerActiveInMarketTan = false;
