@@ -1047,18 +1047,15 @@ public class Customer : MonoBehaviour
             {
                 // The cut is rounded up to whole seconds. With 40 s and the 15% cut, 40 - 6 = 34
                 // s.
-                int temptime = Mathf.CeilToInt(customerWaitingTime[i] - customerTimePercent15);
-                customerWaitingTime[i] = temptime;
+                customerWaitingTime[i] = Mathf.CeilToInt(customerWaitingTime[i] - customerTimePercent15);
             }
             else if (coreControll.dataRef.lvl11to20 || coreControll.dataRef.lvl21to30)
             {
-                int temptime = Mathf.CeilToInt(customerWaitingTime[i] - customerTimePercent20);
-                customerWaitingTime[i] = temptime;
+                customerWaitingTime[i] = Mathf.CeilToInt(customerWaitingTime[i] - customerTimePercent20);
             }
             else if (coreControll.dataRef.lvl31to40 || coreControll.dataRef.lvl41to50)
             {
-                int temptime = Mathf.CeilToInt(customerWaitingTime[i] - customerTimePercent25);
-                customerWaitingTime[i] = temptime;
+                customerWaitingTime[i] = Mathf.CeilToInt(customerWaitingTime[i] - customerTimePercent25);
             }
         }
         // Patience is counted in whole seconds, one tick per second. A value that is not whole at
@@ -1216,7 +1213,7 @@ public class Customer : MonoBehaviour
 
     }
 
-    public IEnumerator MoveToPos(CustomerPrefab customerPrefab, int randomNumber, string animationName, int i)
+    public IEnumerator MoveToPos(CustomerPrefab customerPrefab, int marketType, string animationName, int i)
     {
         bool customerActiveInternal = false;
         // This only notes whether a customer is already standing inside the counter the player is
@@ -1271,7 +1268,7 @@ public class Customer : MonoBehaviour
         showCountCustomer(PlayerPrefs.GetInt("categoryType"));
         // The walk lasts the market's arrival time. The last 0.5 s is spent in idle before the
         // order cloud appears, so the total matches the walk.
-        yield return new WaitForSeconds(customerTimeToArriveInMarket[randomNumber] - 0.5f);
+        yield return new WaitForSeconds(customerTimeToArriveInMarket[marketType] - 0.5f);
         // A customer still walking when the finish panel is up never shows an order.
         if (!coreControll.mainRef.finishPanel.activeSelf)
         {
@@ -2125,12 +2122,12 @@ public class Customer : MonoBehaviour
         // A tip needs remaining patience of at least the level wait minus tipTime, floored at 1.
         // With 40 s and a tipTime of 20 the threshold is 20 s. This table is indexed by lvlNumber,
         // while customerWaitingTimeSetToArray indexes it by nowLevel - 1.
-        float temp = timeToWaitEachLvl[coreControll.dataRef.lvlNumber] - tipTime;
-        if(temp <= 1)
+        float tipThreshold = timeToWaitEachLvl[coreControll.dataRef.lvlNumber] - tipTime;
+        if(tipThreshold <= 1)
         {
-            temp = 1;
+            tipThreshold = 1;
         }
-        if (customerWaitingTime[i] >= temp)
+        if (customerWaitingTime[i] >= tipThreshold)
         {
             // Daily task 21 counts each tipped delivery.
             int dailyTask = PlayerPrefs.GetInt("dailyAchvDay", 1);
