@@ -357,9 +357,7 @@ public class Preparation : MonoBehaviour
                             string newFoodNumber = hit.collider.name.Substring(1, 1);
                             if (newFoodNumber != "c")
                             {
-                                int fName = int.Parse(newFoodNumber);
-
-                                foodNumber = fName + 10;
+                                foodNumber = int.Parse(newFoodNumber) + 10;
                             }
                             else
                             {
@@ -834,8 +832,7 @@ public class Preparation : MonoBehaviour
         // cutPathLenght. For example, with speedCut 2, a path of 4 and Time.time 3, PingPong(6, 4)
         // = 2, so x = startPosCut + 2. Because it uses Time.time, the position depends on elapsed
         // game time and not on when the cut began.
-        Vector3 pos = new Vector3(startPosCut + Mathf.PingPong(speedCut * Time.time, cutPathLenght), knifeCut.transform.position.y, 0);
-        knifeCut.position = pos;
+        knifeCut.position = new Vector3(startPosCut + Mathf.PingPong(speedCut * Time.time, cutPathLenght), knifeCut.transform.position.y, 0);
     }
 
     //-------------------> protein cut
@@ -1161,10 +1158,10 @@ public class Preparation : MonoBehaviour
     /// The short delay lets this run after anything else that enables the collider in the same
     /// frame.
     /// </summary>
-    private IEnumerator disableForHelp(GameObject obj)
+    private IEnumerator disableForHelp(GameObject colider)
     {
         yield return new WaitForSeconds(.1f);
-        obj.SetActive(false);
+        colider.SetActive(false);
     }
 
     /// <summary>
@@ -1307,23 +1304,23 @@ public class Preparation : MonoBehaviour
                 case (int)MarketAccessoriesType.deliver:
 
                     // set food in khoskbar inside pakageForStapler
-                    int countKhoshkbar = foodPlaceInDeskCountKhoshkbar;
+                    int lastChildIndex = foodPlaceInDeskCountKhoshkbar;
                     // This turns the number of placed items into the index of the last package
                     // child sprite. Two placed items give index 1. Zero or one give index 0, so
                     // child 0 is then turned on twice.
-                    switch (countKhoshkbar)
+                    switch (lastChildIndex)
                     {
                         case 0:
-                            countKhoshkbar = 0;
+                            lastChildIndex = 0;
                             break;
                         case 1:
-                            countKhoshkbar = 0;
+                            lastChildIndex = 0;
                             break;
                         case 2:
-                            countKhoshkbar = 1;
+                            lastChildIndex = 1;
                             break;
                         default:
-                            countKhoshkbar = 1;
+                            lastChildIndex = 1;
                             break;
                     }
 
@@ -1351,7 +1348,7 @@ public class Preparation : MonoBehaviour
 
 
                     foodToPakageKhoshkbarChildSprite[0].gameObject.SetActive(true);
-                    foodToPakageKhoshkbarChildSprite[countKhoshkbar].gameObject.SetActive(true);
+                    foodToPakageKhoshkbarChildSprite[lastChildIndex].gameObject.SetActive(true);
                     //player on stapler and go to idle animation
                     khoshkbarFoodPlaceInDesk[0].gameObject.SetActive(false);
                     khoshkbarFoodPlaceInDesk[1].gameObject.SetActive(false);
@@ -2308,8 +2305,8 @@ public class Preparation : MonoBehaviour
     /// </summary>
     public void ChangeOrderQueue(int countOrder, List<int> foodNumber)
     {
-        int queueNumber = 0;
-        int forTanagholat = 0;
+        int backFilledCount = 0;
+        int frontFilledCount = 0;
         for (int i = 0; i < countOrder; i++)
         {
             Debug.Log("food: " + foodNumber[i]);
@@ -2319,18 +2316,18 @@ public class Preparation : MonoBehaviour
                 foodNumber[i] == 5 || foodNumber[i] == 6 || foodNumber[i] == 7 || foodNumber[i] == 10 || foodNumber[i] == 12 ||
                 foodNumber[i] == 14 || foodNumber[i] == 15 || foodNumber[i] == 16)
             {
-                Debug.Log("j(" + (i - queueNumber) + ")" + foodNumber[i]);
-                foodToPakageTanagholatChildSprite[i - queueNumber].sprite = tanagholatFoodSprite[foodNumber[i]];
-                forTanagholat++;
+                Debug.Log("j(" + (i - backFilledCount) + ")" + foodNumber[i]);
+                foodToPakageTanagholatChildSprite[i - backFilledCount].sprite = tanagholatFoodSprite[foodNumber[i]];
+                frontFilledCount++;
             }
             else
             {
-                // countOrder - i - 1 + forTanagholat is the next free slot counted from the end.
+                // countOrder - i - 1 + frontFilledCount is the next free slot counted from the end.
                 // It takes the front-filled items already placed into account, so the two ends
                 // never write to the same slot.
-                Debug.Log("j(" + (countOrder - i - 1 + forTanagholat) + ")" + foodNumber[i]);
-                foodToPakageTanagholatChildSprite[countOrder - i - 1 + forTanagholat].sprite = tanagholatFoodSprite[foodNumber[i]];
-                queueNumber++;
+                Debug.Log("j(" + (countOrder - i - 1 + frontFilledCount) + ")" + foodNumber[i]);
+                foodToPakageTanagholatChildSprite[countOrder - i - 1 + frontFilledCount].sprite = tanagholatFoodSprite[foodNumber[i]];
+                backFilledCount++;
             }
             foodToPakageTanagholatChildSprite[i].gameObject.SetActive(true);
         }
