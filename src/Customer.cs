@@ -807,8 +807,8 @@ public class Customer : MonoBehaviour
                         // 1.
                         if (isTalk)
                         {
-                            Transform order = tempCustomerWalkingMainMarketPrefab[i].objDialogCharacters[customerNumberOfCharchter[i]].transform;
-                            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 2, order.gameObject);
+                            Transform dialog = tempCustomerWalkingMainMarketPrefab[i].objDialogCharacters[customerNumberOfCharchter[i]].transform;
+                            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 2, dialog.gameObject);
                         }
                     }
 					else
@@ -816,7 +816,7 @@ public class Customer : MonoBehaviour
 						// When a counter is chosen, only the customer currently standing at that
 						// counter can play this clip. The clip is played only when that customer's
 						// gone or delivered flag is set.
-						Transform order = tempCustomerInternalMarketPrefab[i].objDialogCharacters[customerNumberOfCharchter[i]].transform;
+						Transform dialog = tempCustomerInternalMarketPrefab[i].objDialogCharacters[customerNumberOfCharchter[i]].transform;
 						if (coreControll.mainRef.isInProtoein)
 						{
 							if (i == customerNumberReadyToDeliverProtoein)
@@ -827,7 +827,7 @@ public class Customer : MonoBehaviour
 									{
 										if (customerGoneInProtoein[j] || customerDeliverdInProtoein[j])
 										{
-											coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 2, order.gameObject);
+											coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 2, dialog.gameObject);
 										}
 										break;
 									}
@@ -844,7 +844,7 @@ public class Customer : MonoBehaviour
 									{
 										if (customerGoneInLabaniyat[j] || customerDeliverdInLabaniyat[j])
 										{
-											coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 2, order.gameObject);
+											coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 2, dialog.gameObject);
 										}
 										break;
 									}
@@ -861,7 +861,7 @@ public class Customer : MonoBehaviour
 									{
 										if (customerGoneInKhoshkbar[j] || customerDeliverdInKhoshkbar[j])
 										{
-											coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 2, order.gameObject);
+											coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 2, dialog.gameObject);
 										}
 										break;
 									}
@@ -878,7 +878,7 @@ public class Customer : MonoBehaviour
 									{
 										if (customerGoneInTanagholat[j] || customerDeliverdInTanagholat[j])
 										{
-											coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 2, order.gameObject);
+											coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 2, dialog.gameObject);
 										}
 										break;
 									}
@@ -957,13 +957,13 @@ public class Customer : MonoBehaviour
                     }
                     if (isTalk)
                     {
-                        Transform order = tempCustomerWalkingMainMarketPrefab[i].objDialogCharacters[customerNumberOfCharchter[i]].transform;
-                        coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 1, order.gameObject);
+                        Transform dialog = tempCustomerWalkingMainMarketPrefab[i].objDialogCharacters[customerNumberOfCharchter[i]].transform;
+                        coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 1, dialog.gameObject);
                     }
                 }
 				else
 				{
-					Transform order = tempCustomerInternalMarketPrefab[i].objDialogCharacters[customerNumberOfCharchter[i]].transform;
+					Transform dialog = tempCustomerInternalMarketPrefab[i].objDialogCharacters[customerNumberOfCharchter[i]].transform;
 					if (coreControll.mainRef.isInProtoein)
 					{
 						if (i == customerNumberReadyToDeliverProtoein)
@@ -975,7 +975,7 @@ public class Customer : MonoBehaviour
 
 									if (customerGoneInProtoein[j] || customerDeliverdInProtoein[j])
 									{
-										coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 1, order.gameObject);
+										coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 1, dialog.gameObject);
 									}
 									break;
 								}
@@ -992,7 +992,7 @@ public class Customer : MonoBehaviour
 								{
 									if (customerGoneInLabaniyat[j] || customerDeliverdInLabaniyat[j])
 									{
-										coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 1, order.gameObject);
+										coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 1, dialog.gameObject);
 									}
 									break;
 								}
@@ -1009,7 +1009,7 @@ public class Customer : MonoBehaviour
 								{
 									if (customerGoneInKhoshkbar[j] || customerDeliverdInKhoshkbar[j])
 									{
-										coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 1, order.gameObject);
+										coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 1, dialog.gameObject);
 									}
 									break;
 								}
@@ -1026,7 +1026,7 @@ public class Customer : MonoBehaviour
 								{
 									if (customerGoneInTanagholat[j] || customerDeliverdInTanagholat[j])
 									{
-										coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 1, order.gameObject);
+										coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 1, dialog.gameObject);
 									}
 									break;
 								}
@@ -1047,18 +1047,15 @@ public class Customer : MonoBehaviour
             {
                 // The cut is rounded up to whole seconds. With 40 s and the 15% cut, 40 - 6 = 34
                 // s.
-                int temptime = Mathf.CeilToInt(customerWaitingTime[i] - customerTimePercent15);
-                customerWaitingTime[i] = temptime;
+                customerWaitingTime[i] = Mathf.CeilToInt(customerWaitingTime[i] - customerTimePercent15);
             }
             else if (coreControll.dataRef.lvl11to20 || coreControll.dataRef.lvl21to30)
             {
-                int temptime = Mathf.CeilToInt(customerWaitingTime[i] - customerTimePercent20);
-                customerWaitingTime[i] = temptime;
+                customerWaitingTime[i] = Mathf.CeilToInt(customerWaitingTime[i] - customerTimePercent20);
             }
             else if (coreControll.dataRef.lvl31to40 || coreControll.dataRef.lvl41to50)
             {
-                int temptime = Mathf.CeilToInt(customerWaitingTime[i] - customerTimePercent25);
-                customerWaitingTime[i] = temptime;
+                customerWaitingTime[i] = Mathf.CeilToInt(customerWaitingTime[i] - customerTimePercent25);
             }
         }
         // Patience is counted in whole seconds, one tick per second. A value that is not whole at
@@ -1216,7 +1213,7 @@ public class Customer : MonoBehaviour
 
     }
 
-    public IEnumerator MoveToPos(CustomerPrefab customerPrefab, int randomNumber, string animationName, int i)
+    public IEnumerator MoveToPos(CustomerPrefab customerPrefab, int marketType, string animationName, int i)
     {
         bool customerActiveInternal = false;
         // This only notes whether a customer is already standing inside the counter the player is
@@ -1271,7 +1268,7 @@ public class Customer : MonoBehaviour
         showCountCustomer(PlayerPrefs.GetInt("categoryType"));
         // The walk lasts the market's arrival time. The last 0.5 s is spent in idle before the
         // order cloud appears, so the total matches the walk.
-        yield return new WaitForSeconds(customerTimeToArriveInMarket[randomNumber] - 0.5f);
+        yield return new WaitForSeconds(customerTimeToArriveInMarket[marketType] - 0.5f);
         // A customer still walking when the finish panel is up never shows an order.
         if (!coreControll.mainRef.finishPanel.activeSelf)
         {
@@ -1531,10 +1528,10 @@ public class Customer : MonoBehaviour
         {
             PlayerPrefs.SetInt("mainAchv8", PlayerPrefs.GetInt("mainAchv8", 0) + 1);
         }
-        Transform order = tempCustomerWalkingMainMarketPrefab[i].objDialogCharacters[customerNumberOfCharchter[i]].transform;
+        Transform dialog = tempCustomerWalkingMainMarketPrefab[i].objDialogCharacters[customerNumberOfCharchter[i]].transform;
         if (PlayerPrefs.GetInt("categoryType", 4) == 4)
         {
-            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 5, order.gameObject);
+            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[i], 5, dialog.gameObject);
         }
         tempCustomerWalkingMainMarketPrefab[i].animCustomer.Play("goOutMarket" + animationName[i]);
         customerWalkingMainMarketSkeletonAnimation[i].AnimationName = "walk";
@@ -1582,10 +1579,10 @@ public class Customer : MonoBehaviour
        
         for(int i = 0; i < indexCustomer.Count; i++)
         {
-            Transform order = tempCustomerWalkingMainMarketPrefab[indexCustomer[i]].objDialogCharacters[customerNumberOfCharchter[indexCustomer[i]]].transform;
+            Transform dialog = tempCustomerWalkingMainMarketPrefab[indexCustomer[i]].objDialogCharacters[customerNumberOfCharchter[indexCustomer[i]]].transform;
             if (PlayerPrefs.GetInt("categoryType", 4) == 4)
             {
-                coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[indexCustomer[i]], 5, order.gameObject);
+                coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[indexCustomer[i]], 5, dialog.gameObject);
             }
             tempCustomerWalkingMainMarketPrefab[indexCustomer[i]].animCustomer.StopPlayback();
             tempCustomerWalkingMainMarketPrefab[indexCustomer[i]].animCustomer.Play("goOutMarket" + animationName[indexCustomer[i]]);
@@ -1800,7 +1797,7 @@ public class Customer : MonoBehaviour
     IEnumerator afterDeliverProtoein()
     {
         coliderToDeliver[0].SetActive(false);
-        Transform order = tempCustomerInternalMarketPrefab[customerNumberReadyToDeliverProtoein].objDialogCharacters[customerNumberOfCharchter[customerNumberReadyToDeliverProtoein]].transform;
+        Transform dialog = tempCustomerInternalMarketPrefab[customerNumberReadyToDeliverProtoein].objDialogCharacters[customerNumberOfCharchter[customerNumberReadyToDeliverProtoein]].transform;
         // When no counter is chosen, the thank-you clip is skipped. Otherwise clip 4 plays if more
         // than three quarters of the patience is left, and clip 3 plays if less.
         if (PlayerPrefs.GetInt("categoryType", 4) == 4)
@@ -1809,11 +1806,11 @@ public class Customer : MonoBehaviour
         }
         else if (customerWaitingTime[customerNumberReadyToDeliverProtoein] > treeQurtar)
         {
-            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverProtoein], 4, order.gameObject);
+            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverProtoein], 4, dialog.gameObject);
         }
         else
         {
-            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverProtoein], 3, order.gameObject);
+            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverProtoein], 3, dialog.gameObject);
         }
         int arrayleght = 0;
         bool customerActiveInMarketPro = false;
@@ -1877,18 +1874,18 @@ public class Customer : MonoBehaviour
     IEnumerator afterDeliverLabaniyat()
     {
         coliderToDeliver[1].SetActive(false);
-        Transform order = tempCustomerInternalMarketPrefab[customerNumberReadyToDeliverLabaniyat].objDialogCharacters[customerNumberOfCharchter[customerNumberReadyToDeliverLabaniyat]].transform;
+        Transform dialog = tempCustomerInternalMarketPrefab[customerNumberReadyToDeliverLabaniyat].objDialogCharacters[customerNumberOfCharchter[customerNumberReadyToDeliverLabaniyat]].transform;
         if (PlayerPrefs.GetInt("categoryType", 4) == 4)
         {
 
         }
         else if (customerWaitingTime[customerNumberReadyToDeliverLabaniyat] > treeQurtar)
         {
-            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverLabaniyat], 4, order.gameObject);
+            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverLabaniyat], 4, dialog.gameObject);
         }
         else
         {
-            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverLabaniyat], 3, order.gameObject);
+            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverLabaniyat], 3, dialog.gameObject);
         }
         int arrayleght = 0;
         bool customerActiveInMarketLab = false;
@@ -1937,18 +1934,18 @@ public class Customer : MonoBehaviour
     IEnumerator afterDeliverKhoshkbar()
     {
         coliderToDeliver[2].SetActive(false);
-        Transform order = tempCustomerInternalMarketPrefab[customerNumberReadyToDeliverKhoshkbar].objDialogCharacters[customerNumberOfCharchter[customerNumberReadyToDeliverKhoshkbar]].transform;
+        Transform dialog = tempCustomerInternalMarketPrefab[customerNumberReadyToDeliverKhoshkbar].objDialogCharacters[customerNumberOfCharchter[customerNumberReadyToDeliverKhoshkbar]].transform;
         if (PlayerPrefs.GetInt("categoryType", 4) == 4)
         {
 
         }
         else if (customerWaitingTime[customerNumberReadyToDeliverKhoshkbar] > treeQurtar)
         {
-            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverKhoshkbar], 4, order.gameObject);
+            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverKhoshkbar], 4, dialog.gameObject);
         }
         else
         {
-            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverKhoshkbar], 3, order.gameObject);
+            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverKhoshkbar], 3, dialog.gameObject);
         }
         int arrayleght = 0;
         bool customerActiveInMarketKho = false;
@@ -2003,18 +2000,18 @@ public class Customer : MonoBehaviour
     IEnumerator afterDeliverTanagholat()
     {
         coliderToDeliver[3].SetActive(false);
-        Transform order = tempCustomerInternalMarketPrefab[customerNumberReadyToDeliverTanagholat].objDialogCharacters[customerNumberOfCharchter[customerNumberReadyToDeliverTanagholat]].transform;
+        Transform dialog = tempCustomerInternalMarketPrefab[customerNumberReadyToDeliverTanagholat].objDialogCharacters[customerNumberOfCharchter[customerNumberReadyToDeliverTanagholat]].transform;
         if (PlayerPrefs.GetInt("categoryType", 4) == 4)
         {
 
         }
         else if (customerWaitingTime[customerNumberReadyToDeliverTanagholat] > treeQurtar)
         {
-            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverTanagholat], 4, order.gameObject);
+            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverTanagholat], 4, dialog.gameObject);
         }
         else
         {
-            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverTanagholat], 3, order.gameObject);
+            coreControll.audioManager.AssignAudioClip(customerNumberOfCharchter[customerNumberReadyToDeliverTanagholat], 3, dialog.gameObject);
         }
         int arrayleght = 0;
         bool customerActiveInMarketTan = false;
@@ -2125,12 +2122,12 @@ public class Customer : MonoBehaviour
         // A tip needs remaining patience of at least the level wait minus tipTime, floored at 1.
         // With 40 s and a tipTime of 20 the threshold is 20 s. This table is indexed by lvlNumber,
         // while customerWaitingTimeSetToArray indexes it by nowLevel - 1.
-        float temp = timeToWaitEachLvl[coreControll.dataRef.lvlNumber] - tipTime;
-        if(temp <= 1)
+        float tipThreshold = timeToWaitEachLvl[coreControll.dataRef.lvlNumber] - tipTime;
+        if(tipThreshold <= 1)
         {
-            temp = 1;
+            tipThreshold = 1;
         }
-        if (customerWaitingTime[i] >= temp)
+        if (customerWaitingTime[i] >= tipThreshold)
         {
             // Daily task 21 counts each tipped delivery.
             int dailyTask = PlayerPrefs.GetInt("dailyAchvDay", 1);
