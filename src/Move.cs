@@ -65,7 +65,7 @@ public class Move : MonoBehaviour {
         {
             float step = speed * Time.deltaTime;
             // MoveTowards never overshoots, so the distance check above will eventually pass.
-            transform.position = Vector3.MoveTowards(transform.position,new Vector3(target.position.x, target.position.y, target.position.z), step);
+            transform.position = Vector3.MoveTowards(transform.position,target.position, step);
 
         }
     }
